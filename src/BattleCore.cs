@@ -1098,7 +1098,7 @@ public class BattleCore : MonoBehaviour {
 			FinalCastSkillData = null;
 		}
         
-        StartCoroutine(_EffectManager.AddTypeEffect(srcEffectName,"SrcEffect",srcObj.transform.position,srcEffectDelayTime*DelayFactor,srcEffectLastTime*DelayFactor,infiniteFactor,srcDown,act));
+        StartCoroutine(_EffectManager.AddTypeEffect(srcEffectName,"SrcEffect",(act ? srcObj.transform.position : MapEffectPosition),srcEffectDelayTime*DelayFactor,srcEffectLastTime*DelayFactor,infiniteFactor,srcDown,act));
         StartCoroutine(_EffectManager.AddTypeEffect(mapEffectName,"MapEffect",MapEffectPosition,mapEffectDelayTime*DelayFactor,mapEffectLastTime*DelayFactor,infiniteFactor,srcDown,act));
 		
 		Vector3 srcMapPosition = MapEffectPosition;
@@ -1218,7 +1218,7 @@ public class BattleCore : MonoBehaviour {
 		            else if(doDestActName != string.Empty)
 		           		ShowObjectAction(destObj,doDestActName,destActionDelayTime*DelayFactor,destActionLastTime*DelayFactor,false,exFT);
 	           	}
-           		StartCoroutine(_EffectManager.AddTypeEffect(doDestEffectName,"DestEffect",destObj.transform.position,destEffectDelayTime*DelayFactor,destEffectLastTime*DelayFactor,infiniteFactor,srcDown,act));
+           		StartCoroutine(_EffectManager.AddTypeEffect(doDestEffectName,"DestEffect",(act ? destObj.transform.position : MapEffectPosition),destEffectDelayTime*DelayFactor,destEffectLastTime*DelayFactor,infiniteFactor,srcDown,act));
         	}
         	
         	if(act)

@@ -58,7 +58,7 @@ public class NL2DBaseUI : MonoBehaviour {
 		StartCoroutine(CheckUI(active, true));
 	}
 
-	public virtual void SetShowUI(bool active)
+	public virtual void ShowUI(bool active)
 	{
 		if(UIObject)
 			UIObject.SetActive(active);

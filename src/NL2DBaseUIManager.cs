@@ -1098,7 +1098,7 @@ public class NL2DBaseUIManager : MonoBehaviour
     public void BindBackBtn(NL2DBaseUI ui, NL2DTopUI.TopUIBackEvent onClickFunc)
     {
         if(onClickFunc != null)
-            TopUI.BackButton.InitButton(ui, onClickFunc);
+            TopUI.BackButton.InitButton(ui, onClickFunc.Invoke);
         // A null callback hides the back button and keeps the old binding.
         TopUI.BackButton.SetShow(onClickFunc != null);
     }
@@ -1137,7 +1137,7 @@ public class NL2DBaseUIManager : MonoBehaviour
             StartCoroutine(EffectUI.ShowEffect(id));
     }
 
-    public object SetCompValue(object oldData, object newData, object param, object targetComp, string compType, bool doUpdate)
+    public object SetCompValue(object oldData, object newData, object param, object targetComp, string compType, bool doUpdate = true)
     {
         return SetCompValue(oldData, newData, param, targetComp, compType, doUpdate, false);
     }

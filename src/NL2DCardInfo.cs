@@ -153,7 +153,7 @@ public class NL2DCardInfo {
 	/// Either callback may be null. Panels without a head or select button silently ignore their
 	/// callback.
 	/// </summary>
-	public virtual void BindEvent(Func<int,int> headBtnOnClickFunc, Func<int,int> selectBtnOnClickFunc) {
+	public virtual void BindEvent(UIEventListener.VoidDelegate headBtnOnClickFunc, UIEventListener.VoidDelegate selectBtnOnClickFunc) {
 		if (HeadBtn != null) HeadBtn.InitButton(headBtnOnClickFunc);
 		if (SelectBtn != null) SelectBtn.InitButton(selectBtnOnClickFunc);
 	}

@@ -96,11 +96,11 @@ public class NL2DFightUI : NL2DBaseUI {
 		return 0;
 	}
 
-	public override void ContinueBattle() {
+	public virtual void ContinueBattle() {
 		if (Battle) Battle.SetPause(false);
 	}
 
-	public override void ProcInfoSlider(bool finalShow, float pvalue, UISlider slider,
+	public virtual void ProcInfoSlider(bool finalShow, float pvalue, UISlider slider,
 		GameObject eff1, GameObject eff2, float delta1, float delta2) {
 		if (pvalue != slider.value) {
 			// No effect is played when either the old or the new value is zero, so filling from
@@ -117,7 +117,7 @@ public class NL2DFightUI : NL2DBaseUI {
 		}
 	}
 
-	public override IEnumerator ShowEffectObj(GameObject obj, float delta) {
+	public virtual IEnumerator ShowEffectObj(GameObject obj, float delta) {
 		// A missing effect object is skipped, so empty slots in the effect arrays do no harm.
 		if (obj == null) yield break;
 		obj.SetActive(true);
@@ -330,7 +330,7 @@ public class NL2DFightUI : NL2DBaseUI {
 		}
 	}
 
-	public override void FreshData(bool init) {
+	public virtual void FreshData(bool init) {
 		//调试数据
 		if (Battle == null) Battle = UIManager.BaseClass.battle;
 
@@ -491,7 +491,7 @@ public class NL2DFightUI : NL2DBaseUI {
     }
 
 	/*更改速度*/
-	public override void ChangeSpeed(GameObject button) {
+	public virtual void ChangeSpeed(GameObject button) {
 		int new_type = 1;
 		if (Battle == null) Battle = UIManager.BaseClass.battle;
 
@@ -521,7 +521,7 @@ public class NL2DFightUI : NL2DBaseUI {
 	}
 
 	/*载入数据 用于场景跳转前参数填写*/
-	public override void SetData() {
+	public virtual void SetData() {
 		InitUI();			
 
         NowTurn = -1;
@@ -539,7 +539,7 @@ public class NL2DFightUI : NL2DBaseUI {
         FreshData(true);
 	}
 
-	public override void ShowHelp(GameObject button) {
+	public virtual void ShowHelp(GameObject button) {
 		bool next_show = !HelpShowObject.activeSelf;
 		HelpShowObject.SetActive(next_show);
 		Battle._OnHelp = next_show;
@@ -569,7 +569,7 @@ public class NL2DFightUI : NL2DBaseUI {
 	}
 
 	/*时间检测*/
-	public override IEnumerator TimeUpdate(float tick) {
+	public virtual IEnumerator TimeUpdate(float tick) {
 		// The UI refreshes every tick seconds (0.3 from StartUI) instead of every frame, and the
 		// loop runs until the object is disabled or destroyed.
 		while (true) {
@@ -591,7 +591,7 @@ public class NL2DFightUI : NL2DBaseUI {
 		StartCoroutine(TimeUpdate(0.3f));
 	}
 	
-	public override void DoUpdate() {
+	public virtual void DoUpdate() {
 		//刷新
 		Refresh();
     }

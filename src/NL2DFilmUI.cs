@@ -88,7 +88,7 @@ public class NL2DFilmUI : NL2DBaseUI
 
 	///////////////////////////////////////////////////////////////////////
 	// Get Value
-	public override void SetFilmData(FilmTalkContent film)
+	public virtual void SetFilmData(FilmTalkContent film)
 	{
 		Texture2D tex;
 
@@ -170,7 +170,7 @@ public class NL2DFilmUI : NL2DBaseUI
 	
 	///////////////////////////////////////////////////////////////////////
 	// Func
-	public override IEnumerator NextData()
+	public virtual IEnumerator NextData()
 	{
 		// Ignores input while the previous frame is still within its MinShowTime window, so rapid
 		// taps advance at most one frame per window.
@@ -195,12 +195,12 @@ public class NL2DFilmUI : NL2DBaseUI
 	
 
 	///////////////////////////////////////////////////////////////////////
-	public override void OnNext(GameObject button)
+	public virtual void OnNext(GameObject button)
 	{
         StartCoroutine(NextData());
 	}
 
-	public override void OnSkip(GameObject button)
+	public virtual void OnSkip(GameObject button)
 	{
 		// Voice ID -1 is passed to stop or replace the current voice before the UI closes.
 		UIManager.Sound.CastTypeVoice(-1);
@@ -217,7 +217,7 @@ public class NL2DFilmUI : NL2DBaseUI
 		OnShowID = -1;
     }
 
-    public override void OnSound(GameObject button)
+    public virtual void OnSound(GameObject button)
 	{
         // Replays the whole current frame, including its voice. It assumes a frame is shown; with
         // NowFilmData null or OnShowID -1 the lookup fails.
@@ -227,7 +227,7 @@ public class NL2DFilmUI : NL2DBaseUI
 
 	///////////////////////////////////////////////////////////////////////
 	// Set Value
-	public override void SetData(FilmContent film)
+	public virtual void SetData(FilmContent film)
 	{
         if (film == null)
             return;
@@ -243,7 +243,7 @@ public class NL2DFilmUI : NL2DBaseUI
 		StartCoroutine(NextData());
 	}
 	
-	public override void ShowFilm(FilmContent film, System.Action procfunc)
+	public virtual void ShowFilm(FilmContent film, System.Action procfunc)
 	{
 		// Privious Default
 		InitUI();
@@ -261,7 +261,7 @@ public class NL2DFilmUI : NL2DBaseUI
         ShowUI(true);
 	}
 
-	public override void ShowFilm(int mapid, int nodeid, bool hide, System.Action procfunc)
+	public virtual void ShowFilm(int mapid, int nodeid, bool hide, System.Action procfunc = null)
 	{
 		// Privious Default
 		InitUI();

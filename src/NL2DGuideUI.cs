@@ -59,7 +59,7 @@ public class NL2DGuideUI : NL2DBaseUI
 	public int OnFocusLevel  = -1;
 	private bool OnCheckDone;
 
-	public override void  GetAllSet (){
+	public virtual void  GetAllSet (){
 		// Four consecutive flags from SetFlagStartNum hold music, effect, voice and the
 		// always-show-film setting, in that order; SaveAllSet writes them back in the same order.
 		int _p0 = 0 + GameGuide.SetFlagStartNum;
@@ -70,7 +70,7 @@ public class NL2DGuideUI : NL2DBaseUI
 		return ;
 	}
 
-	public override void  ApplyAllSet (){
+	public virtual void  ApplyAllSet (){
 		// Skipped when no sound component exists, so the stored values stay unapplied until a
 		// later call.
 		if ((bool)( (UnityEngine.Object)UIManager.Sound )){
@@ -101,7 +101,7 @@ public class NL2DGuideUI : NL2DBaseUI
 		return ;
 	}
 
-	public override void  SaveAllSet (){
+	public virtual void  SaveAllSet (){
 		int _p0 = 0 + GameGuide.SetFlagStartNum;
 		GameGuide.SetUserServerFlag( _p0 + 0, SetMusicVolume );
 		GameGuide.SetUserServerFlag( _p0 + 1, SetEffectVolume );
@@ -112,7 +112,7 @@ public class NL2DGuideUI : NL2DBaseUI
 		return ;
 	}
 
-	public override void  FreshFlagShow (){
+	public virtual void  FreshFlagShow (){
 		this.FreshFlagShow( false);
 		return ;
 	}
@@ -121,7 +121,7 @@ public class NL2DGuideUI : NL2DBaseUI
 	/// With fresh set, the remembered screen, state and level are cleared, so the next check runs
 	/// again even on the same screen.
 	/// </summary>
-	public override void  FreshFlagShow ( bool fresh ){
+	public virtual void  FreshFlagShow ( bool fresh ){
 		this.InitUI();
 		if ( fresh ){
 			this.OnFocusUI = null;
@@ -138,12 +138,11 @@ public class NL2DGuideUI : NL2DBaseUI
 		return ;
 	}
 
-	public override void  CheckFlagUI ( NL2DBaseUI ui ){
+	public virtual void  CheckFlagUI ( NL2DBaseUI ui ){
 		if ( (UnityEngine.Object)this.GameGuide == (UnityEngine.Object)null ) return ;
 		int nowstat = ui.GetStat();
-		// Index 4 of PersonDataArr is read as the player level; a change of level re-evaluates the
-		// guide flags.
-		int nowlevel = RuntimeServices.UnboxInt32( this.UIManager.PlayerNet.PersonDataArr[ 4 ] );
+		// A change of the player level (PersonDataArr[7]) re-evaluates the guide flags.
+		int nowlevel = RuntimeServices.UnboxInt32( this.UIManager.PlayerNet.PersonDataArr[ 7 ] );
 		int i = 0;
 		int uicount = this.UseUIArr.Length;
 		// Nothing to do when the screen, its state and the level all match the last check.
@@ -189,7 +188,7 @@ public class NL2DGuideUI : NL2DBaseUI
 		return ;
 	}
 
-	public override void  SetFocus ( FlagSet fset, int id ){
+	public virtual void  SetFocus ( FlagSet fset, int id ){
 		// PosArr, UseHeadArr, InfoArr, HeadPosArr and InfoPosArr are all read with the same id, so
 		// each needs an entry at it.
 		float SetX = fset.PosArr[ id ].x;
@@ -234,7 +233,7 @@ public class NL2DGuideUI : NL2DBaseUI
 		return ;
 	}
 
-	public override void  SetNoFocus (){
+	public virtual void  SetNoFocus (){
 		this.InitUI();
 		this.FocusObject.SetActive( (bool)( false ));
 		return ;
@@ -288,7 +287,7 @@ public class NL2DGuideUI : NL2DBaseUI
 		return ;
 	}
 
-	public override void  OnOption ( GameObject button ){
+	public virtual void  OnOption ( GameObject button ){
 		this.StartCoroutine( this.NextPreface() );
 		return ;
 	}
@@ -297,7 +296,7 @@ public class NL2DGuideUI : NL2DBaseUI
 	/// The title intro is due (false) until flag 0 and flag 1 are both set; with no guide it is
 	/// treated as done.
 	/// </summary>
-	public override bool  CheckTitle (){
+	public virtual bool  CheckTitle (){
 		bool _p1;
 		if ( (UnityEngine.Object)this.GameGuide == (UnityEngine.Object)null ) _p1 = true;
 		else  {
@@ -311,7 +310,7 @@ public class NL2DGuideUI : NL2DBaseUI
 		return checkboolvalue;
 	}
 
-	public override void  ShowPreface (){
+	public virtual void  ShowPreface (){
 		this.ContentObject.SetActive( (bool)( true ));
 		this.UIManager.Sound.CastTypeMusic( 0, (bool)( false ));
 		// Set to -1 because NextPreface increments before it shows, so the first page is index 0.
@@ -320,7 +319,7 @@ public class NL2DGuideUI : NL2DBaseUI
 		return ;
 	}
 
-	public override IEnumerator  NextPreface (){
+	public virtual IEnumerator  NextPreface (){
 		// Clicks during a fade are ignored; OnShowNext stays true until the fade-in wait ends.
 		if ( this.OnShowNext ) yield break;
 		this.NowShowTitleNum++;
@@ -397,12 +396,12 @@ public class NL2DGuideUI : NL2DBaseUI
 		this.OnShowNext = false;
 	}
 
-	public override void  GoPrefaceNext ( GameObject btn ){
+	public virtual void  GoPrefaceNext ( GameObject btn ){
 		this.StartCoroutine( this.NextPreface() );
 		return ;
 	}
 
-	public override void  GoFresh ( GameObject btn ){
+	public virtual void  GoFresh ( GameObject btn ){
 		if ( (UnityEngine.Object)this.GameGuide == (UnityEngine.Object)null ) return ;
 		this.GameGuide.ReinitAllFlag();
 		// Clears every guide flag, so intro and help pages play again.

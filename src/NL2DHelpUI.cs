@@ -43,7 +43,7 @@ public class NL2DHelpUI : NL2DBaseUI
 	/// Returns false for an index out of range or a missing page, and leaves everything unchanged;
 	/// the caller only marks the page seen on true.
 	/// </summary>
-	public override bool  ShowHelp ( int iid ){
+	public virtual bool  ShowHelp ( int iid ){
 		this.InitUI();
 		bool _p0;
 		if ( iid < 0 || iid >= this.MaxHelpUINum ) _p0 = false;
@@ -59,7 +59,7 @@ public class NL2DHelpUI : NL2DBaseUI
 		return check;
 	}
 
-	public override void  DoClose ( GameObject button ){
+	public virtual void  DoClose ( GameObject button ){
 		// Checked for null because DoClose also runs during setup, before the guide may exist.
 		if ( (bool)( (UnityEngine.Object)this.UIManager ) && (bool)( (UnityEngine.Object)this.UIManager.GuideUI ) ) this.UIManager.GuideUI.ShowUI( (bool)( true ));
 		this.CloseButton.SetShow( (bool)( false ));

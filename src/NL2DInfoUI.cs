@@ -27,7 +27,7 @@ public class NL2DInfoUI : NL2DBaseUI
 		return ;
 	}
 
-	public override void  ShowInfo ( string info ){
+	public virtual void  ShowInfo ( string info ){
 		this.InitUI();
 		this.ShowUI( (bool)( true ));
 		string _p0 = String.Empty;
@@ -37,7 +37,7 @@ public class NL2DInfoUI : NL2DBaseUI
 		return ;
 	}
 
-	public override void  OnPress ( GameObject button ){
+	public virtual void  OnPress ( GameObject button ){
 		this.ShowUI( (bool)( false ));
 		return ;
 	}

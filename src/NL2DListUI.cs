@@ -162,12 +162,12 @@ public class NL2DListUI : NL2DBaseUI{
 		StackParam = new UnityScript.Lang.Array();
 	}
 	
-	public override void SetHeadDrag(CompilerGenerated.ij pressFunc, CompilerGenerated.ik dragFunc) {
+	public virtual void SetHeadDrag(CompilerGenerated.ij pressFunc, CompilerGenerated.ik dragFunc) {
 		OnHeadPressFunc = pressFunc;
 		OnHeadDragFunc = dragFunc;
 	}
 	
-	public override void ClearParam() {
+	public virtual void ClearParam() {
 		StackParam = new UnityScript.Lang.Array();
 	}
 	
@@ -176,7 +176,7 @@ public class NL2DListUI : NL2DBaseUI{
 	/// in PushParam exactly. The card stack count replaces the saved uiNum, and both selection ids
 	/// are reset to -1. An empty stack is ignored.
 	/// </summary>
-	public override void PopParam() {
+	public virtual void PopParam() {
 		if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(StackParam, null) || StackParam.length < 1) {
 			return;
 		}
@@ -213,7 +213,7 @@ public class NL2DListUI : NL2DBaseUI{
 	/// click callbacks as one entry. PopParam reads them back by index, so keep both methods in the
 	/// same order.
 	/// </summary>
-	public override void PushParam() {
+	public virtual void PushParam() {
 		UnityScript.Lang.Array val = new UnityScript.Lang.Array();
 		Vector3 val1 = this.PanelObject.transform.localPosition;
 		Vector3 val2 = this.PageObject.transform.localPosition;
@@ -241,7 +241,7 @@ public class NL2DListUI : NL2DBaseUI{
 	/// <summary>
 	/// Only ever raises the depth, and only while the panel is active.
 	/// </summary>
-	public override void CompDepth(int dp) {
+	public virtual void CompDepth(int dp) {
 		if (PanelObject) {
 			UIPanel coms = PanelObject.GetComponent<UIPanel>();
 			if (coms.depth < dp && PanelObject.activeInHierarchy) {
@@ -254,7 +254,7 @@ public class NL2DListUI : NL2DBaseUI{
 	/// The list panel sits one above dp so it draws over the list root at dp. The clip is always
 	/// rebuilt from OriginClip, so calling this again does not add up.
 	/// </summary>
-	public override void SetDepth(int dp) {
+	public virtual void SetDepth(int dp) {
 		if (PanelObject) {
 			if (ListPanel == null) {
 				ListPanel = PanelObject.GetComponent<UIPanel>();
@@ -299,7 +299,7 @@ public class NL2DListUI : NL2DBaseUI{
 	/// The page position is taken relative to the panel. When the panel sits above 0, its y is
 	/// subtracted from the page y.
 	/// </summary>
-	public override void SetAdjustPositionObject(GameObject posobj) {
+	public virtual void SetAdjustPositionObject(GameObject posobj) {
 		Transform tf = null;
 		Vector3 val = new Vector3();
 		Vector3 val1 = new Vector3();
@@ -317,7 +317,7 @@ public class NL2DListUI : NL2DBaseUI{
 	}
 	
 	
-	public override void SetAdjustPosition(Vector3 pos, Vector3 pgpos) {
+	public virtual void SetAdjustPosition(Vector3 pos, Vector3 pgpos) {
 		if (PanelObject) {
 			float num = pos.x;
 			Vector3 vals = PanelObject.transform.localPosition;
@@ -350,7 +350,7 @@ public class NL2DListUI : NL2DBaseUI{
 	/// Sets the area and clears the type filter before fetching data, so the new filters take
 	/// effect in a single refresh.
 	/// </summary>
-	public override void PreSetListArea(int areaid) {
+	public virtual void PreSetListArea(int areaid) {
 		SetArea(areaid);
 		SetHeadType(-1);
 		GetShowData();
@@ -361,7 +361,7 @@ public class NL2DListUI : NL2DBaseUI{
 	/// <summary>
 	/// This also clears the press and drag callbacks, so SetHeadDrag must be called after it.
 	/// </summary>
-	public override void SetUICallBackFunc(CompilerGenerated.ic headClickFunc, CompilerGenerated.ic selectClickFunc) {
+	public virtual void SetUICallBackFunc(CompilerGenerated.ic headClickFunc, CompilerGenerated.ic selectClickFunc) {
 		OnHeadClickFunc = headClickFunc;
 		OnSelectClickFunc = selectClickFunc;
 		SetHeadDrag(null, null);
@@ -372,7 +372,7 @@ public class NL2DListUI : NL2DBaseUI{
 	/// 11, or fewer on the last page. Selection marks are keyed by entry field [2], so they stay
 	/// correct after a page change.
 	/// </summary>
-	public override void FreshData() {
+	public virtual void FreshData() {
 		int num = OnShowDataArr.length;
 		StartCoroutine(Page.FreshData(ElementNumMax, num));
 		int num1 = (Page.NowPageNum - 1) * ElementNumMax;
@@ -428,7 +428,7 @@ public class NL2DListUI : NL2DBaseUI{
 	/// Mirrors FreshData onto the old list. It relies on ProcArr, which FreshData built, so
 	/// FreshData must run first.
 	/// </summary>
-	public override void FreshOldData() {
+	public virtual void FreshOldData() {
 		SetListDataArr(ProcArr, DataType, ShowStat, ShowSelect, ShowSelectForce, ShowProtect, 1);
 		int num = 0;
 		int num1 = ProcArr.length;
@@ -456,7 +456,7 @@ public class NL2DListUI : NL2DBaseUI{
 	/// -1 turns the level filter off, 0 keeps only entries below full level, and a positive value
 	/// keeps only full-level entries.
 	/// </summary>
-	public override void SetFullLV(int fid) {
+	public virtual void SetFullLV(int fid) {
 		FullLVCheck = true;
 		if (fid < 0) {
 			FullLVCheck = false;
@@ -469,7 +469,7 @@ public class NL2DListUI : NL2DBaseUI{
 	/// the elements to UpPosition. For skills, ActiveType is always typeid &gt; 0, set after the
 	/// negative check.
 	/// </summary>
-	public override void SetHeadType(int typeid) {
+	public virtual void SetHeadType(int typeid) {
 		if (DataType == "CARD") {
 			if (TypeObject)	TypeObject.SetActive(true);
 			if (EleObject) {
@@ -540,7 +540,7 @@ public class NL2DListUI : NL2DBaseUI{
 		}
 	}
 	
-	public override void LockArea(bool tolock) {
+	public virtual void LockArea(bool tolock) {
 		int num = 0;
 		for (num = 0; num < AreaButtonNumMax; num++) {
 			if (AreaButton[num] != null) AreaButton[num].SetActive(!tolock);
@@ -551,7 +551,7 @@ public class NL2DListUI : NL2DBaseUI{
 	/// A negative id clears the area filter. Any other id indexes AreaButton, so it must be below
 	/// AreaButtonNumMax.
 	/// </summary>
-	public override void SetArea(int id) {
+	public virtual void SetArea(int id) {
 		AreaCheck = true;
 		if (id < 0) {
 			AreaCheck = false;
@@ -575,7 +575,7 @@ public class NL2DListUI : NL2DBaseUI{
 	/// If neither data type matches, or the lookup returns null, an empty array is used so the
 	/// paging code can still read its length.
 	/// </summary>
-	public override void GetShowData() {
+	public virtual void GetShowData() {
 		PackData pdata = this.UIManager.PlayerPackData;
 		if (DataType == "CARD") {
 			OnShowDataArr = pdata.GetTypeCardArr(ShowCardSkill, UsefulUp, AreaCheck, AreaID, 
@@ -593,7 +593,7 @@ public class NL2DListUI : NL2DBaseUI{
 		}
 	}
 	
-	public override bool SetListUI(string dataType, string uiType, int uiNum, int onselectID, int param1, int param2, int onselectType) {
+	public virtual bool SetListUI(string dataType, string uiType, int uiNum, int onselectID, int param1, int param2, int onselectType) {
 		return SetListUI(dataType, uiType, uiNum, onselectID, param1, param2, onselectType, null, null, false);
 	}
 	
@@ -602,7 +602,7 @@ public class NL2DListUI : NL2DBaseUI{
 	/// an empty UI type. Each UI type below sets its own filters, and all of them must be set
 	/// before GetShowData runs, because GetShowData reads them.
 	/// </summary>
-	public override bool SetListUI(string dataType, string uiType, int uiNum, int onselectID, int param1, int param2, int onselectType, UnityScript.Lang.Array addTypeArr, UnityScript.Lang.Array subIDArr, bool auto) {
+	public virtual bool SetListUI(string dataType, string uiType, int uiNum, int onselectID, int param1, int param2, int onselectType, UnityScript.Lang.Array addTypeArr, UnityScript.Lang.Array subIDArr, bool auto) {
 		this.InitUI();
 		if ((!(dataType == "CARD") && !(dataType == "SKILL")) || uiType == string.Empty) {
 			return false;
@@ -728,7 +728,7 @@ public class NL2DListUI : NL2DBaseUI{
 	/// 1 fills both. Slots past the data length are hidden. The loop covers InitElementNumMax
 	/// slots, so spare slots get hidden too.
 	/// </summary>
-	public override void SetListDataArr(UnityScript.Lang.Array dataArr, string type, bool statShow, bool selectShow, bool selectShowForce, bool protectShow, int mode) {
+	public virtual void SetListDataArr(UnityScript.Lang.Array dataArr, string type, bool statShow, bool selectShow, bool selectShowForce, bool protectShow, int mode) {
 		int num = dataArr.length;
 		int num1 = 0;
 		for (num1 = 0; num1 < InitElementNumMax; num1++) {
@@ -806,7 +806,7 @@ public class NL2DListUI : NL2DBaseUI{
 			NL2DCardInfo ui = null;
 			if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(EleShowList[num - 1], null)) {
 				ui = new NL2DCardInfo(UIManager, UIObject, str6, 2);
-				ui.BindEvent(new CompilerGenerated.ih(this.HeadOnClick), new CompilerGenerated.ih(this.ElementOnSelect));
+				ui.BindEvent(new CompilerGenerated.ih(this.HeadOnClick).Invoke, new CompilerGenerated.ih(this.ElementOnSelect).Invoke);
 				ui.SetShow(false);
 				EleShowList[num - 1] = ui;
 				
@@ -855,7 +855,7 @@ public class NL2DListUI : NL2DBaseUI{
 	/// selection, and both lists are redrawn so the old highlight is cleared. Slots past the data
 	/// end are ignored.
 	/// </summary>
-	public override void ElementOnSelectNum(int i) {
+	public virtual void ElementOnSelectNum(int i) {
 		int num = i - 1 + (Page.NowPageNum - 1) * ElementNumMax;
 		if (num >= OnShowDataArr.length) {
 			return;
@@ -898,7 +898,7 @@ public class NL2DListUI : NL2DBaseUI{
 	/// <summary>
 	/// The button's grandparent is named "List Element N". Taking the text from index 13 leaves N.
 	/// </summary>
-	public override void ElementOnSelect(GameObject button) {
+	public virtual void ElementOnSelect(GameObject button) {
 		string str = button.gameObject.transform.parent.parent.gameObject.name;
 		int num = UnityBuiltins.parseInt(str.Substring(13));
 		ElementOnSelectNum(num);
@@ -907,7 +907,7 @@ public class NL2DListUI : NL2DBaseUI{
 	/// <summary>
 	/// The name comes from the button's parent here, one level up compared with the select button.
 	/// </summary>
-	public override void HeadOnClick(GameObject button) {
+	public virtual void HeadOnClick(GameObject button) {
 		string str = button.gameObject.transform.parent.gameObject.name;
 		int num = UnityBuiltins.parseInt(str.Substring(13));
 		int num1 = num - 1 + (Page.NowPageNum - 1) * ElementNumMax;
@@ -925,7 +925,7 @@ public class NL2DListUI : NL2DBaseUI{
 	/// Pressing the active area again clears the area filter. Any other press switches to that
 	/// area.
 	/// </summary>
-	public override void DoSetAreaID(int i) {
+	public virtual void DoSetAreaID(int i) {
 		if (AreaID != i || !AreaCheck) {
 			SetArea(i);
 			GetShowData();
@@ -944,7 +944,7 @@ public class NL2DListUI : NL2DBaseUI{
 	/// Taking the name from index 9 of "Area Btn 0N" leaves "0N". Subtracting 1 gives a 0-based
 	/// area id.
 	/// </summary>
-	public override void AreaOnPress(GameObject button) {
+	public virtual void AreaOnPress(GameObject button) {
 		string str = button.gameObject.name;
 		int num = UnityBuiltins.parseInt(str.Substring(9)) - 1;
 		DoSetAreaID(num);
@@ -953,7 +953,7 @@ public class NL2DListUI : NL2DBaseUI{
 	/// <summary>
 	/// Same toggle rule as areas, applied to the type filter.
 	/// </summary>
-	public override void DoSetTypeID(int i) {
+	public virtual void DoSetTypeID(int i) {
 		if (TypeID != i || !TypeCheck) {
 			SetHeadType(i);
 			GetShowData();
@@ -971,7 +971,7 @@ public class NL2DListUI : NL2DBaseUI{
 	/// <summary>
 	/// Type buttons are named "Type Btn 0N", so this also gives a 0-based type id.
 	/// </summary>
-	public override void TypeOnPress(GameObject button) {
+	public virtual void TypeOnPress(GameObject button) {
 		string str = button.gameObject.name;
 		int num = UnityBuiltins.parseInt(str.Substring(9)) - 1;
 		DoSetTypeID(num);
@@ -980,7 +980,7 @@ public class NL2DListUI : NL2DBaseUI{
 	/// <summary>
 	/// Restores area, type and page together, then rebuilds the list once.
 	/// </summary>
-	public override void DoSetStat(int area, int type, int page) {
+	public virtual void DoSetStat(int area, int type, int page) {
 		SetArea(area);
 		SetHeadType(type);
 		Page.NowPageNum = page;
@@ -993,7 +993,7 @@ public class NL2DListUI : NL2DBaseUI{
 	/// Acts only on visible slots. When AllSelected is off, it selects the unselected ones; when
 	/// on, it deselects the selected ones. The flag is then flipped.
 	/// </summary>
-	public override void AllOnPress(GameObject button) {
+	public virtual void AllOnPress(GameObject button) {
 		int num = 1;
 		int elementNumMax = ElementNumMax;
 		for (num = 1; num <= elementNumMax; num++) {
@@ -1014,7 +1014,7 @@ public class NL2DListUI : NL2DBaseUI{
 	/// <summary>
 	/// Without a drag callback, or with UseDrag off, the head is snapped back to its slot.
 	/// </summary>
-	public override void HeadOnDrag(GameObject obj, Vector2 delta) {
+	public virtual void HeadOnDrag(GameObject obj, Vector2 delta) {
 		string name = obj.gameObject.transform.parent.gameObject.name;
 		int num = UnityBuiltins.parseInt(name.Substring(13));
 		if (OnHeadDragFunc != null && UseDrag) {
@@ -1038,7 +1038,7 @@ public class NL2DListUI : NL2DBaseUI{
 	/// <summary>
 	/// Follows the same rule as HeadOnDrag for press events.
 	/// </summary>
-	public override void HeadOnPress(GameObject obj, bool ispressed) {
+	public virtual void HeadOnPress(GameObject obj, bool ispressed) {
 		string name = obj.gameObject.transform.parent.gameObject.name;
 		int num = UnityBuiltins.parseInt(name.Substring(13));
 		if (OnHeadPressFunc != null && UseDrag) {
@@ -1061,12 +1061,12 @@ public class NL2DListUI : NL2DBaseUI{
 	private void BindEvent() {
 		int num = 0;
 		for (num = 0; num < AreaButtonNumMax; num++) {
-			if (AreaButton[num] != null) AreaButton[num].InitButton(new CompilerGenerated.ih(this.AreaOnPress));
+			if (AreaButton[num] != null) AreaButton[num].InitButton(new CompilerGenerated.ih(this.AreaOnPress).Invoke);
 		}
-		if (Type01Button != null) Type01Button.InitButton(new CompilerGenerated.ih(this.TypeOnPress));
-		if (Type02Button != null) Type02Button.InitButton(new CompilerGenerated.ih(this.TypeOnPress));
-		if (Type03Button != null) Type03Button.InitButton(new CompilerGenerated.ih(this.TypeOnPress));
-		if (AllButton != null) AllButton.InitButton(new CompilerGenerated.ih(this.AllOnPress));
+		if (Type01Button != null) Type01Button.InitButton(new CompilerGenerated.ih(this.TypeOnPress).Invoke);
+		if (Type02Button != null) Type02Button.InitButton(new CompilerGenerated.ih(this.TypeOnPress).Invoke);
+		if (Type03Button != null) Type03Button.InitButton(new CompilerGenerated.ih(this.TypeOnPress).Invoke);
+		if (AllButton != null) AllButton.InitButton(new CompilerGenerated.ih(this.AllOnPress).Invoke);
 	}
 	
 	public override void ShowUI(bool active) {

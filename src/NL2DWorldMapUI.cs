@@ -424,7 +424,7 @@ public class NL2DWorldMapUI : NL2DBaseUI {
     /// Closing the title puts the back button back on GoArea. InitTitleAction clears the animator
     /// flag so the next open plays from the start.
     /// </summary>
-    public override void CloseTitle(GameObject button) {
+    public virtual void CloseTitle(GameObject button) {
         ShowTitle = false;
         InitTitleAction();
         TitleObject.SetActive(ShowTitle);
@@ -434,7 +434,7 @@ public class NL2DWorldMapUI : NL2DBaseUI {
     /// <summary>
     /// Steps back through the stages and wraps from the first to the last one, MaxID - 1.
     /// </summary>
-    public override void PageUp(GameObject button) {
+    public virtual void PageUp(GameObject button) {
         if(MapInfoData == null) {
             return;
         }
@@ -448,7 +448,7 @@ public class NL2DWorldMapUI : NL2DBaseUI {
     /// <summary>
     /// Steps forward through the stages and wraps from the last one back to 0.
     /// </summary>
-    public override void PageDown(GameObject button) {
+    public virtual void PageDown(GameObject button) {
         if(MapInfoData == null) {
             return;
         }
@@ -459,12 +459,12 @@ public class NL2DWorldMapUI : NL2DBaseUI {
         FreshInfo();
     }
 
-    public override void InfoBack(GameObject button) {
+    public virtual void InfoBack(GameObject button) {
         ShowInfo = false;
         InfoObject.SetActive(ShowInfo);
     }
 
-    public override void OpenNowInfo(GameObject button) {
+    public virtual void OpenNowInfo(GameObject button) {
         NowInfoNodeID = NowNodeID;
         ShowInfo = true;
         InfoObject.SetActive(ShowInfo);
@@ -475,7 +475,7 @@ public class NL2DWorldMapUI : NL2DBaseUI {
     /// The node number comes from the button name after its first 5 characters. For example "Node
     /// 03" gives 3, which selects stage index 2.
     /// </summary>
-    public override void OpenInfo(GameObject button) {
+    public virtual void OpenInfo(GameObject button) {
         var bName = button.gameObject.name;
         var nid = int.Parse(bName.Substring(5));
 
@@ -486,7 +486,7 @@ public class NL2DWorldMapUI : NL2DBaseUI {
         FreshInfo();
     }
 
-    public override void InitTitleAction() {
+    public virtual void InitTitleAction() {
         if(TitleAnimator != null) TitleAnimator.SetBool(TitleActionName, false);
     }
 
@@ -494,7 +494,7 @@ public class NL2DWorldMapUI : NL2DBaseUI {
     /// Enables each tweener and rewinds it before playing, so a reopened title animates again.
     /// After TitleActionLastTime seconds the animator flag is cleared.
     /// </summary>
-    public override IEnumerator CastTitleAction() {
+    public virtual IEnumerator CastTitleAction() {
         TitleObject.SetActive(true);
 
         Animator a = TitleAnimator;
@@ -512,11 +512,11 @@ public class NL2DWorldMapUI : NL2DBaseUI {
         if(a) a.SetBool(TitleActionName, false);
     }
 
-    public override void OpenTitle(GameObject button) {
+    public virtual void OpenTitle(GameObject button) {
         DoOpenTitle();
     }
 
-    public override void DoOpenTitle() {
+    public virtual void DoOpenTitle() {
         ShowTitle = true;
         // The open animation runs only when the title is not already showing. The content is
         // refreshed either way.
@@ -528,7 +528,7 @@ public class NL2DWorldMapUI : NL2DBaseUI {
     /// Loads a chapter into the screen and returns false when FreshData rejects it. The title is
     /// closed before the data loads.
     /// </summary>
-    public override bool SetData(int areaID, int mapID) {
+    public virtual bool SetData(int areaID, int mapID) {
         InitUI();
         UIManager.BindBackBtn(this, GoArea);
 
@@ -557,7 +557,7 @@ public class NL2DWorldMapUI : NL2DBaseUI {
     /// The title always describes the last stage, NodeContentArr[MaxID - 1], which is the one
     /// treated as the boss.
     /// </summary>
-    public override void FreshTitle() {
+    public virtual void FreshTitle() {
         if(MapInfoData == null) {
             return;
         }
@@ -633,7 +633,7 @@ public class NL2DWorldMapUI : NL2DBaseUI {
     /// Fills the info panel for NowInfoNodeID. An index outside 0..MaxID-1 leaves the panel
     /// unchanged.
     /// </summary>
-    public override void FreshInfo() {
+    public virtual void FreshInfo() {
         if(MapInfoData == null) {
             return;
         }
@@ -709,7 +709,7 @@ public class NL2DWorldMapUI : NL2DBaseUI {
     /// APPEAR tweens the list, CLOSE tweens the effect button and every active node button, and
     /// CHANGE tweens the refresh object.
     /// </summary>
-    public override void ShowEffect(int type) {
+    public virtual void ShowEffect(int type) {
         if(type == (int) NL2DEnumInfo.TWEENERTYPE.TWEENERTYPE_APPEAR) {
             UIManager.CastTweeners(NodeListObject);
         }
@@ -732,7 +732,7 @@ public class NL2DWorldMapUI : NL2DBaseUI {
     /// Runs 1.5 seconds after FreshData. It shows the current stage on the effect button with the
     /// same type rules as the node list.
     /// </summary>
-    public override IEnumerator SetEffectButton() {
+    public virtual IEnumerator SetEffectButton() {
         yield return new WaitForSeconds(1.5f);
 
         var bosstex = UIManager.PlayerPackData.GetMapBossPicID(MapID, NowNodeID, (int) NL2DEnumInfo.TWEENERMAPPICTYPE.TWEENERMAPPICTYPE_EFFECT, !UIManager.UseDynamicMapObj);
@@ -770,7 +770,7 @@ public class NL2DWorldMapUI : NL2DBaseUI {
     /// Reads saved progress and redraws the map. It returns false only when CheckAction refuses the
     /// chapter's type, and in that case nothing is redrawn.
     /// </summary>
-    public override bool FreshData() {
+    public virtual bool FreshData() {
         UnityScript.Lang.Array mapSaveArr = (UnityScript.Lang.Array) UIManager.PlayerNet.SaveArr[(int) NL2DEnumInfo.PLAYERSAVEARRINDEX.PLAYERSAVEARRINDEX_MAPSAVE];
         int localMapInfoID = (int) mapSaveArr[(int) NL2DEnumInfo.PLAYERMAPSAVEARRINDEX.PLAYERMAPSAVEARRINDEX_ID];
 
@@ -910,7 +910,7 @@ public class NL2DWorldMapUI : NL2DBaseUI {
         return true;
     }
 
-    public override void GoArea(GameObject button) {
+    public virtual void GoArea(GameObject button) {
         // Back first closes an open info panel and only leaves for the area screen on the next
         // press.
         if(ShowInfo) {
@@ -926,7 +926,7 @@ public class NL2DWorldMapUI : NL2DBaseUI {
     /// Reloads progress first, so NowNodeID, TargetID and the star count match the save before the
     /// request is sent.
     /// </summary>
-    public override void GoFight(GameObject button) {
+    public virtual void GoFight(GameObject button) {
         FreshData();
         if(!UIManager.PlayerPackData.CheckLeadrship(false)) {
             UIManager.InfoUI.ShowInfo(InfoText.GetInfo().INFOTEXT_DEFAULT_ERROR_LEADERSHIP);
@@ -945,7 +945,7 @@ public class NL2DWorldMapUI : NL2DBaseUI {
         StartCoroutine(UIManager.PlayerNet.DoStoryFight(TargetID, MapID, false, (NowMapStar < (int) NL2DEnumInfo.MAPSTAR.MAPSTAR_ONE || UIManager.GuideUI.SetAlwaysShowFilm > 0)));
     }
 
-    public override void GoSweep(GameObject button) {
+    public virtual void GoSweep(GameObject button) {
         FreshData();
         if(!UIManager.PlayerPackData.CheckLeadrship(false)) {
             UIManager.InfoUI.ShowInfo(InfoText.GetInfo().INFOTEXT_DEFAULT_ERROR_LEADERSHIP);
@@ -963,7 +963,7 @@ public class NL2DWorldMapUI : NL2DBaseUI {
     /// Node id -1 marks the battle as a sweep rather than a single stage. OnRequest is cleared
     /// whatever the result.
     /// </summary>
-    public override IEnumerator DoSweep() {
+    public virtual IEnumerator DoSweep() {
         UIManager.OnBattleMapID = MapID;
         UIManager.OnBattleNodeID = -1;
         UIManager.OnBattleMapType = -1;
@@ -978,7 +978,7 @@ public class NL2DWorldMapUI : NL2DBaseUI {
         UIManager.PlayerNet.OnRequest = false;
     }
 
-    public override void GoTitleFilm(GameObject button) {
+    public virtual void GoTitleFilm(GameObject button) {
         if(MapID < 0) {
             return;
         }
@@ -990,7 +990,7 @@ public class NL2DWorldMapUI : NL2DBaseUI {
     /// plays the chapter clip, and each pair plays clip fid - 1 with the flag false for the first
     /// button and true for the second.
     /// </summary>
-    public override void GoTestFilm(GameObject button) {
+    public virtual void GoTestFilm(GameObject button) {
         if(FilmTestButton[0].Button && button.gameObject.name == FilmTestButton[0].Button.gameObject.name) {
             UIManager.FilmUI.ShowFilm(MapID, -1, false);
         } else {
@@ -1012,12 +1012,12 @@ public class NL2DWorldMapUI : NL2DBaseUI {
         }
     }
 
-    public override void OpenPosition(GameObject button) {
+    public virtual void OpenPosition(GameObject button) {
         UIManager.PositionUI.SetData(true, this, GoArea);
         UIManager.ShowUI("PositionUI", true);
     }
 
-    public override void Empty(GameObject button) {
+    public virtual void Empty(GameObject button) {
         return;
     }
 

@@ -210,8 +210,7 @@ public class ResManager : MonoBehaviour
 	
 		virtual public string GetStat()
 	{
-		GetStat(true);
-		return null;
+		return GetStat(true);
 	}
 	
 		virtual public string GetStat(bool showProc)

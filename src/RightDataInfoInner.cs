@@ -29,6 +29,7 @@ public class RightDataInfoInner : System.Object
 		else
 		{
 			this.InitRightDataInfo(cinfo);
+			this.Inited = true;
 		}
 		// Both branches end by handing this array to cinfo, so cinfo shares this instance rather
 		// than a copy.

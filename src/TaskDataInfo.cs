@@ -78,6 +78,7 @@ public class TaskDataInfo : MonoBehaviour
 	
 		virtual public void Main()
 	{
+		StartInfo();
 	}
 	
 }

@@ -109,6 +109,7 @@ public class VIPDataInfo : MonoBehaviour
 	
 		virtual public void Main()
 	{
+		StartInfo();
 	}
 	
 }

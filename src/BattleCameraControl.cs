@@ -1,0 +1,19 @@
+using UnityEngine;
+
+// Moves the battle camera to the marker named like the mode ("BattleMode", "StoryMode") beside it.
+[System.Serializable]
+public class BattleCameraControl : MonoBehaviour {
+
+	public string NowMode = "";
+
+	public virtual void SetToMode(string mode)
+	{
+		Transform point = transform.parent ? transform.parent.Find(mode) : null;
+		if(point == null) {
+			print("camera mode " + mode + " not found"); return;
+		}
+		transform.localPosition = point.localPosition;
+		transform.localRotation = point.localRotation;
+		NowMode = mode;
+	}
+}

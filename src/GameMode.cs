@@ -1,0 +1,4 @@
+public enum GameMode
+{
+	PLAYER2DALL
+}

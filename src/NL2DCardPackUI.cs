@@ -1,0 +1,20 @@
+using System;
+
+[Serializable]
+public class NL2DCardPackUI : NL2DBaseUI
+{
+	// The pack lists the player's cards in the shared list screen.
+	public virtual void SetData()
+	{
+		InitUI();
+		UIManager.ListUI.SetListUI("CARD", "PACKLIST", UIManager.GetCardStackNum(), -1, -1, -1, -1);
+	}
+
+	public override void ShowUI(bool active)
+	{
+		InitUI();
+		if (PanelObject == null)
+			PanelObject = UIObject;
+		CheckUI(active);
+	}
+}

@@ -1,0 +1,4 @@
+public enum NL2DPageChangeType
+{
+	UPDOWN
+}

@@ -1,0 +1,141 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+// Issue 8: the guide (J16) through the host's scene and the server stand-in, then its rules.
+public class GuideTests
+{
+	const string Focus = "\"Guide Panel/Focus\"";
+
+	static HostSession LoggedOn(out Guide guide, out PackNet net)
+	{
+		var s = new HostSession();
+		guide = s.Get<Guide>("Guide");
+		net = s.Get<PackNet>("data");
+		for (int i = 0; i < 50 && net.FlagArr == null; i++) s.Run("wait 0.1");
+		s.Get<NL2DGuideUI>("Guide UI Logic").FadeTime = 0.05f;
+		return s;
+	}
+
+	static Vector3 FocusPos(HostSession s) { return s.Get<UITexture>("Guide Panel/Focus/Focus Tex").transform.localPosition; }
+
+	[Fact]
+	public void J16_Guide()
+	{
+		using var s = LoggedOn(out var guide, out var net);
+		var ui = s.Get<NL2DGuideUI>("Guide UI Logic");
+		s.Run("wait 0.5");
+		// Help once: the main page (UseUIArr[0]) opened help page 0 and saved flag 500.
+		Assert.Contains("active=True", s.Run("print \"Help UI 00\""));
+		Assert.Equal(1, guide.GetUserServerFlag(500));
+		Assert.Equal("ok", s.Run("click \"Help Panel/Close Btn\""));
+		s.Run("call \"Guide UI Logic\" NL2DGuideUI.FreshFlagShow true");
+		s.Run("wait 0.5");
+		Assert.Contains("active=False", s.Run("print \"Help UI 00\""));
+
+		// Intro: due while flag 1 is unset; pages on clicks (page 4 by an option); the end marks flag 0 and plays music 1.
+		Assert.Equal("False", s.Run("call \"Guide UI Logic\" NL2DGuideUI.CheckTitle"));
+		guide.SetUserServerFlag(0, 0);
+		s.Run("call \"Guide UI Logic\" NL2DGuideUI.ShowPreface");
+		for (int page = 0; page < guide.OnUseTitleDataNum; page++)
+		{
+			s.Run("wait 0.2");
+			Assert.Contains(guide.TitleDataArr[page].Info.Replace("\n", "\\n"), s.Run("print \"Guide Panel/Content/Info Label\""));
+			Assert.Equal(0, guide.GetUserServerFlag(0));
+			s.Run(page == 4 ? "click \"Content/Option Label 01\"" : "click \"Content/Back Tex\"");
+		}
+		s.Run("wait 0.2");
+		Assert.Contains("active=False", s.Run("print \"Guide Panel/Content\""));
+		Assert.Equal(1, guide.GetUserServerFlag(0));
+		Assert.Equal(1, s.Get<AudioManager>("base").MusicType);
+
+		// Tutorial focus at level 1: flag 1's first step on the main page; reaching its TargetUI (4) moves to flag 2's step there.
+		net.PersonDataArr[7] = 1; net.PersonDataArr[4] = 7; // EXPERIMENT
+		s.Run("wait 0.5");
+		Assert.Contains("active=True", s.Run("print " + Focus));
+		Assert.Contains(guide.FlagDataArr[1].Setting.InfoArr[0], s.Run("print \"Focus/Info Tex/Info Label\""));
+		Assert.Equal(new Vector3(-44, -445, 0), FocusPos(s));
+		s.Run("call \"Data Logic Root\" NL2DBaseUIManager.ShowUI PositionUI true");
+		s.Run("wait 0.5");
+		Assert.True(guide.CheckUserServerFlag(1));
+		Assert.Contains(guide.FlagDataArr[2].Setting.InfoArr[1], s.Run("print \"Focus/Info Tex/Info Label\""));
+		Assert.Equal(new Vector3(0, 195, 0), FocusPos(s));
+		// A level change re-evaluates: flag 2 is for level 1 only.
+		net.PersonDataArr[7] = 2; net.PersonDataArr[4] = 2; // EXPERIMENT
+		s.Run("wait 0.5");
+		Assert.Contains("active=False", s.Run("print " + Focus));
+		s.Run("call \"Data Logic Root\" NL2DBaseUIManager.ShowUI PositionUI false");
+
+		// Settings: flags 700-703 in, the volumes (10 - value) / 10 applied, written back with one save.
+		guide.SetUserServerFlag(700, 3);
+		guide.SetUserServerFlag(702, 10);
+		s.Run("call \"Guide UI Logic\" NL2DGuideUI.GetAllSet");
+		s.Run("call \"Guide UI Logic\" NL2DGuideUI.ApplyAllSet");
+		var sound = s.Get<AudioManager>("base");
+		Assert.Equal(0.7f, sound.MusicVolume, 3);
+		Assert.Equal(1f, sound.EffectVolume, 3);
+		Assert.Equal(0f, sound.VoiceVolume, 3);
+		ui.SetEffectVolume = 5;
+		int saves = s.Server.SaveFlagCount;
+		s.Run("call \"Guide UI Logic\" NL2DGuideUI.SaveAllSet");
+		s.Run("wait 0.3");
+		Assert.Equal(saves + 1, s.Server.SaveFlagCount);
+		Assert.Equal(5, s.Server.GetFlag(701));
+		Assert.Equal(3, s.Server.GetFlag(700));
+
+		// Fresh Btn: every flag cleared and saved; the intro is due and the help page plays again.
+		Assert.Equal("ok", s.Run("click \"Guide Panel/Fresh Btn\""));
+		s.Run("wait 0.5");
+		Assert.Equal(0, s.Server.GetFlag(700));
+		Assert.Equal("False", s.Run("call \"Guide UI Logic\" NL2DGuideUI.CheckTitle"));
+		Assert.Contains("active=True", s.Run("print \"Help UI 00\""));
+	}
+
+	// Flag rules: the open flag is the first one not done whose level range holds the level and whose StartID flag is done;
+	// its step binding the screen and state is focused; a CMD 0 flag is done at its TargetUI, other flags are not.
+	[Fact]
+	public void GuideRules_OpenFlagAndSteps()
+	{
+		using var s = LoggedOn(out var guide, out var net);
+		net.PersonDataArr[7] = 1;
+		guide.SetUserServerFlag(0, 1);
+		Assert.True(guide.ProcFlag(0, 0, true));
+		Assert.False(guide.ProcFlag(5, 0, false));
+		for (int i = 1; i <= 4; i++) guide.SetUserServerFlag(i, 1);
+		Assert.True(guide.ProcFlag(3, 2, true));
+		Assert.Equal(new Vector3(233, 319.5f, 0), FocusPos(s));
+		Assert.True(guide.ProcFlag(3, 0, false));
+		Assert.Equal(new Vector3(7, 25, 0), FocusPos(s));
+		Assert.True(guide.ProcFlag(3, 1, false));
+		Assert.Equal(new Vector3(152, -290, 0), FocusPos(s));
+		guide.CheckFlagDone(3, 0, -3, null);
+		Assert.False(guide.CheckUserServerFlag(5));
+
+		net.PersonDataArr[7] = 2;
+		Assert.False(guide.ProcFlag(3, 0, true));
+		for (int i = 5; i <= 7; i++) guide.SetUserServerFlag(i, 1);
+		Assert.True(guide.ProcFlag(2, 0, true));
+		net.PersonDataArr[7] = 3;
+		Assert.False(guide.ProcFlag(2, 0, true));
+	}
+
+	// The picture intro: the pictures are loaded for the intro's pages, shown one a click, and released at the end.
+	[Fact]
+	public void GuideRules_PictureIntro()
+	{
+		using var s = LoggedOn(out var guide, out var net);
+		s.Run("click \"Help Panel/Close Btn\"");
+		guide.UseTitlePic = true;
+		guide.SetUserServerFlag(0, 0);
+		s.Run("call \"Guide UI Logic\" NL2DGuideUI.ShowPreface");
+		for (int page = 0; page < guide.OnUseTitleDataNum; page++)
+		{
+			s.Run("wait 0.2");
+			Assert.Contains("tex=Title " + page, s.Run("print \"Content/Back Tex\""));
+			s.Run("click \"Content/Back Tex\"");
+		}
+		s.Run("wait 0.2");
+		Assert.Null(guide.TitlePicArr);
+		Assert.Equal(1, guide.GetUserServerFlag(0));
+	}
+}

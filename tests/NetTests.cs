@@ -1,0 +1,147 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+// Issues 4-6 (network side): logon, frame update, server replies, checks, story fight and sweep requests, through the host.
+public class NetTests
+{
+	const string Mgr = "\"Data Logic Root\"";
+
+	static HostSession LoggedOn(out PackNet net)
+	{
+		var s = new HostSession();
+		net = s.Get<PackNet>("data");
+		for (int i = 0; i < 50 && net.PersonDataArr == null; i++) s.Run("wait 0.1");
+		return s;
+	}
+
+	static NL2DBaseUIManager Manager(HostSession s) { return s.Get<NL2DBaseUIManager>("Data Logic Root"); }
+
+	static string Info(HostSession s) { return s.Run("print \"Info UI Panel/Stat Label\""); }
+
+	static bool WaitFor(HostSession s, Func<bool> cond, int seconds)
+	{
+		for (int i = 0; i < seconds * 10 && !cond(); i++) s.Run("wait 0.1");
+		return cond();
+	}
+
+	[Fact]
+	public void J2_Logon()
+	{
+		using var s = new HostSession();
+		s.Run("wait 1");
+		Assert.Contains("active=False", s.Run("print \"Logon UI\""));
+		foreach (var ui in new[] { "Top UI", "Down UI", "MainPage UI" })
+			Assert.StartsWith(ui + ": active=True", s.Run("print \"" + ui + "\""));
+		Assert.Equal(10, Convert.ToInt32(s.Get<PackNet>("data").PersonDataArr[7]));
+		Assert.Equal(0.7f, s.Get<AudioManager>("base").MusicVolume, 3);
+		Assert.True(Manager(s).UICamera.enabled);
+		Assert.Equal("False", s.Run("call base @base.GUIInit"));
+	}
+
+	[Fact]
+	public void J3_WaitingStatesAndEscape()
+	{
+		using var s = LoggedOn(out var net);
+		var waiting = s.Get<NL2DWaitingUI>("Waiting UI Logic");
+		s.Run("key Escape");
+		Assert.Contains("active=True", s.Run("print \"Exit UI\""));
+		s.Run("call data PackNet.SaveFlag");
+		s.Run("wait 0.04");
+		Assert.Equal(1, waiting.NowStat);
+		s.Server.Stop();
+		s.Run("call data PackNet.SaveFlag");
+		Assert.True(WaitFor(s, () => waiting.NowStat == 2, 3));
+		Assert.Equal("2", s.Run("call base @base.CheckLastError"));
+		net.ServerURL = s.Server.Start();
+		s.Run("call data PackNet.SaveFlag");
+		Assert.True(WaitFor(s, () => waiting.NowStat == 0, 3));
+		Assert.Equal("-1", s.Run("call base @base.CheckLastError"));
+	}
+
+	[Fact]
+	public void J3_BattleSwitchesSceneAndBack()
+	{
+		using var s = LoggedOn(out var net);
+		var mgr = Manager(s);
+		Assert.Equal("coroutine started", s.Run("call data PackNet.DoStoryFight 2 0 false false"));
+		Assert.True(WaitFor(s, () => mgr.NowScene == 1, 3));
+		Assert.Contains("active=False", s.Run("print \"UI Scene Root\""));
+		Assert.Equal(2, s.Get<AudioManager>("base").MusicType);
+		Assert.True(WaitFor(s, () => mgr.NowScene == 0, 60));
+		Assert.Equal("False", s.Run("call base @base.CheckBattleStat"));
+		Assert.True(mgr.OnBattleWin);
+		Assert.Equal(0, s.Server.Player.SaveNode);
+		Assert.Contains("active=True", s.Run("print \"UI Scene Root\""));
+	}
+
+	[Fact]
+	public void J5_StoryRepliesAndNotes()
+	{
+		using var s = LoggedOn(out var net);
+		var mgr = Manager(s);
+		s.Server.Player.Action = 0;
+		s.Run("call data PackNet.DoStoryFight 2 0 false false");
+		s.Run("wait 0.3");
+		Assert.Contains(InfoText.GetInfo().INFOTEXT_FIGHT_ERROR_ACTION, Info(s));
+		s.Server.Player.Level = 4;
+		s.Run("call data PackNet.DoStoryFight 3 1 false false");
+		s.Run("wait 0.3");
+		Assert.Contains(InfoText.GetInfo().INFOTEXT_FIGHT_ERROR_LV, Info(s));
+		Assert.Equal(new object[] { -1, 4, 0 }, new[] { net.SaveCmdStat[0], net.SaveCmdStat[1], net.SaveCmdStat[2] });
+
+		s.Run("call " + Mgr + " NL2DBaseUIManager.CheckNote");
+		Assert.Contains("active=True", s.Run("print \"Note UI\""));
+		s.Run("call \"Note UI Logic\" NL2DNoteUI.ShowUI false");
+		net.InfoArr = new UnityScript.Lang.Array();
+		s.Run("call " + Mgr + " NL2DBaseUIManager.CheckNote");
+		Assert.Contains("active=False", s.Run("print \"Note UI\""));
+
+		s.Server.Player.Action = 20;
+		s.Server.Player.Level = 10;
+		s.Run("call data PackNet.DoStoryFight 2 0 false false");
+		s.Run("wait 0.1");
+		Assert.True(mgr.OnBattleEnterWaiting || mgr.NowScene == 1);
+		Assert.Equal("True", s.Run("call base @base.CheckBattleStat"));
+	}
+
+	[Fact]
+	public void J17_RightsAndEmptyFormation()
+	{
+		using var s = LoggedOn(out var net);
+		net.PersonDataArr[7] = 14;
+		Assert.Equal("False", s.Run("call " + Mgr + " NL2DBaseUIManager.CheckAction Story 0"));
+		Assert.Contains("等级15开放镇妖塔", Info(s));
+		net.PersonDataArr[7] = 15;
+		Assert.Equal("True", s.Run("call " + Mgr + " NL2DBaseUIManager.CheckAction Story 0"));
+		foreach (UnityScript.Lang.Array card in net.CardArr) card[6] = 0;
+		Assert.Equal("True", s.Run("call " + Mgr + " NL2DBaseUIManager.CheckBattleEmpty true"));
+		Assert.Contains(InfoText.GetInfo().INFOTEXT_DEFAULT_ERROR_FIGHTEMPTY, Info(s));
+	}
+
+	[Fact]
+	public void J10_FightAndSweepRequests()
+	{
+		using var s = LoggedOn(out var net);
+		s.Run("call \"World Map UI Logic\" NL2DWorldMapUI.SetData 0 0");
+		s.Run("call " + Mgr + " NL2DBaseUIManager.ShowUI WorldMapUI True");
+		var pos = new object[net.CardArr.length];
+		for (int i = 0; i < pos.Length; i++) { var c = (UnityScript.Lang.Array)net.CardArr[i]; pos[i] = c[6]; c[6] = 0; }
+		s.Run("click \"Control/Fight Btn\"");
+		s.Run("wait 0.3");
+		Assert.Contains(InfoText.GetInfo().INFOTEXT_DEFAULT_ERROR_FIGHTEMPTY, Info(s));
+		Assert.Equal(20, s.Server.Player.Action);
+		for (int i = 0; i < pos.Length; i++) ((UnityScript.Lang.Array)net.CardArr[i])[6] = pos[i];
+
+		s.Run("click \"Control/Boss Btn\"");
+		s.Run("click \"Title/Sweep Btn\"");
+		s.Run("wait 0.3");
+		Assert.Equal(17, s.Server.Player.Action);
+		Assert.Contains("active=True", s.Run("print \"Reward UI\""));
+
+		s.Run("click \"Control/Fight Btn\"");
+		s.Run("wait 0.3");
+		Assert.Equal(16, s.Server.Player.Action);
+		Assert.Equal("True", s.Run("call base @base.CheckBattleStat"));
+	}
+}

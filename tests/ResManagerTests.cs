@@ -1,0 +1,71 @@
+using System.Linq;
+using LitJson;
+using UnityEngine;
+using Xunit;
+using Array = UnityScript.Lang.Array;
+
+public class ResManagerTests
+{
+	// Turns UseAsset on and runs ResManager.Start from the host until the update ends.
+	static ResManager Update(HostSession s)
+	{
+		s.Run("call ResMgr ResManager.UseAsset true");
+		s.Run("call ResMgr ResManager.Start");
+		var res = s.Get<ResManager>("ResMgr");
+		Assert.Equal("检查版本更新", res.stat);
+		for (int i = 0; i < 100 && res.AssetStat == 0; i++) s.Run("wait 0.1");
+		return res;
+	}
+
+	[Fact]
+	public void TheUpdateLoadsBothBundlesFromTheServer()
+	{
+		using var s = new HostSession();
+		var res = s.Get<ResManager>("ResMgr");
+		Assert.Equal(-1, res.VersionStat);
+		Assert.Equal("not inited", s.Run("call ResMgr ResManager.GetStat"));
+		s.Server.VersionText = "[[\"b_1\",3],[\"i_1\",4]]";
+		Update(s);
+		Assert.Equal("资源更新完毕", res.stat);
+		Assert.Equal("ok", s.Run("call ResMgr ResManager.GetStat"));
+		Assert.Equal("1", s.Run("call ResMgr ResManager.GetProcess"));
+		Assert.Equal("[b_1, 3],[i_1, 4]", string.Join(",", res.AssetVersionDict.OrderBy(v => v.Key)));
+		foreach (var b in res.AssetVersionDict)
+			Assert.True(WWW.LoadFromCacheOrDownload(s.Url + "asset/" + b.Key + ".assetbundle", b.Value).isDone);
+		Assert.Equal(new[] { "Info", "base" }, res.ShowObjArr.Cast<GameObject>().Where(g => g.activeSelf).Select(g => g.name));
+		Assert.Equal("base", ((GameObject)res.GetAsset("b_1", "base")).name);
+		Assert.Null(res.GetAsset("x_1", "base"));
+		var bundles = res.AssetDict.Values.ToList();
+		res.Unload();
+		Assert.Empty(res.AssetDict);
+		Assert.All(bundles, b => Assert.Null(b.Load("base")));
+	}
+
+	[Fact]
+	public void AFailedVersionCheckStopsTheUpdateWithItsCode()
+	{
+		void Check(HostSession s, int code)
+		{
+			var res = Update(s);
+			Assert.Equal(code, res.VersionStat);
+			Assert.Equal(-1, res.AssetStat);
+			Assert.Equal("错误代码：" + code, res.stat);
+		}
+		using (var none = new HostSession(false)) Check(none, -2);
+		using var s = new HostSession();
+		s.Server.VersionText = "not json";
+		Check(s, -3);
+		s.Server.VersionText = "{}";
+		Check(s, -4);
+	}
+
+	[Fact]
+	public void JsonArraysKeepTheirShape()
+	{
+		Array a = ResManager.ProcessJsonToArray(JsonMapper.ToObject("[1, [2.5, \"x\", null], [[3]]]"));
+		Assert.Equal(1, a[0]);
+		var inner = (Array)a[1];
+		Assert.Equal(new object[] { 2.5f, "x", null }, inner.Cast<object>());
+		Assert.Equal(3, ((Array)((Array)a[2])[0])[0]);
+	}
+}
