@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 using Xunit;
 
@@ -14,6 +13,7 @@ public class GuideTests
 		net = s.Get<PackNet>("data");
 		for (int i = 0; i < 50 && net.FlagArr == null; i++) s.Run("wait 0.1");
 		s.Get<NL2DGuideUI>("Guide UI Logic").FadeTime = 0.05f;
+		s.Run("wait 0.5");
 		return s;
 	}
 
@@ -24,7 +24,6 @@ public class GuideTests
 	{
 		using var s = LoggedOn(out var guide, out var net);
 		var ui = s.Get<NL2DGuideUI>("Guide UI Logic");
-		s.Run("wait 0.5");
 		// Help once: the main page (UseUIArr[0]) opened help page 0 and saved flag 500.
 		Assert.Contains("active=True", s.Run("print \"Help UI 00\""));
 		Assert.Equal(1, guide.GetUserServerFlag(500));
@@ -42,7 +41,7 @@ public class GuideTests
 			s.Run("wait 0.2");
 			Assert.Contains(guide.TitleDataArr[page].Info.Replace("\n", "\\n"), s.Run("print \"Guide Panel/Content/Info Label\""));
 			Assert.Equal(0, guide.GetUserServerFlag(0));
-			s.Run(page == 4 ? "click \"Content/Option Label 01\"" : "click \"Content/Back Tex\"");
+			Assert.Equal("ok", s.Run(page == 4 ? "click \"Guide Panel/Content/Option Label 01\"" : "click \"Guide Panel/Content/Back Tex\""));
 		}
 		s.Run("wait 0.2");
 		Assert.Contains("active=False", s.Run("print \"Guide Panel/Content\""));
@@ -50,7 +49,7 @@ public class GuideTests
 		Assert.Equal(1, s.Get<AudioManager>("base").MusicType);
 
 		// Tutorial focus at level 1: flag 1's first step on the main page; reaching its TargetUI (4) moves to flag 2's step there.
-		net.PersonDataArr[7] = 1; net.PersonDataArr[4] = 7; // EXPERIMENT
+		net.PersonDataArr[7] = 1;
 		s.Run("wait 0.5");
 		Assert.Contains("active=True", s.Run("print " + Focus));
 		Assert.Contains(guide.FlagDataArr[1].Setting.InfoArr[0], s.Run("print \"Focus/Info Tex/Info Label\""));
@@ -61,13 +60,12 @@ public class GuideTests
 		Assert.Contains(guide.FlagDataArr[2].Setting.InfoArr[1], s.Run("print \"Focus/Info Tex/Info Label\""));
 		Assert.Equal(new Vector3(0, 195, 0), FocusPos(s));
 		// A level change re-evaluates: flag 2 is for level 1 only.
-		net.PersonDataArr[7] = 2; net.PersonDataArr[4] = 2; // EXPERIMENT
+		net.PersonDataArr[7] = 2;
 		s.Run("wait 0.5");
 		Assert.Contains("active=False", s.Run("print " + Focus));
 		s.Run("call \"Data Logic Root\" NL2DBaseUIManager.ShowUI PositionUI false");
 
-		// Settings: flags 700-703 in, the volumes (10 - value) / 10 applied, written back with one save.
-		guide.SetUserServerFlag(700, 3);
+		// Settings: flags 700-703 in (the server keeps 700 = 3), the volumes (10 - value) / 10 applied, written back with one save.
 		guide.SetUserServerFlag(702, 10);
 		s.Run("call \"Guide UI Logic\" NL2DGuideUI.GetAllSet");
 		s.Run("call \"Guide UI Logic\" NL2DGuideUI.ApplyAllSet");
@@ -131,8 +129,8 @@ public class GuideTests
 		for (int page = 0; page < guide.OnUseTitleDataNum; page++)
 		{
 			s.Run("wait 0.2");
-			Assert.Contains("tex=Title " + page, s.Run("print \"Content/Back Tex\""));
-			s.Run("click \"Content/Back Tex\"");
+			Assert.Contains("tex=Title " + page, s.Run("print \"Guide Panel/Content/Back Tex\""));
+			Assert.Equal("ok", s.Run("click \"Guide Panel/Content/Back Tex\""));
 		}
 		s.Run("wait 0.2");
 		Assert.Null(guide.TitlePicArr);

@@ -59,20 +59,30 @@ public class NetTests
 		Assert.Equal("-1", s.Run("call base @base.CheckLastError"));
 	}
 
+	static void OpenMap0(HostSession s)
+	{
+		s.Run("call \"World Map UI Logic\" NL2DWorldMapUI.SetData 0 0");
+		s.Run("call " + Mgr + " NL2DBaseUIManager.ShowUI WorldMapUI True");
+	}
+
 	[Fact]
 	public void J3_BattleSwitchesSceneAndBack()
 	{
 		using var s = LoggedOn(out var net);
 		var mgr = Manager(s);
-		Assert.Equal("coroutine started", s.Run("call data PackNet.DoStoryFight 2 0 false false"));
+		OpenMap0(s);
+		s.Run("click \"Control/Fight Btn\"");
 		Assert.True(WaitFor(s, () => mgr.NowScene == 1, 3));
 		Assert.Contains("active=False", s.Run("print \"UI Scene Root\""));
 		Assert.Equal(2, s.Get<AudioManager>("base").MusicType);
-		Assert.True(WaitFor(s, () => mgr.NowScene == 0, 60));
+		s.Run("click \"Fight UI Panel/Control/Speed Btn\"");
+		Assert.True(WaitFor(s, () => mgr.NowScene == 0, 30));
 		Assert.Equal("False", s.Run("call base @base.CheckBattleStat"));
 		Assert.True(mgr.OnBattleWin);
 		Assert.Equal(0, s.Server.Player.SaveNode);
 		Assert.Contains("active=True", s.Run("print \"UI Scene Root\""));
+		Assert.StartsWith("World Map UI: active=True", s.Run("print \"World Map UI\""));
+		Assert.Contains("label=\"" + InfoText.GetInfo().INFOTEXT_MAP_NAME_NODEINFOMONEY + "100\"", s.Run("print \"Reward UI\""));
 	}
 
 	[Fact]
@@ -123,8 +133,7 @@ public class NetTests
 	public void J10_FightAndSweepRequests()
 	{
 		using var s = LoggedOn(out var net);
-		s.Run("call \"World Map UI Logic\" NL2DWorldMapUI.SetData 0 0");
-		s.Run("call " + Mgr + " NL2DBaseUIManager.ShowUI WorldMapUI True");
+		OpenMap0(s);
 		var pos = new object[net.CardArr.length];
 		for (int i = 0; i < pos.Length; i++) { var c = (UnityScript.Lang.Array)net.CardArr[i]; pos[i] = c[6]; c[6] = 0; }
 		s.Run("click \"Control/Fight Btn\"");
