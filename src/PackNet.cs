@@ -42,12 +42,11 @@ public class PackNet : MonoBehaviour
         yield return StartCoroutine(DoRequest(@base.SERVER_METHOD_LOGON, string.Empty));
     }
 
-    // film asks for the story clip before the battle.
+    // film asks for the story clip before the battle (the fight UI plays it).
     public IEnumerator DoStoryFight(int target, int map, bool sweep, bool film)
     {
         UIManager.OnBattleFilm = film;
-        yield return StartCoroutine(DoRequest(@base.SERVER_METHOD_STORY, "&target=" + target + "&map=" + map
-            + "&sweep=" + (sweep ? 1 : 0) + "&film=" + (film ? 1 : 0)));
+        yield return StartCoroutine(DoRequest(@base.SERVER_METHOD_STORY, "&target=" + target + "&map=" + map + "&sweep=" + (sweep ? 1 : 0)));
     }
 
     // Sends every set user flag in one request; the server keeps exactly those.

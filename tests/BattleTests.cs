@@ -29,6 +29,82 @@ public class BattleTests
 		return core;
 	}
 
+	// A story fight from the world map, as the host runs it: logon, map screen, Fight Btn, until the battle has started.
+	static HostSession Fight(out BattleCore core)
+	{
+		var s = new HostSession();
+		for (int i = 0; i < 50 && s.Get<PackNet>("data").PersonDataArr == null; i++) s.Run("wait 0.1");
+		s.Run("call \"World Map UI Logic\" NL2DWorldMapUI.SetData 0 0");
+		s.Run("call \"Data Logic Root\" NL2DBaseUIManager.ShowUI WorldMapUI True");
+		s.Run("click \"Control/Fight Btn\"");
+		core = s.Get<BattleCore>("Battle");
+		var mgr = s.Get<NL2DBaseUIManager>("Data Logic Root");
+		for (int i = 0; i < 30 && mgr.NowScene != 1; i++) s.Run("wait 0.1");
+		return s;
+	}
+
+	static bool WaitFor(HostSession s, Func<bool> done, float seconds)
+	{
+		for (int i = 0; i < seconds * 30 && !done(); i++) s.Run("wait 0.03");
+		return done();
+	}
+
+	[Fact]
+	public void J11_StoryFightPlaysTheBattleAndReturnsToTheMap()
+	{
+		using var s = Fight(out var core);
+		var mgr = s.Get<NL2DBaseUIManager>("Data Logic Root");
+		Assert.StartsWith("UI Scene Root: active=False", s.Run("print \"UI Scene Root\""));
+		Assert.StartsWith("Fight Scene Root: active=True", s.Run("print \"Fight Scene Root\""));
+		Assert.StartsWith("Fight UI: active=True", s.Run("print \"Fight UI\""));
+		Assert.Equal(2, s.Get<AudioManager>("base").MusicType);
+		var board = s.Run("print Battle");
+		Assert.Contains("BattleCard1_1/BattleHpRoot1_1/BattleHpBase1_1: active=True slider=1", board);
+		Assert.Contains("BattleCard7_1/BattleHpRoot7_1/BattleHpBase7_1: active=True slider=1", board);
+
+		s.Run("call Battle BattleCore.DelayFactor 0.2");
+		Assert.True(WaitFor(s, () => GameObject.Find("Battle/Effects/Number0"), 5));
+		Assert.Matches("label=\"-[0-9]+\"", s.Run("print Battle/Effects/Number0"));
+		Assert.True(WaitFor(s, () => core.GetStat() == 2, 30));
+		Assert.Contains(core.CardPosDict.Values, card => !card);
+		Assert.True(WaitFor(s, () => mgr.NowScene == 0, 20));
+		Assert.Equal(core.ResultWin, mgr.OnBattleWin);
+		Assert.StartsWith("World Map UI: active=True", s.Run("print \"World Map UI\""));
+		Assert.StartsWith("Fight Scene Root: active=False", s.Run("print \"Fight Scene Root\""));
+		Assert.Empty(PlayerLoop.Errors);
+	}
+
+	[Fact]
+	public void J12_FightHudFollowsTheBattle()
+	{
+		using var s = Fight(out var core);
+		const string P = "\"Fight UI Panel/";
+		s.Run("wait 0.4");
+		Assert.Contains("label=\"1 / 1\"", s.Run("print " + P + "Content/Fight Enemy Info\""));
+		Assert.Contains("label=\"" + core.GetTurnNum() + " / 30\"", s.Run("print " + P + "Content/Turn Info\""));
+		s.Run("click " + P + "Control/Speed Btn\"");
+		Assert.Equal(3f, Time.timeScale);
+		Assert.Contains("label=\"X 3\"", s.Run("print " + P + "Control/Speed Label\""));
+		s.Run("click " + P + "Control/Help Btn\"");
+		int turn = core.GetTurnNum();
+		s.Run("wait 1");
+		Assert.Equal(0f, Time.timeScale);
+		Assert.Contains("Help: active=True", s.Run("print " + P + "Help\""));
+		Assert.Equal(turn, core.GetTurnNum());
+		s.Run("click " + P + "Control/Help Btn\"");
+		Assert.Equal(3f, Time.timeScale);
+
+		var name = s.Get<UITexture>("Fight UI Panel/Final/Name Tex");
+		Assert.True(WaitFor(s, () => name.gameObject.activeSelf && name.mainTexture && name.mainTexture.name == "Final2", 30));
+		Assert.True(WaitFor(s, () => core.GetStat() == 2, 30));
+		s.Run("wait 1");
+		var strip = s.Get<UISlider>("Fight UI Panel/Content/Fight Info 01/Strip");
+		Assert.Equal(1f * core.FirstPowerValues[0] / core.MaxFirstPowerValues[0], strip.value, 3);
+		Assert.Single(GameObject.FindGameObjectsWithTag("EffectObj"), e => e.name == (core.ResultWin ? "win" : "lose"));
+		Assert.True(WaitFor(s, () => s.Get<Transform>("Fight UI Panel/Bonus").gameObject.activeSelf, 10));
+		Assert.Empty(PlayerLoop.Errors);
+	}
+
 	// HP and SP bars, a death, the second side's wave 2, a final cast, a heal, and the result with its score.
 	[Fact]
 	public void BattlePlaysHpSpDeathsWavesFinalCastAndResult()

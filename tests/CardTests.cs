@@ -119,7 +119,7 @@ public class CardTests
 		using var s = LoggedOn(out var pd, out var mgr);
 		var text = InfoText.GetInfo();
 		s.Run("call " + Mgr + " NL2DBaseUIManager.ShowUI ListUI True");
-		s.Run("wait 0.1");
+		s.Run("call " + List + " NL2DListUI.SetListUI CARD PACKLIST 0 -1 -1 -1 -1");
 		var info = new NL2DCardInfo(mgr, null, Ele, 0);
 		int head = 0, select = 0;
 		info.BindEvent(go => head++, go => select++);

@@ -33,7 +33,7 @@ public class NetTests
 		Assert.Contains("active=False", s.Run("print \"Logon UI\""));
 		foreach (var ui in new[] { "Top UI", "Down UI", "MainPage UI" })
 			Assert.StartsWith(ui + ": active=True", s.Run("print \"" + ui + "\""));
-		Assert.Equal(10, Convert.ToInt32(s.Get<PackNet>("data").PersonDataArr[7]));
+		Assert.Contains("Level Label: active=True label=\"10\"", s.Run("print \"Top UI\""));
 		Assert.Equal(0.7f, s.Get<AudioManager>("base").MusicVolume, 3);
 		Assert.True(Manager(s).UICamera.enabled);
 		Assert.Equal("False", s.Run("call base @base.GUIInit"));

@@ -40,7 +40,7 @@ namespace GameServerStandIn
 
 		public Battle(List<Fighter> first, List<Fighter> second) { this.first = first; this.second = second; }
 
-		// [cards, turns, summary]; an action is [null, srcPos, skill (0 plain, type + 1 cast), targets, srcSP].
+		// [cards, turns, summary (win, first turn number, max turns, waves, waves, score)]; an action is [null, srcPos, skill (0 plain, type + 1 cast), targets, srcSP].
 		public List<object> Run()
 		{
 			var cards = first.Concat(second).Select(f => (object)f.Entry()).ToList();
@@ -72,7 +72,7 @@ namespace GameServerStandIn
 			Win = second.All(f => f.HP <= 0);
 			int lost = first.Count(f => f.HP <= 0);
 			Score = Win ? Math.Max(1, 3 - lost) : 0;
-			return L(cards, turns, L(Win ? 1 : 0, turns.Count, MaxTurnNum, 1, 1, Score));
+			return L(cards, turns, L(Win ? 1 : 0, 1, MaxTurnNum, 1, 1, Score));
 		}
 	}
 }
