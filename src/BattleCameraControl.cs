@@ -4,8 +4,6 @@ using UnityEngine;
 [System.Serializable]
 public class BattleCameraControl : MonoBehaviour {
 
-	public string NowMode = "";
-
 	public virtual void SetToMode(string mode)
 	{
 		Transform point = transform.parent ? transform.parent.Find(mode) : null;
@@ -14,6 +12,5 @@ public class BattleCameraControl : MonoBehaviour {
 		}
 		transform.localPosition = point.localPosition;
 		transform.localRotation = point.localRotation;
-		NowMode = mode;
 	}
 }

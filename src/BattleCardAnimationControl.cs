@@ -25,13 +25,10 @@ public class BattleCardAnimationControl : MonoBehaviour {
 	public Texture2D[] ShowActTex = new Texture2D[0];
 	public Texture2D[] ShowActNumberTex = new Texture2D[0];
 
-	public string RageName = "Rage";//bools Rage1, Rage2
-	public string FungusName = "Fungus";
-
 	public virtual IEnumerator InitControl()
 	{
 		Animator anim = GetComponent<Animator>();
-		if(anim) anim.SetBool(FungusName, false);
+		if(anim) anim.SetBool("Fungus", false);
 		SetRage(0);
 		yield break;
 	}
@@ -40,8 +37,8 @@ public class BattleCardAnimationControl : MonoBehaviour {
 	{
 		Animator anim = GetComponent<Animator>();
 		if(!anim) return;
-		anim.SetBool(RageName + 1, stage == 1);
-		anim.SetBool(RageName + 2, stage == 2);
+		anim.SetBool("Rage1", stage == 1);
+		anim.SetBool("Rage2", stage == 2);
 	}
 
 	/// <summary>
@@ -60,7 +57,7 @@ public class BattleCardAnimationControl : MonoBehaviour {
 		Animator anim = this ? GetComponent<Animator>() : null;
 		if(anim && actionName != string.Empty) {
 			anim.SetBool(actionName, true);
-			anim.SetBool(FungusName, fungus);
+			anim.SetBool("Fungus", fungus);
 		}
 		yield return new WaitForSeconds(last);
 

@@ -6,9 +6,6 @@ using System.Collections;
 [System.Serializable]
 public class EffectManager : MonoBehaviour {
 
-	public string EffectTagName = "EffectObj";
-	public string NumberEffectName = "Number";
-
 	public virtual GameObject GetEffectPrefab(string effectName, string effectType)
 	{
 		Transform prefab = transform.Find(effectType + "/" + effectName);
@@ -53,13 +50,13 @@ public class EffectManager : MonoBehaviour {
 		effect.transform.position = pos;
 		UILabel label = effect.AddComponent<UILabel>();
 		label.text = (number > 0 ? "+" : "") + number;
-		ShowEffect(effect, NumberEffectName + numberType, lastTime);
+		ShowEffect(effect, "Number" + numberType, lastTime);
 	}
 
 	void ShowEffect(GameObject effect, string effectName, float lastTime)
 	{
 		effect.name = effectName;
-		effect.tag = EffectTagName;
+		effect.tag = "EffectObj";//as bullets
 		effect.transform.parent = transform;
 		Object.Destroy(effect, lastTime);
 	}
@@ -67,7 +64,7 @@ public class EffectManager : MonoBehaviour {
 	// Removes every shown effect and bullet.
 	public virtual void ClearAllEffects()
 	{
-		foreach(GameObject effect in GameObject.FindGameObjectsWithTag(EffectTagName))
+		foreach(GameObject effect in GameObject.FindGameObjectsWithTag("EffectObj"))
 			Object.Destroy(effect);
 	}
 }

@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityScript.Lang;
 
 // The player's data as the screens ask for it: the tables (maps, rights, cards, skills, player) and the
-// player's cards, skills and map records, read from PackNet's logon arrays each time they are asked for.
+// player's cards, skills and map records, read from PackNet's arrays (logon and story replies) each time.
 [Serializable]
 public class PackData : MonoBehaviour
 {

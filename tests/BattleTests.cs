@@ -95,7 +95,9 @@ public class BattleTests
 		Assert.Equal(3f, Time.timeScale);
 
 		var name = s.Get<UITexture>("Fight UI Panel/Final/Name Tex");
-		Assert.True(WaitFor(s, () => name.gameObject.activeSelf && name.mainTexture && name.mainTexture.name == "Final2", 30));
+		var fall = s.Get<Transform>("Fight UI Panel/Content/Fight Info 02/Circle/Effects/Back 02").gameObject;
+		bool pulse = false;
+		Assert.True(WaitFor(s, () => (pulse |= fall.activeSelf) && name.gameObject.activeSelf && name.mainTexture.name == "Final2", 30));
 		Assert.True(WaitFor(s, () => core.GetStat() == 2, 30));
 		s.Run("wait 1");
 		var strip = s.Get<UISlider>("Fight UI Panel/Content/Fight Info 01/Strip");
@@ -111,18 +113,18 @@ public class BattleTests
 	{
 		using var s = new HostSession(false);
 		bool back = false;
-		var data = A(A(Card(1, 0, 100, 1), Card(2, 1, 50, 1), Card(7, 2, 80, 1), Card(7, 1003, 30, 2)),
+		var data = A(A(Card(1, 0, 100, 1), Card(2, 1, 50, 1), Card(7, 2, 80, 1), Card(8, 1003, 30, 2)),
 			A(A(Act(1, 1, 10, A(7, 0, -80, 0)), A(A(1, 2))),
-			  A(Act(7, 2, 0, A(1, 0, -30, 0), A(2, 0, -50, 0)), Act(1, 0, 20, A(1, 0, 20, 0), A(7, 0, -30, 0)))),
+			  A(Act(8, 2, 0, A(1, 0, -30, 0), A(2, 0, -50, 0)), Act(1, 0, 20, A(1, 0, 20, 0), A(8, 0, -30, 0)))),
 			A(1, 1, 30, 1, 2, 3));
 		var core = Start(s, data, a => back = true);
 		var first = core.GetBattleCardObject(1).GetComponent<BattleCardControl>();
 		Assert.Equal(4, core.CardPosDict.Count);
-		Assert.False(core.GetBattleCardObject(7, 2).activeSelf);
+		Assert.False(core.GetBattleCardObject(8, 2).activeSelf);
 		Assert.Equal(new[] { 120, 80 }, core.FirstPowerValues.Take(2));
 		Assert.Equal(1f, first.HpControl.GetComponent<UISlider>().value);
 
-		Assert.True(Until(() => core.GetBattleCardObject(7, 2).activeSelf));
+		Assert.True(Until(() => core.GetBattleCardObject(8, 2).activeSelf));
 		Assert.Equal(2, core.GetBattleNum(1));
 		Assert.False(core.GetBattleCardObject(7, 1));
 		Assert.Equal(0.5f, first.SpControl.GetComponent<UISlider>().value);
@@ -141,6 +143,28 @@ public class BattleTests
 		Assert.True(core.CardPosDict.Values.All(card => !card));
 		Assert.Empty(GameObject.FindGameObjectsWithTag("EffectObj"));
 		Assert.Equal(3, s.Get<@base>("base").score);
+		Assert.Equal(110, core.BonusScore);
 		Assert.Empty(PlayerLoop.Errors);
+	}
+
+	// Pause and help hold the turns; past MaxTurnNum the battle ends with turns left.
+	[Fact]
+	public void PauseAndHelpHoldTurnsAndMaxTurnEndsTheBattle()
+	{
+		using var s = new HostSession(false);
+		var turn = A(Act(1, 0, 5, A(7, 0, -1, 0)));
+		var core = Start(s, A(A(Card(1, 0, 100, 1), Card(7, 2, 80, 1)), A(turn, turn, turn), A(0, 1, 30, 1, 1, 0)), a => { });
+		var foe = core.GetBattleCardObject(7).GetComponent<BattleCardControl>().HpControl;
+		core.SetPause(true);
+		Assert.False(Until(() => core.GetTurnNum() > 0, 5));
+		core.SetPause(false);
+		core._OnHelp = true;
+		Assert.False(Until(() => core.GetTurnNum() > 0, 5));
+		core._OnHelp = false;
+		core.MaxTurnNum = 1;
+		Assert.True(Until(() => core.GetStat() == 4));
+		Assert.Equal(2, core.GetTurnNum());
+		Assert.Equal(78, foe.HP);
+		Assert.False(core.ResultWin);
 	}
 }

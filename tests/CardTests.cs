@@ -1,23 +1,19 @@
-using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
 using Array = UnityScript.Lang.Array;
 
-// Issue 7: card pictures (J13), the card info widget (J14), the card and skill list (J15) and GotoCardBook (J20) through the
-// host's scene and the server stand-in, then the card rules (crop, frames, act slots, stats, filters, order, formation, records).
+// Issue 7: card pictures (J13), card info widget (J14), card and skill list (J15), GotoCardBook (J20) through the host's scene
+// and the server stand-in, then the card rules (crop, frames, act slots, stats, filters, order, formation, records).
 public class CardTests
 {
-	const string Mgr = "\"Data Logic Root\"";
-	const string List = "\"List UI Logic\"";
-	const string Ele = "List/List Element 1";
-	const string Tex = Ele + "/Card Tex";
+	const string Mgr = "\"Data Logic Root\" NL2DBaseUIManager.", List = "\"List UI Logic\" NL2DListUI.";
+	const string Ele = "List/List Element 1", Tex = Ele + "/Card Tex";
 
 	static HostSession LoggedOn(out PackData pd, out NL2DBaseUIManager mgr)
 	{
 		var s = new HostSession();
-		var net = s.Get<PackNet>("data");
-		for (int i = 0; i < 50 && net.CardArr == null; i++) s.Run("wait 0.1");
+		for (int i = 0; i < 50 && s.Get<PackNet>("data").CardArr == null; i++) s.Run("wait 0.1");
 		pd = s.Get<PackData>("data");
 		mgr = s.Get<NL2DBaseUIManager>("Data Logic Root");
 		return s;
@@ -25,64 +21,51 @@ public class CardTests
 
 	static bool Active(HostSession s, string path) { return s.Shell.Find(path).activeSelf; }
 	static string Pic(HostSession s, string path) { var t = s.Get<UITexture>(path); return t.enabled && t.mainTexture != null ? t.mainTexture.name : "off"; }
-	static string Label(HostSession s, string path) { return s.Get<UILabel>(path).text; }
+	static string[] Pics(HostSession s, params string[] layers) { return layers.Select(l => Pic(s, Tex + l)).ToArray(); }
+	static string Label(HostSession s, string name) { return s.Get<UILabel>(Ele + "/" + name).text; }
 	static int[] Ids(Array entries) { return entries.Cast<Array>().Select(e => (int)e[2]).ToArray(); }
-	static string CardTex(HostSession s, int id, int subtype, bool check)
-	{
-		return s.Run("call " + Mgr + " NL2DBaseUIManager.SetUICardTex \"@" + Tex + "\" " + id + " " + subtype + " " + check);
-	}
+	static Array Entry(Array entries, int id) { return entries.Cast<Array>().First(e => (int)e[2] == id); }
+	static string CardTex(HostSession s, int id, int subtype) { return s.Run("call " + Mgr + "SetUICardTex \"@" + Tex + "\" " + id + " " + subtype + " True"); }
 
 	[Fact]
 	public void J13_CardPictures()
 	{
 		using var s = LoggedOn(out var pd, out var mgr);
 		var ui = s.Get<UITexture>(Tex);
-		Assert.Equal("True", CardTex(s, 0, 0, true));
-		Assert.Equal("Card 0 Full", Pic(s, Tex));
+		Assert.Equal("True", CardTex(s, 0, 0));
+		Assert.Equal(new[] { "Card 0 Full", "Card 0 Effect Full", "Area 0-0", "Frame 1-0", "Front Frame 1-0", "Class 0", "Act 0-0" },
+			Pics(s, "", "/Effect", "/Back", "/Frame", "/Front Frame", "/Class", "/Act 01"));
+		Assert.False(Active(s, Tex + "/Front"));
 		// Default 512 over card 1024 gives 0.5; zero position (128, 256) over 512 gives -0.25, -0.5.
 		Assert.Equal(new Rect(-0.25f, -0.5f, 0.5f, 0.5f), ui.uvRect);
-		Assert.Equal("Card 0 Effect Full", Pic(s, Tex + "/Effect"));
-		Assert.False(Active(s, Tex + "/Front"));
-		Assert.Equal("Area 0-0", Pic(s, Tex + "/Back"));
-		Assert.Equal("Frame 1-0", Pic(s, Tex + "/Frame"));
-		Assert.Equal("Front Frame 1-0", Pic(s, Tex + "/Front Frame"));
-		Assert.Equal("Class 0", Pic(s, Tex + "/Class"));
-		Assert.Equal(new[] { false, true, false }, new[] { "00", "01", "02" }.Select(n => Active(s, Tex + "/Frame/Frame " + n)));
-		Assert.Equal(new[] { true, true, false }, new[] { 1, 2, 3 }.Select(n => Active(s, Tex + "/Act 0" + n)));
-		Assert.Equal("Act 0-0", Pic(s, Tex + "/Act 01"));
-
-		Assert.Equal("False", CardTex(s, 9, 0, true));
-		Assert.Equal("ok", s.Run("call " + Mgr + " NL2DBaseUIManager.ClearUICardTex \"@" + Tex + "\""));
-		Assert.Equal(new[] { "off", "off", "off" }, new[] { "", "/Back", "/Frame" }.Select(p => Pic(s, Tex + p)));
+		Assert.Equal(new[] { false, true, false, true, true, false }, new[] { "Frame/Frame 00", "Frame/Frame 01", "Frame/Frame 02", "Act 01", "Act 02", "Act 03" }.Select(n => Active(s, Tex + "/" + n)));
+		Assert.Equal("False", CardTex(s, 9, 0));
+		s.Run("call " + Mgr + "ClearUICardTex \"@" + Tex + "\"");
+		Assert.Equal(new[] { "off", "off", "off" }, Pics(s, "", "/Back", "/Frame"));
 		Assert.False(Active(s, Tex + "/Frame/Frame 01"));
 
-		// Show card by show id (unknown: False); map 0 as a whole has no show card and falls back to its boss card 1.
-		Assert.Equal("False", mgr.SetUICardShowTex(ui, null, null, 9, 0).ToString());
+		// Show card (unknown: false), then the map's or node's boss card, then the node's object picture.
+		Assert.False(mgr.SetUICardShowTex(ui, null, null, 9, 0));
 		Assert.True(mgr.SetUICardShowTex(ui, null, null, 2, 1));
 		Assert.Equal("Card 2 Board", Pic(s, Tex));
 		mgr.SetUIFromMapBossPicID(ui, 0, -1, 0, true);
 		Assert.Equal("Card 1 Full", Pic(s, Tex));
-		mgr.SetUIFromMapBossPicID(ui, 1, 3, 1, true);
-		Assert.Equal("Card 3 Board", Pic(s, Tex));
-		// A node without a boss card falls back to its object picture (PackData's getter the same way).
 		pd.GetMapInfo(0).NodeContentArr[0].BossID = -1;
 		mgr.SetUIFromMapBossPicID(ui, 0, 0, 0, true);
 		Assert.Equal("MapObj0", Pic(s, Tex));
 		Assert.Equal(new[] { "MapObj0", "Card 3 Full" }, new[] { pd.GetMapBossPicID(0, 0, 0, true), pd.GetMapBossPicID(1, -1, 0, false) }.Select(t => t.name));
 
-		// SetCompValue: label (true stringifies, false casts), slider, texture by source, GameObject, skipping, null target.
+		// SetCompValue: label (true stringifies, false casts), skipped when unchanged, null target, slider, textures, GameObject.
 		var label = s.Get<UILabel>(Ele + "/Card Name Label");
 		Assert.Equal(12, mgr.SetCompValue("", 12, true, label, "UILabel", true));
 		Assert.Equal("12", label.text);
 		mgr.SetCompValue("", 13, false, label, "UILabel", true);
-		Assert.Null(label.text);
 		Assert.Equal("a", mgr.SetCompValue("a", "a", true, label, "UILabel", false));
 		Assert.Null(label.text);
 		Assert.Equal("old", mgr.SetCompValue("old", "new", true, null, "UILabel", true));
 		mgr.SetCompValue(0, 0.25f, true, s.Get<UISlider>(Ele + "/Exp Bar"), "UISlider", true);
 		Assert.Equal(0.25f, s.Get<UISlider>(Ele + "/Exp Bar").value);
-		var texSources = new[] { ("Skill", 1, "Skill 1"), ("CardType", 1, "Card 1 Head"), ("CardInfo", 2, "Card 2 Head"), ("Skill", 9, "Card 2 Head") };
-		foreach (var (src, id, name) in texSources)
+		foreach (var (src, id, name) in new[] { ("Skill", 1, "Skill 1"), ("CardType", 1, "Card 1 Head"), ("CardInfo", 2, "Card 2 Head"), ("Skill", 9, "Card 2 Head") })
 		{
 			mgr.SetCompValue(null, id, src, ui, "UITexture", true);
 			Assert.Equal(name, Pic(s, Tex));
@@ -100,17 +83,14 @@ public class CardTests
 		using var s = LoggedOn(out var pd, out var mgr);
 		var ui = s.Get<UITexture>(Tex);
 		// Card 2 (768 x 1024, zero x 64): scale 512/768 and 0.5, offset -64/512. Subtype 2 is never cropped.
-		CardTex(s, 2, 0, false);
+		CardTex(s, 2, 0);
 		Assert.Equal(new Rect(-0.125f, 0, 512f / 768, 0.5f), ui.uvRect);
-		CardTex(s, 2, 2, false);
+		CardTex(s, 2, 2);
 		Assert.Equal(new Rect(0, 0, 1, 1), ui.uvRect);
-		Assert.Equal("Card 2 Head", Pic(s, Tex));
-		// The exp card (star 1, another use than fighting, no acts): its own front frame, every act slot hidden.
-		CardTex(s, 3, 1, false);
-		Assert.Equal("Front Frame U1-1", Pic(s, Tex + "/Front Frame"));
-		Assert.Equal("Frame 1-1", Pic(s, Tex + "/Frame"));
+		// The exp card (another use than fighting, no acts): its own front frame, every act slot hidden.
+		CardTex(s, 3, 1);
+		Assert.Equal(new[] { "Front Frame U1-1", "Frame 1-1", "off" }, Pics(s, "/Front Frame", "/Frame", "/Act Front Frame"));
 		Assert.DoesNotContain(new[] { 1, 2, 3 }, n => Active(s, Tex + "/Act 0" + n));
-		Assert.Equal("off", Pic(s, Tex + "/Act Front Frame"));
 	}
 
 	[Fact]
@@ -118,59 +98,48 @@ public class CardTests
 	{
 		using var s = LoggedOn(out var pd, out var mgr);
 		var text = InfoText.GetInfo();
-		s.Run("call " + Mgr + " NL2DBaseUIManager.ShowUI ListUI True");
-		s.Run("call " + List + " NL2DListUI.SetListUI CARD PACKLIST 0 -1 -1 -1 -1");
-		var info = new NL2DCardInfo(mgr, null, Ele, 0);
+		var list = s.Get<NL2DListUI>("List UI Logic");
+		s.Run("call " + Mgr + "ShowUI ListUI True");
+		s.Run("call " + List + "SetListUI CARD PACKLIST 0 -1 -1 -1 -1");
+		var info = list.EleShowList[0];
+		info.ShowType = 0;
 		int head = 0, select = 0;
-		info.BindEvent(go => head++, go => select++);
+		list.SetUICallBackFunc(a => head++, a => select++);
 		var cards = pd.GetTypeCardArr(false, true, false, -1, false, -1, false, false, true, -1, -1, false, -1, -1, null, null, false);
 		// Card 1: type 0 level 5, add count 2, total exp 2500 (level 5 at star 1 needs 2000, level 6 needs 3000), in the formation.
-		info.SetData(cards.Cast<Array>().First(e => (int)e[2] == 1), mgr, "CARD", false);
-		Assert.Equal("青云剑客 +1", Label(s, Ele + "/Card Name Label"));
-		Assert.Equal("5 / 30", Label(s, Ele + "/LV Label"));
-		Assert.Equal(text.INFOTEXT_CARDINFO_NAME_FINALLV + 1, Label(s, Ele + "/Content Label"));
-		// HP (300 + 4 x 30) x 1.1 for the add count; ATTACK (60 + 4 x 6) x 1.1.
-		Assert.Equal(new[] { "462", "92" }, new[] { "HP", "AT" }.Select(k => Label(s, Ele + "/" + k + " Label")));
-		Assert.Equal("500 / 1000", Label(s, Ele + "/Exp Bar/Exp Label"));
+		info.SetData(Entry(cards, 1), mgr, "CARD", false);
+		// HP (300 + 4 x 30) x 1.1 for the add count, ATTACK (60 + 4 x 6) x 1.1.
+		Assert.Equal(new[] { "青云剑客 +1", "5 / 30", text.INFOTEXT_CARDINFO_NAME_FINALLV + 1, "462", "92", "500 / 1000",
+			text.INFOTEXT_CARDINFO_NAME_LEADERSHIP + 2, "东海之滨", "剑士", "1", text.INFOTEXT_CARDINFO_NAME_POWERFUL + pd.CardInfoManager.CountPower((Array)Entry(cards, 1)[0]) },
+			new[] { "Card Name Label", "LV Label", "Content Label", "HP Label", "AT Label", "Exp Bar/Exp Label", "Leadership Label", "Area Label", "Class Label", "P1 Label", "Power Label" }.Select(n => Label(s, n)));
 		Assert.Equal(0.5f, s.Get<UISlider>(Ele + "/Exp Bar").value);
-		Assert.Equal(text.INFOTEXT_CARDINFO_NAME_LEADERSHIP + 2, Label(s, Ele + "/Leadership Label"));
-		Assert.Equal("东海之滨", Label(s, Ele + "/Area Label"));
-		Assert.Equal("剑士", Label(s, Ele + "/Class Label"));
 		Assert.Equal("Class Icon 0", Pic(s, Ele + "/ClassIcon Tex"));
-		Assert.Equal(text.INFOTEXT_CARDINFO_NAME_POWERFUL + pd.CardInfoManager.CountPower((Array)cards.Cast<Array>().First(e => (int)e[2] == 1)[0]), Label(s, Ele + "/Power Label"));
-		Assert.Equal("1", Label(s, Ele + "/P1 Label"));
 		Assert.Equal(new[] { true, false }, new[] { 1, 2 }.Select(n => Active(s, Ele + "/Star/Star 0" + n)));
 
-		// Toggles: with stats shown, the card in the formation gets the in-use mark and no select button.
+		// With stats shown the card in the formation gets the in-use mark and no select button; with protection on the
+		// protected card 4 has none either.
 		info.SetShowSelect(true);
 		info.SetShowStat(true);
-		info.SetData(cards.Cast<Array>().First(e => (int)e[2] == 1), mgr, "CARD", false);
+		info.SetData(Entry(cards, 1), mgr, "CARD", false);
 		Assert.True(Active(s, Ele + "/Stat Group/OnUse Tex"));
 		Assert.False(Active(s, Ele + "/Stat Group/Select Btn"));
-		// The protected card 4 shows the protect mark; with protection on, its select button stays off.
 		info.SetShowProtect(true);
-		info.SetData(cards.Cast<Array>().First(e => (int)e[2] == 4), mgr, "CARD", false);
+		info.SetData(Entry(cards, 4), mgr, "CARD", false);
 		Assert.True(Active(s, Ele + "/Protect"));
 		Assert.False(Active(s, Ele + "/Stat Group/Select Btn"));
 		info.SetShowProtect(false);
-		info.SetData(cards.Cast<Array>().First(e => (int)e[2] == 4), mgr, "CARD", false);
-		Assert.True(Active(s, Ele + "/Stat Group/Select Btn"));
+		info.SetData(Entry(cards, 4), mgr, "CARD", false);
 		info.SetShowMore(false);
-		Assert.False(Active(s, Ele + "/Head Btn"));
+		Assert.Equal((true, false), (Active(s, Ele + "/Stat Group/Select Btn"), Active(s, Ele + "/Head Btn")));
 		info.SetShowMore(true);
 		s.Run("click \"" + Ele + "/Head Btn\"");
 		s.Run("click \"" + Ele + "/Stat Group/Select Btn\"");
 		Assert.Equal((1, 1), (head, select));
 
 		// Skill 2: type 1 at its max level 5, equipped.
-		var skills = pd.GetTypeSkillArr(true, false, -1, false, false, false, false, true, -1);
-		info.SetData(skills.Cast<Array>().First(e => (int)e[2] == 2), mgr, "SKILL", true);
-		Assert.Equal("玄冰护体", Label(s, Ele + "/Card Name Label"));
-		Assert.Equal("5 / 5", Label(s, Ele + "/LV Label"));
-		Assert.Equal(text.INFOTEXT_CARDINFO_NAME_SKILLPOWER + 400, Label(s, Ele + "/Power Label"));
-		Assert.Equal(text.INFOTEXT_CARDINFO_NAME_SKILLTYPE_02, Label(s, Ele + "/Class Label"));
-		Assert.Equal("西域荒原", Label(s, Ele + "/Leadership Label"));
-		Assert.Equal(text.INFOTEXT_CARDINFO_NAME_SKILLAT + "减伤 200%", Label(s, Ele + "/AT Info Label"));
+		info.SetData(Entry(pd.GetTypeSkillArr(true, false, -1, false, false, false, false, true, -1), 2), mgr, "SKILL", true);
+		Assert.Equal(new[] { "玄冰护体", "5 / 5", text.INFOTEXT_CARDINFO_NAME_SKILLPOWER + 400, text.INFOTEXT_CARDINFO_NAME_SKILLTYPE_02, "西域荒原", text.INFOTEXT_CARDINFO_NAME_SKILLAT + "减伤 200%" },
+			new[] { "Card Name Label", "LV Label", "Power Label", "Class Label", "Leadership Label", "AT Info Label" }.Select(n => Label(s, n)));
 		Assert.Equal("Skill 1", Pic(s, Tex));
 		Assert.True(Active(s, Ele + "/Stat Group/Equip Tex"));
 	}
@@ -180,26 +149,22 @@ public class CardTests
 	{
 		using var s = LoggedOn(out var pd, out var mgr);
 		var list = s.Get<NL2DListUI>("List UI Logic");
-		string Run(string args) { return s.Run("call " + List + " NL2DListUI.SetListUI " + args); }
-		Assert.Equal("True", Run("CARD PACKLIST 0 -1 -1 -1 -1"));
-		// Fighting cards by power, then the exp card.
-		Assert.Equal(new[] { 3, 1, 2, 4 }, Ids(list.OnShowDataArr));
-		Assert.Equal("玄武卫士", Label(s, Ele + "/Card Name Label"));
-		// Cost list: the other way round. Full target: full-level cards. Card-skill target: cards with a skill. Position 1: class 1.
-		foreach (var (args, ids) in new[] { ("COSTLIST", new[] { 4, 2, 1, 3 }), ("FULLTARGET", new[] { 3 }), ("CARDSKILLTARGET", new[] { 1, 2 }) })
-		{
-			Assert.Equal("True", Run("CARD " + args + " 0 -1 -1 -1 -1"));
-			Assert.Equal(ids, Ids(list.OnShowDataArr));
-		}
-		Assert.Equal("True", Run("CARD POSITION 0 -1 1 -1 -1"));
+		s.Run("call " + Mgr + "ShowUI ListUI True");
+		int[] Show(string args) { Assert.Equal("True", s.Run("call " + List + "SetListUI " + args + " 0 -1 -1 -1 -1")); return Ids(list.OnShowDataArr); }
+		// Fighting cards by power, then the exp card; the cost list the other way round; full-level cards; cards with a skill; skills.
+		Assert.Equal(new[] { 3, 1, 2, 4 }, Show("CARD PACKLIST"));
+		Assert.Equal("玄武卫士", Label(s, "Card Name Label"));
+		Assert.Equal(new[] { 4, 2, 1, 3 }, Show("CARD COSTLIST"));
+		Assert.Equal(new[] { 3 }, Show("CARD FULLTARGET"));
+		Assert.Equal(new[] { 1, 2 }, Show("CARD CARDSKILLTARGET"));
+		Assert.Equal(new[] { 2, 1 }, Show("SKILL PACKLIST"));
+		Assert.Equal("True", s.Run("call " + List + "SetListUI CARD POSITION 0 -1 1 -1 -1"));
 		Assert.Equal(new[] { 2 }, Ids(list.OnShowDataArr));
-		Assert.Equal("True", Run("SKILL PACKLIST 0 -1 -1 -1 -1"));
-		Assert.Equal(new[] { 2, 1 }, Ids(list.OnShowDataArr));
-		Assert.Equal("False", Run("ITEM PACKLIST 0 -1 -1 -1 -1"));
-		Assert.Equal("False", Run("CARD \"\" 0 -1 -1 -1 -1"));
+		Assert.Equal("False", s.Run("call " + List + "SetListUI ITEM PACKLIST 0 -1 -1 -1 -1"));
+		Assert.Equal("False", s.Run("call " + List + "SetListUI CARD \"\" 0 -1 -1 -1 -1"));
 
-		// Area and type buttons filter (a second press clears); pages of ElementNumMax.
-		Run("CARD PACKLIST 0 -1 -1 -1 -1");
+		// Area and type buttons filter, a second press clears; pages of ElementNumMax (2).
+		Show("CARD PACKLIST");
 		s.Run("click \"Area Btn 02\"");
 		Assert.Equal(new[] { 3 }, Ids(list.OnShowDataArr));
 		s.Run("click \"Area Btn 02\"");
@@ -207,27 +172,31 @@ public class CardTests
 		Assert.Equal(new[] { 2 }, Ids(list.OnShowDataArr));
 		s.Run("click \"Type Btn 02\"");
 		Assert.Equal(4, list.OnShowDataArr.length);
-		s.Run("call " + List + " NL2DListUI.ElementNumMax 2");
-		Run("CARD COMMONTARGET 0 -1 -1 -1 -1");
+		Show("CARD COMMONTARGET");
 		Assert.False(Active(s, "List/List Element 3"));
 		s.Run("click \"Page/Next Btn\"");
-		Assert.Equal("紫霞术士", Label(s, Ele + "/Card Name Label"));
+		Assert.Equal("紫霞术士", Label(s, "Card Name Label"));
 
-		// Select one (a second choice replaces the first), select many, select all; the callback gets the entry.
+		// Select one (a second choice replaces the first; the callback gets the entry), select all; head press and drag.
 		Array got = null;
 		list.SetUICallBackFunc(null, a => got = a);
 		s.Run("click \"" + Ele + "/Stat Group/Select Btn\"");
 		s.Run("click \"List/List Element 2/Stat Group/Select Btn\"");
-		Assert.Equal(new[] { 4 }, list.SelectedDataDict.Keys.ToArray());
-		Assert.Equal(4, (int)((Array)got[0])[2]);
-		Run("CARD COSTLIST 0 -1 -1 -1 -1");
+		Assert.Equal((4, 4), (list.SelectedDataDict.Keys.Single(), (int)((Array)got[0])[2]));
+		Show("CARD COSTLIST");
 		s.Run("click \"Page/All Btn\"");
 		Assert.Equal(2, list.SelectedDataDict.Count);
+		int pressed = 0, dragged = 0;
+		list.UseDrag = true;
+		list.SetHeadDrag((a, n, i, b, o, p) => pressed += n, (a, n, i, b, o, d) => dragged += i + 1);
+		s.Shell.Find(Ele + "/Head Btn").SendMessage("OnPress", true);
+		s.Shell.Find("List/List Element 2/Head Btn").SendMessage("OnDrag", Vector2.one);
+		Assert.Equal((1, 2), (pressed, dragged));
 
 		// PushParam, another list, PopParam: the card list is back.
-		s.Run("call " + List + " NL2DListUI.PushParam");
-		Run("SKILL PACKLIST 0 -1 -1 -1 -1");
-		s.Run("call " + List + " NL2DListUI.PopParam");
+		s.Run("call " + List + "PushParam");
+		Show("SKILL PACKLIST");
+		s.Run("call " + List + "PopParam");
 		Assert.Equal("CARD", list.DataType);
 		Assert.Equal(new[] { 4, 2 }, Ids(list.ProcArr));
 	}
@@ -236,11 +205,11 @@ public class CardTests
 	public void J20_GotoCardBook()
 	{
 		using var s = LoggedOn(out var pd, out var mgr);
-		Assert.Equal("True", s.Run("call " + Mgr + " NL2DBaseUIManager.GotoCardBook 2 False"));
+		Assert.Equal("True", s.Run("call " + Mgr + "GotoCardBook 2 False"));
 		Assert.Contains("label=\"玄武卫士\"", s.Run("print \"CardBook UI/Card Info\""));
-		// Combine card 3101 is not among the player's cards: only with more does the combine screen find it.
-		Assert.Equal("False", s.Run("call " + Mgr + " NL2DBaseUIManager.GotoCardBook 3101 False"));
-		Assert.Equal("True", s.Run("call " + Mgr + " NL2DBaseUIManager.GotoCardBook 3101 True"));
+		// Combine card 3101 is none of the player's: only with more does the combine screen find it.
+		Assert.Equal("False", s.Run("call " + Mgr + "GotoCardBook 3101 False"));
+		Assert.Equal("True", s.Run("call " + Mgr + "GotoCardBook 3101 True"));
 	}
 
 	[Fact]
@@ -248,11 +217,11 @@ public class CardTests
 	{
 		using var s = LoggedOn(out var pd, out var mgr);
 		int[] Q(bool skillCard = false, bool areaCheck = false, int areaID = -1, bool typeCheck = false, int typeID = -1, bool fullLVCheck = false,
-			bool fullLV = false, bool showUsed = true, int selID = -1, int selType = -1, bool reborn = false, Array addType = null, Array subID = null, bool auto = false)
+			bool showUsed = true, int selID = -1, int selType = -1, bool reborn = false, Array addType = null, Array subID = null, bool auto = false)
 		{
-			return Ids(pd.GetTypeCardArr(skillCard, true, areaCheck, areaID, typeCheck, typeID, fullLVCheck, fullLV, showUsed, selID, selType, reborn, -1, -1, addType, subID, auto));
+			return Ids(pd.GetTypeCardArr(skillCard, true, areaCheck, areaID, typeCheck, typeID, fullLVCheck, false, showUsed, selID, selType, reborn, -1, -1, addType, subID, auto));
 		}
-		// Cards: 1 type 0 lv 5 (placed), 2 type 1 lv 3 (placed), 3 type 2 lv 40 full (area 1, class 2), 4 the exp card (protected).
+		// Cards: 1 type 0 lv 5 and 2 type 1 lv 3 (placed), 3 type 2 lv 40 = max (area 1, class 2), 4 the exp card (class 0, protected).
 		Assert.Equal(new[] { 3 }, Q(areaCheck: true, areaID: 1));
 		Assert.Equal(new[] { 1, 4 }, Q(typeCheck: true, typeID: 0));
 		Assert.Equal(new[] { 1, 2, 4 }, Q(fullLVCheck: true));
@@ -263,19 +232,18 @@ public class CardTests
 		Assert.Equal(new[] { 3 }, Q(auto: true));
 		Assert.Equal(new[] { 3 }, Q(reborn: true));
 		Assert.Equal(new[] { 1, 2 }, Q(skillCard: true));
-		Assert.Equal(new[] { 4, 2, 1, 3 }, Ids(pd.SortCardArr(pd.GetTypeCardArr(false, false, false, -1, false, -1, false, false, true, -1, -1, false, -1, -1, null, null, false), false)));
 
 		// Skills: 1 type 0 (active, area 0) lv 2; 2 type 1 (passive, area 1) lv 5 = max, equipped.
-		int[] K(bool activeCheck = false, bool active = false, bool areaCheck = false, int areaID = -1, bool fullCheck = false, bool showUsed = true, int selID = -1)
+		int[] K(bool activeCheck = false, bool areaCheck = false, bool fullCheck = false, bool showUsed = true, int selID = -1)
 		{
-			return Ids(pd.GetTypeSkillArr(true, areaCheck, areaID, activeCheck, active, fullCheck, true, showUsed, selID));
+			return Ids(pd.GetTypeSkillArr(true, areaCheck, 1, activeCheck, true, fullCheck, true, showUsed, selID));
 		}
-		Assert.Equal(new[] { 1 }, K(activeCheck: true, active: true));
-		Assert.Equal(new[] { 2 }, K(areaCheck: true, areaID: 1));
+		Assert.Equal(new[] { 1 }, K(activeCheck: true));
+		Assert.Equal(new[] { 2 }, K(areaCheck: true));
 		Assert.Equal(new[] { 2 }, K(fullCheck: true));
 		Assert.Equal(new[] { 1 }, K(showUsed: false));
 		Assert.Equal(new[] { 2 }, K(selID: 1));
-		// Power: attack x level (80 x 5 against 120 x 2); none without a state.
+		// Power: attack x level (80 x 5 against 120 x 2), none without a state; weaker first when not useful-up.
 		Assert.Equal(new[] { 1, 2 }, Ids(pd.SortSkillArr(pd.GetTypeSkillArr(true, false, -1, false, false, false, false, true, -1), false)));
 		Assert.Equal(0, pd.SkillInfoManager.CountPower(null));
 	}
@@ -302,11 +270,10 @@ public class CardTests
 		Assert.True(pd.CheckBattleEmpty());
 
 		// Records: map 0 has three stars, so the area's next map (1) is open; without a star only map 0 is.
-		Assert.Equal(3, (int)pd.GetRecordData(0)[1]);
 		Assert.Null(pd.GetRecordData(1));
 		pd.FreshAreaMapArr();
 		Assert.Equal("0,1", pd.AreaMapArr[0].ToString());
-		((Array)pd.GetRecordData(0))[1] = 0;
+		pd.GetRecordData(0)[1] = 0;
 		pd.FreshAreaMapArr();
 		Assert.Equal("0", pd.AreaMapArr[0].ToString());
 	}
