@@ -11,8 +11,6 @@ public class NL2DEffectUI : NL2DBaseUI
 
 	public virtual IEnumerator ShowEffect(int id)
 	{
-		if (id < 0 || id >= EffectObjArr.Length)
-			yield break;
 		GameObject effect = EffectObjArr[id];
 		effect.SetActive(true);
 		yield return new WaitForSeconds(EffectTimeArr[id]);

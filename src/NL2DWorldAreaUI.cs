@@ -60,8 +60,10 @@ public class NL2DWorldAreaUI : NL2DBaseUI
 	public virtual void GoMap(GameObject button)
 	{
 		int mapID = MapIDArr[int.Parse(button.name.Substring(8)) - 1];
+		// A map the rights refuse (SetData false) leaves this screen up with the message.
+		if (!UIManager.WorldMapUI.SetData(AreaID, mapID))
+			return;
 		UIManager.ShowUI("WorldAreaUI", false);
-		UIManager.WorldMapUI.SetData(AreaID, mapID);
 		UIManager.ShowUI("WorldMapUI", true);
 	}
 

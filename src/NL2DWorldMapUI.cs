@@ -542,9 +542,9 @@ public class NL2DWorldMapUI : NL2DBaseUI {
 
         bool freshRd = FreshData();
 
-        // On a first visit to an untouched chapter (no stage progress, no stars, not a refresh),
+        // On a first visit to an untouched chapter the rights allow (no stage progress, no stars, not a refresh),
         // the opening clip plays and then the boss title opens as its callback.
-        if(NowNodeID == 0 && NowMapStar == 0 && !FreshStat) {
+        if(freshRd && NowNodeID == 0 && NowMapStar == 0 && !FreshStat) {
             UIManager.FilmUI.ShowFilm(MapID, -1, false, DoOpenTitle);
         }
 

@@ -212,10 +212,6 @@ public partial class StoryDataInfoInner
 		MapContentArr[0].PicID = 0;
 		MapContentArr[0].BossID = 1;
 		MapContentArr[0].MaxID = 3;
-		MapContentArr[0].Film = new FilmContent();
-		MapContentArr[0].Film.TalkDataArr = new FilmTalkContent[] {
-			NewTalk(0, 2, -1, "村长", "村外的妖怪越来越多了，请你帮帮我们。"),
-			NewTalk(0, -1, 1, "妖王", "想要过去，先打赢我的手下吧！") };
 		SetNode(0, 0, "村口", "在村口游荡的小妖", "小妖", 0, 1, -1, 100, 10, 1);
 		SetNode(0, 1, "树林", "树林里藏着更多的小妖", "小妖", 0, 2, -1, 120, 12, 1);
 		SetNode(0, 2, "山洞", "妖王的手下守在山洞里", "妖将", 1, 3, 0, 200, 20, 1);
@@ -223,6 +219,9 @@ public partial class StoryDataInfoInner
 		MapContentArr[0].NodeContentArr[0].Film.TalkDataArr = new FilmTalkContent[] {
 			NewTalk(0, 2, -1, "少年", "这就是村口的妖怪吗？"),
 			NewTalk(0, -1, 0, "小妖", "哪里来的小子，快走开！") };
+		MapContentArr[0].NodeContentArr[0].FilmHide = new FilmContent();
+		MapContentArr[0].NodeContentArr[0].FilmHide.TalkDataArr = new FilmTalkContent[] {
+			NewTalk(0, 2, -1, "少年", "小妖逃走了，继续前进吧。") };
 
 		MapContentArr[1].AreaID = 0;
 		MapContentArr[1].Name = "妖王山";
@@ -231,6 +230,11 @@ public partial class StoryDataInfoInner
 		MapContentArr[1].PicID = 1;
 		MapContentArr[1].BossID = 3;
 		MapContentArr[1].MaxID = 4;
+		MapContentArr[1].Film = new FilmContent();
+		MapContentArr[1].Film.TalkDataArr = new FilmTalkContent[] {
+			NewTalk(0, 2, -1, "村长", "妖王就住在这座山上，千万小心。"),
+			NewTalk(0, -1, 3, "妖王", "想要上山，先打赢我的手下吧！") };
+		MapContentArr[1].Film.TalkDataArr[0].VoiceID = 0;
 		SetNode(1, 0, "山脚", "山脚下有妖怪把守", "妖将", 2, 5, -1, 300, 30, 2);
 		SetNode(1, 1, "山腰", "山路越来越难走", "妖将", 2, 6, -1, 320, 32, 2);
 		SetNode(1, 2, "山顶", "山顶的风很大", "妖帅", 3, 7, 0, 350, 35, 2);

@@ -29,30 +29,30 @@ public class BattleTests
 		return core;
 	}
 
-	// A story fight from the world map, as the host runs it: logon, map screen, Fight Btn, until the battle has started.
-	static HostSession Fight(out BattleCore core)
+	static HostSession LoggedOn()
 	{
 		var s = new HostSession();
 		for (int i = 0; i < 50 && s.Get<PackNet>("data").PersonDataArr == null; i++) s.Run("wait 0.1");
-		s.Run("call \"World Map UI Logic\" NL2DWorldMapUI.SetData 0 0");
-		s.Run("call \"Data Logic Root\" NL2DBaseUIManager.ShowUI WorldMapUI True");
-		s.Run("click \"Control/Fight Btn\"");
-		core = s.Get<BattleCore>("Battle");
-		var mgr = s.Get<NL2DBaseUIManager>("Data Logic Root");
-		for (int i = 0; i < 30 && mgr.NowScene != 1; i++) s.Run("wait 0.1");
 		return s;
 	}
 
-	static bool WaitFor(HostSession s, Func<bool> done, float seconds)
+	// A story fight from the world map, as the host runs it: map screen, Fight Btn, until the battle scene is on.
+	static BattleCore Fight(HostSession s)
 	{
-		for (int i = 0; i < seconds * 30 && !done(); i++) s.Run("wait 0.03");
-		return done();
+		s.Run("call \"World Map UI Logic\" NL2DWorldMapUI.SetData 0 0");
+		s.Run("call \"Data Logic Root\" NL2DBaseUIManager.ShowUI WorldMapUI True");
+		s.Run("click \"Control/Fight Btn\"");
+		var mgr = s.Get<NL2DBaseUIManager>("Data Logic Root");
+		for (int i = 0; i < 30 && mgr.NowScene != 1; i++) s.Run("wait 0.1");
+		return s.Get<BattleCore>("Battle");
 	}
 
 	[Fact]
 	public void J11_StoryFightPlaysTheBattleAndReturnsToTheMap()
 	{
-		using var s = Fight(out var core);
+		using var s = LoggedOn();
+		s.Server.Player.Level = 12;
+		var core = Fight(s);
 		var mgr = s.Get<NL2DBaseUIManager>("Data Logic Root");
 		Assert.StartsWith("UI Scene Root: active=False", s.Run("print \"UI Scene Root\""));
 		Assert.StartsWith("Fight Scene Root: active=True", s.Run("print \"Fight Scene Root\""));
@@ -63,21 +63,25 @@ public class BattleTests
 		Assert.Contains("BattleCard7_1/BattleHpRoot7_1/BattleHpBase7_1: active=True slider=1", board);
 
 		s.Run("call Battle BattleCore.DelayFactor 0.2");
-		Assert.True(WaitFor(s, () => GameObject.Find("Battle/Effects/Number0"), 5));
+		Assert.True(Until(() => GameObject.Find("Battle/Effects/Number0")));
 		Assert.Matches("label=\"-[0-9]+\"", s.Run("print Battle/Effects/Number0"));
-		Assert.True(WaitFor(s, () => core.GetStat() == 2, 30));
+		Assert.True(Until(() => core.GetStat() == 2));
 		Assert.Contains(core.CardPosDict.Values, card => !card);
-		Assert.True(WaitFor(s, () => mgr.NowScene == 0, 20));
+		Assert.True(Until(() => s.Get<Transform>("Film UI").gameObject.activeSelf));
+		s.Run("click \"Film Panel/Skip Btn\"");
+		Assert.True(Until(() => mgr.NowScene == 0, 2));
 		Assert.Equal(core.ResultWin, mgr.OnBattleWin);
+		Assert.Equal(1, s.Get<AudioManager>("base").MusicType);
 		Assert.StartsWith("World Map UI: active=True", s.Run("print \"World Map UI\""));
-		Assert.StartsWith("Fight Scene Root: active=False", s.Run("print \"Fight Scene Root\""));
+		Assert.Contains("Level Label: active=True label=\"12\"", s.Run("print \"Top UI\""));
 		Assert.Empty(PlayerLoop.Errors);
 	}
 
 	[Fact]
 	public void J12_FightHudFollowsTheBattle()
 	{
-		using var s = Fight(out var core);
+		using var s = LoggedOn();
+		var core = Fight(s);
 		const string P = "\"Fight UI Panel/";
 		s.Run("wait 0.4");
 		Assert.Contains("label=\"1 / 1\"", s.Run("print " + P + "Content/Fight Enemy Info\""));
@@ -87,7 +91,7 @@ public class BattleTests
 		Assert.Contains("label=\"X 3\"", s.Run("print " + P + "Control/Speed Label\""));
 		s.Run("click " + P + "Control/Help Btn\"");
 		int turn = core.GetTurnNum();
-		s.Run("wait 1");
+		s.Run("wait 0.5");
 		Assert.Equal(0f, Time.timeScale);
 		Assert.Contains("Help: active=True", s.Run("print " + P + "Help\""));
 		Assert.Equal(turn, core.GetTurnNum());
@@ -97,13 +101,21 @@ public class BattleTests
 		var name = s.Get<UITexture>("Fight UI Panel/Final/Name Tex");
 		var fall = s.Get<Transform>("Fight UI Panel/Content/Fight Info 02/Circle/Effects/Back 02").gameObject;
 		bool pulse = false;
-		Assert.True(WaitFor(s, () => (pulse |= fall.activeSelf) && name.gameObject.activeSelf && name.mainTexture.name == "Final2", 30));
-		Assert.True(WaitFor(s, () => core.GetStat() == 2, 30));
-		s.Run("wait 1");
+		Assert.True(Until(() => (pulse |= fall.activeSelf) && name.gameObject.activeSelf && name.mainTexture.name == "Final2"));
+		Assert.Contains("Back 04: active=True tex=FinalPanel1", s.Run("print " + P + "Final\""));
+		s.Run("click " + P + "Control/Speed Btn\"");
+		Assert.Equal(1f, Time.timeScale);
+		Assert.Contains("label=\"X 1\"", s.Run("print " + P + "Control/Speed Label\""));
+		Assert.True(Until(() => core.GetStat() == 2));
+		Until(() => false, 3);
 		var strip = s.Get<UISlider>("Fight UI Panel/Content/Fight Info 01/Strip");
 		Assert.Equal(1f * core.FirstPowerValues[0] / core.MaxFirstPowerValues[0], strip.value, 3);
 		Assert.Single(GameObject.FindGameObjectsWithTag("EffectObj"), e => e.name == (core.ResultWin ? "win" : "lose"));
-		Assert.True(WaitFor(s, () => s.Get<Transform>("Fight UI Panel/Bonus").gameObject.activeSelf, 10));
+		var bonus = s.Get<Transform>("Fight UI Panel/Bonus").gameObject;
+		Assert.True(Until(() => bonus.activeSelf));
+		Assert.True(Until(() => s.Get<Transform>("Film UI").gameObject.activeSelf));
+		Assert.False(bonus.activeSelf);
+		Assert.Equal("True", s.Run("call base @base.CheckBattleStat"));
 		Assert.Empty(PlayerLoop.Errors);
 	}
 
@@ -147,9 +159,9 @@ public class BattleTests
 		Assert.Empty(PlayerLoop.Errors);
 	}
 
-	// Pause and help hold the turns; past MaxTurnNum the battle ends with turns left.
+	// Pause holds the turns; past MaxTurnNum the battle ends with turns left.
 	[Fact]
-	public void PauseAndHelpHoldTurnsAndMaxTurnEndsTheBattle()
+	public void PauseHoldsTurnsAndMaxTurnEndsTheBattle()
 	{
 		using var s = new HostSession(false);
 		var turn = A(Act(1, 0, 5, A(7, 0, -1, 0)));
@@ -158,9 +170,6 @@ public class BattleTests
 		core.SetPause(true);
 		Assert.False(Until(() => core.GetTurnNum() > 0, 5));
 		core.SetPause(false);
-		core._OnHelp = true;
-		Assert.False(Until(() => core.GetTurnNum() > 0, 5));
-		core._OnHelp = false;
 		core.MaxTurnNum = 1;
 		Assert.True(Until(() => core.GetStat() == 4));
 		Assert.Equal(2, core.GetTurnNum());

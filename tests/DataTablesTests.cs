@@ -39,6 +39,7 @@ public class DataTablesTests
 		var right = s.Get<RightDataInfo>("data");
 		Assert.Equal("等级15开放镇妖塔", right.CheckRight("Story", 0, 0, 14));
 		Assert.Null(right.CheckRight("Story", 0, 0, 15));
+		Assert.Equal("等级3开放卡牌强化", right.CheckRight("QualityUpCard", 7, 0, 2));
 	}
 
 	[Fact]

@@ -32,9 +32,9 @@ public class GuideTests
 		s.Run("wait 0.5");
 		Assert.Contains("active=False", s.Run("print \"Help UI 00\""));
 
-		// Intro: due while flag 1 is unset; pages on clicks (page 4 by an option); the end marks flag 0 and plays music 1.
-		Assert.Equal("False", s.Run("call \"Guide UI Logic\" NL2DGuideUI.CheckTitle"));
+		// Intro: due with flags 0 and 1 unset; pages on clicks (page 4 by an option); the end marks flag 0 and plays music 1.
 		guide.SetUserServerFlag(0, 0);
+		Assert.Equal("False", s.Run("call \"Guide UI Logic\" NL2DGuideUI.CheckTitle"));
 		s.Run("call \"Guide UI Logic\" NL2DGuideUI.ShowPreface");
 		for (int page = 0; page < guide.OnUseTitleDataNum; page++)
 		{
@@ -54,6 +54,7 @@ public class GuideTests
 		Assert.Contains("active=True", s.Run("print " + Focus));
 		Assert.Contains(guide.FlagDataArr[1].Setting.InfoArr[0], s.Run("print \"Focus/Info Tex/Info Label\""));
 		Assert.Equal(new Vector3(-44, -445, 0), FocusPos(s));
+		Assert.Contains("active=True", s.Run("print \"Focus/Head Tex\""));
 		s.Run("call \"Data Logic Root\" NL2DBaseUIManager.ShowUI PositionUI true");
 		s.Run("wait 0.5");
 		Assert.True(guide.CheckUserServerFlag(1));
@@ -115,6 +116,21 @@ public class GuideTests
 		Assert.True(guide.ProcFlag(2, 0, true));
 		net.PersonDataArr[7] = 3;
 		Assert.False(guide.ProcFlag(2, 0, true));
+	}
+
+	// Help flags: screen UseUIArr[i] uses flag 500 + i; a screen whose help page is missing keeps its flag unset.
+	[Fact]
+	public void GuideRules_HelpFlagPerScreen()
+	{
+		using var s = LoggedOn(out var guide, out var net);
+		s.Run("call \"Data Logic Root\" NL2DBaseUIManager.ShowUI WorldGlobalUI true");
+		s.Run("wait 0.5");
+		Assert.Contains("active=True", s.Run("print \"Help UI 01\""));
+		Assert.Equal(1, guide.GetUserServerFlag(501));
+		s.Run("call \"Data Logic Root\" NL2DBaseUIManager.ShowUI PositionUI true");
+		s.Run("wait 0.5");
+		Assert.Equal("Position UI Logic", s.Run("call \"Guide UI Logic\" NL2DGuideUI.OnFocusUI"));
+		Assert.Equal(0, guide.GetUserServerFlag(504));
 	}
 
 	// The picture intro: the pictures are loaded for the intro's pages, shown one a click, and released at the end.

@@ -66,38 +66,16 @@ public class NetTests
 	}
 
 	[Fact]
-	public void J3_BattleSwitchesSceneAndBack()
-	{
-		using var s = LoggedOn(out var net);
-		var mgr = Manager(s);
-		OpenMap0(s);
-		s.Run("click \"Control/Fight Btn\"");
-		Assert.True(WaitFor(s, () => mgr.NowScene == 1, 3));
-		Assert.Contains("active=False", s.Run("print \"UI Scene Root\""));
-		Assert.Equal(2, s.Get<AudioManager>("base").MusicType);
-		s.Run("click \"Fight UI Panel/Control/Speed Btn\"");
-		Assert.True(WaitFor(s, () => mgr.NowScene == 0, 30));
-		Assert.Equal("False", s.Run("call base @base.CheckBattleStat"));
-		Assert.True(mgr.OnBattleWin);
-		Assert.Equal(0, s.Server.Player.SaveNode);
-		Assert.Contains("active=True", s.Run("print \"UI Scene Root\""));
-		Assert.StartsWith("World Map UI: active=True", s.Run("print \"World Map UI\""));
-		Assert.Contains("label=\"" + InfoText.GetInfo().INFOTEXT_MAP_NAME_NODEINFOMONEY + "100\"", s.Run("print \"Reward UI\""));
-	}
-
-	[Fact]
 	public void J5_StoryRepliesAndNotes()
 	{
 		using var s = LoggedOn(out var net);
 		var mgr = Manager(s);
 		s.Server.Player.Action = 0;
 		s.Run("call data PackNet.DoStoryFight 2 0 false false");
-		s.Run("wait 0.3");
-		Assert.Contains(InfoText.GetInfo().INFOTEXT_FIGHT_ERROR_ACTION, Info(s));
+		Assert.True(WaitFor(s, () => Info(s).Contains(InfoText.GetInfo().INFOTEXT_FIGHT_ERROR_ACTION), 3));
 		s.Server.Player.Level = 4;
 		s.Run("call data PackNet.DoStoryFight 3 1 false false");
-		s.Run("wait 0.3");
-		Assert.Contains(InfoText.GetInfo().INFOTEXT_FIGHT_ERROR_LV, Info(s));
+		Assert.True(WaitFor(s, () => Info(s).Contains(InfoText.GetInfo().INFOTEXT_FIGHT_ERROR_LV), 3));
 		Assert.Equal(new object[] { -1, 4, 0 }, new[] { net.SaveCmdStat[0], net.SaveCmdStat[1], net.SaveCmdStat[2] });
 
 		s.Run("call " + Mgr + " NL2DBaseUIManager.CheckNote");
@@ -110,9 +88,25 @@ public class NetTests
 		s.Server.Player.Action = 20;
 		s.Server.Player.Level = 10;
 		s.Run("call data PackNet.DoStoryFight 2 0 false false");
-		s.Run("wait 0.1");
-		Assert.True(mgr.OnBattleEnterWaiting || mgr.NowScene == 1);
-		Assert.Equal("True", s.Run("call base @base.CheckBattleStat"));
+		Assert.True(WaitFor(s, () => mgr.OnBattleEnterWaiting, 3));
+		Assert.True(WaitFor(s, () => s.Run("call base @base.CheckBattleStat") == "True", 3));
+	}
+
+	// CheckUINew("ALL") sets the world and gamble markers from their screens (the world's goes once every open map has a
+	// record); the changeposskill reply refreshes the card and skill packs, which fill the list screen.
+	[Fact]
+	public void J5_NewMarkersAndPackRefresh()
+	{
+		using var s = LoggedOn(out var net);
+		Assert.StartsWith("World Btn/New: active=True", s.Run("print \"World Btn/New\""));
+		Assert.StartsWith("Gamble Btn/New: active=True", s.Run("print \"Gamble Btn/New\""));
+		Assert.StartsWith("Mail Btn/New: active=False", s.Run("print \"Mail Btn/New\""));
+		net.RecordArr.push(new UnityScript.Lang.Array(1, 0));
+		s.Run("call " + Mgr + " NL2DBaseUIManager.CheckUINew ALL");
+		Assert.StartsWith("World Btn/New: active=False", s.Run("print \"World Btn/New\""));
+		Assert.Contains("Page Label: active=True label=\"\"", s.Run("print \"List UI\""));
+		s.Run("call " + Mgr + " NL2DBaseUIManager.ProcNet changeposskill");
+		Assert.Contains("Page Label: active=True label=\"1 / 2\"", s.Run("print \"List UI\""));
 	}
 
 	[Fact]
@@ -144,13 +138,11 @@ public class NetTests
 
 		s.Run("click \"Control/Boss Btn\"");
 		s.Run("click \"Title/Sweep Btn\"");
-		s.Run("wait 0.3");
+		Assert.True(WaitFor(s, () => s.Run("print \"Reward UI\"").StartsWith("Reward UI: active=True"), 3));
 		Assert.Equal(17, s.Server.Player.Action);
-		Assert.Contains("active=True", s.Run("print \"Reward UI\""));
 
 		s.Run("click \"Control/Fight Btn\"");
-		s.Run("wait 0.3");
+		Assert.True(WaitFor(s, () => s.Run("call base @base.CheckBattleStat") == "True", 3));
 		Assert.Equal(16, s.Server.Player.Action);
-		Assert.Equal("True", s.Run("call base @base.CheckBattleStat"));
 	}
 }

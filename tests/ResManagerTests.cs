@@ -51,12 +51,13 @@ public class ResManagerTests
 			Assert.Equal(-1, res.AssetStat);
 			Assert.Equal("错误代码：" + code, res.stat);
 		}
-		using (var none = new HostSession(false)) Check(none, -2);
 		using var s = new HostSession();
 		s.Server.VersionText = "not json";
 		Check(s, -3);
 		s.Server.VersionText = "{}";
 		Check(s, -4);
+		s.Server.Stop();
+		Check(s, -2);
 	}
 
 	[Fact]

@@ -137,6 +137,26 @@ public class UITests
 		Assert.Equal(new Vector3(-19, -4, 0), child.localPosition);
 	}
 
+	// FindUIComponent gives the named object's component of the named type (null for another type), FindTopObject the object;
+	// CastTweeners rewinds the object's tweeners and plays them.
+	[Fact]
+	public void LookupsAndTweeners()
+	{
+		using var s = new HostSession(false);
+		Assert.Equal("Help Panel", M(s, "FindUIComponent null \"Help Panel\" UIPanel"));
+		Assert.Equal("null", M(s, "FindUIComponent null \"Help Panel\" UILabel"));
+		Assert.Equal("Effect UI", M(s, "FindTopObject \"Effect UI\""));
+		var tw = s.Shell.Find("Effect UI").AddComponent<TweenAlpha>();
+		tw.duration = 0.3f;
+		s.Run("wait 0.4");
+		Assert.False(tw.enabled);
+		M(s, "CastTweeners \"@Effect UI\"");
+		Assert.True(tw.enabled);
+		Assert.Equal(0f, tw.tweenFactor);
+		s.Run("wait 0.4");
+		Assert.Equal(1f, tw.tweenFactor);
+	}
+
 	// J6: ShowInfo shows the text, a click on Back Tex hides it, ShowInfo(null) shows an empty label.
 	[Fact]
 	public void InfoPopup()

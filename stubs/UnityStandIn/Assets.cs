@@ -1,7 +1,6 @@
 // Stand-in for UnityEngine's Texture, Texture2D, TextAsset and Resources (the Unity engine cannot be had here): blank named placeholders.
 using System;
 using System.Collections.Generic;
-using System.Text;
 
 namespace UnityEngine
 {
@@ -20,7 +19,6 @@ namespace UnityEngine
 	{
 		public TextAsset(string text) { this.text = text; name = ""; }
 		public string text { get; private set; }
-		public byte[] bytes { get { return Encoding.UTF8.GetBytes(text); } }
 	}
 
 	public static class Resources

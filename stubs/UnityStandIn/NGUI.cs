@@ -52,11 +52,7 @@ public class UITweener : MonoBehaviour
 	}
 }
 
-public class TweenAlpha : UITweener
-{
-	public float from = 1f, to = 1f;
-	public float value { get { return from + (to - from) * tweenFactor; } }
-}
+public class TweenAlpha : UITweener { }
 
 public class UIEventListener : MonoBehaviour
 {

@@ -19,7 +19,6 @@ namespace UnityEngine
 			Time.frameCount++;
 			Time.deltaTime = deltaTime * Time.timeScale;
 			Time.time += Time.deltaTime;
-			Time.realtimeSinceStartup += deltaTime;
 			Input.NextFrame();
 			foreach (MonoBehaviour mb in Live())
 				if (!mb.loaded && Alive(mb)) { mb.loaded = true; Call(mb, "Main", true); }
@@ -38,7 +37,7 @@ namespace UnityEngine
 		{
 			foreach (GameObject g in GameObject.scene.ToArray()) Object.Destroy(g);
 			routines.Clear(); doomed.Clear(); Errors.Clear();
-			Time.time = Time.deltaTime = Time.realtimeSinceStartup = 0f; Time.frameCount = 0; Time.timeScale = 1f;
+			Time.time = Time.deltaTime = 0f; Time.frameCount = 0; Time.timeScale = 1f;
 			Input.Clear(); LayerMask.Clear();
 		}
 
@@ -159,27 +158,23 @@ namespace UnityEngine
 	{
 		public static float time { get; internal set; }
 		public static float deltaTime { get; internal set; }
-		public static float realtimeSinceStartup { get; internal set; }
 		public static int frameCount { get; internal set; }
 		public static float timeScale { get; set; } = 1f;
 	}
 
 	public static class Input
 	{
-		static readonly HashSet<KeyCode> pending = new HashSet<KeyCode>(), held = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
+		static readonly HashSet<KeyCode> pending = new HashSet<KeyCode>(), held = new HashSet<KeyCode>();
 
 		public static void Press(KeyCode key) { pending.Add(key); }
 		public static bool GetKey(KeyCode key) { return held.Contains(key); }
-		public static bool GetKeyDown(KeyCode key) { return held.Contains(key); }
-		public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
 
 		internal static void NextFrame()
 		{
-			up.Clear(); up.UnionWith(held);
 			held.Clear(); held.UnionWith(pending);
 			pending.Clear();
 		}
-		internal static void Clear() { pending.Clear(); held.Clear(); up.Clear(); }
+		internal static void Clear() { pending.Clear(); held.Clear(); }
 	}
 
 	public enum KeyCode

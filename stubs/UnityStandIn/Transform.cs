@@ -31,8 +31,6 @@ namespace UnityEngine
 		}
 		public Quaternion rotation { get { return localRotation; } set { localRotation = value; } }
 
-		public int childCount { get { return children.Count; } }
-		public Transform GetChild(int index) { return children[index]; }
 		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 
 		public Transform Find(string name)

@@ -14,11 +14,7 @@ namespace UnityScript.Lang
 		public Array(int capacity) { items = new List<object>(new object[capacity]); }
 		public Array(params object[] items) { this.items = new List<object>(items); }
 
-		public int length
-		{
-			get { return items.Count; }
-			set { if (value < items.Count) items.RemoveRange(value, items.Count - value); else Grow(value); }
-		}
+		public int length { get { return items.Count; } }
 		void Grow(int n) { while (items.Count < n) items.Add(null); }
 
 		public object this[int index]
