@@ -7,15 +7,11 @@ using UnityEngine;
 public class NL2DPageController : MonoBehaviour
 {
 	public int NowPageNum = 1;
-	public int MaxPageNum = 1;
-	[NonSerialized]
-	public UILabel PageLabel;
-	[NonSerialized]
-	public NL2DButtonUI PrevButton;
-	[NonSerialized]
-	public NL2DButtonUI NextButton;
-	[NonSerialized]
-	public PageSetting Setting;
+	int MaxPageNum = 1;
+	UILabel PageLabel;
+	NL2DButtonUI PrevButton;
+	NL2DButtonUI NextButton;
+	PageSetting Setting;
 	CompilerGenerated.ii FreshFunc;
 	CompilerGenerated.ii FreshOldFunc;
 	float DragValue;
@@ -61,7 +57,7 @@ public class NL2DPageController : MonoBehaviour
 		yield break;
 	}
 
-	public virtual bool ChangePage(int step)
+	bool ChangePage(int step)
 	{
 		int page = NowPageNum + step;
 		if (page < 1 || page > MaxPageNum)

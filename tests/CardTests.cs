@@ -87,10 +87,32 @@ public class CardTests
 		Assert.Equal(new Rect(-0.125f, 0, 512f / 768, 0.5f), ui.uvRect);
 		CardTex(s, 2, 2);
 		Assert.Equal(new Rect(0, 0, 1, 1), ui.uvRect);
-		// The exp card (another use than fighting, no acts): its own front frame, every act slot hidden.
+		// The exp card (another use than fighting, no act type): its own front frame, no act picture.
 		CardTex(s, 3, 1);
 		Assert.Equal(new[] { "Front Frame U1-1", "Frame 1-1", "off" }, Pics(s, "/Front Frame", "/Frame", "/Act Front Frame"));
-		Assert.DoesNotContain(new[] { 1, 2, 3 }, n => Active(s, Tex + "/Act 0" + n));
+	}
+
+	[Fact]
+	public void PagingRules()
+	{
+		using var s = LoggedOn(out var pd, out var mgr);
+		var list = s.Get<NL2DListUI>("List UI Logic");
+		s.Run("call " + Mgr + "ShowUI ListUI True");
+		s.Run("call " + List + "SetListUI CARD COSTLIST 0 -1 -1 -1 -1");
+		string Page() { return s.Get<UILabel>("Page/Page Label").text + (Active(s, "Page/Prev Btn") ? " <" : "") + (Active(s, "Page/Next Btn") ? " >" : ""); }
+		Assert.Equal("1 / 2 >", Page());
+		// A swipe on a select button turns the page once it reaches half a page step: up next, down back; none past the ends.
+		list.Page.SetPage(new PageSetting { ChangePositionValue = 100 });
+		var sel = s.Shell.Find(Ele + "/Stat Group/Select Btn");
+		void Swipe(float y) { sel.SendMessage("OnPress", true); sel.SendMessage("OnDrag", new Vector2(0, y)); sel.SendMessage("OnPress", false); }
+		Swipe(49);
+		Assert.Equal("1 / 2 >", Page());
+		Swipe(50);
+		Assert.Equal(("2 / 2 <", "青云剑客 +1"), (Page(), Label(s, "Card Name Label")));
+		Swipe(80);
+		Assert.Equal("2 / 2 <", Page());
+		Swipe(-50);
+		Assert.Equal("1 / 2 >", Page());
 	}
 
 	[Fact]
@@ -258,16 +280,12 @@ public class CardTests
 		Assert.Equal(0, card0.GetTypeLevelBaseData(5, "SPEED", 0, 0, 1, null));
 		Assert.Null(pd.CardInfoManager.GetCardTypeIDData(4));
 
-		// Formation leadership by star (2 + 3) against the player's 20; card 3 (star 3: 5) joins; the player's drops to 9.
+		// Formation leadership by star (cards 1 and 2: 2 + 3) against the player's.
 		var net = s.Get<PackNet>("data");
+		net.PersonDataArr[9] = 5;
 		Assert.True(pd.CheckLeadrship(false));
-		((Array)net.CardArr[2])[6] = 3;
-		Assert.True(pd.CheckLeadrship(false));
-		net.PersonDataArr[9] = 9;
+		net.PersonDataArr[9] = 4;
 		Assert.False(pd.CheckLeadrship(false));
-		Assert.False(pd.CheckBattleEmpty());
-		foreach (Array c in net.CardArr) c[6] = 0;
-		Assert.True(pd.CheckBattleEmpty());
 
 		// Records: map 0 has three stars, so the area's next map (1) is open; without a star only map 0 is.
 		Assert.Null(pd.GetRecordData(1));

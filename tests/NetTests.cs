@@ -47,7 +47,7 @@ public class NetTests
 		s.Run("key Escape");
 		Assert.Contains("active=True", s.Run("print \"Exit UI\""));
 		s.Run("call data PackNet.SaveFlag");
-		s.Run("wait 0.04");
+		s.Run("wait 0.03");
 		Assert.Equal(1, waiting.NowStat);
 		s.Server.Stop();
 		s.Run("call data PackNet.SaveFlag");
@@ -55,7 +55,7 @@ public class NetTests
 		Assert.Equal("2", s.Run("call base @base.CheckLastError"));
 		net.ServerURL = s.Server.Start();
 		s.Run("call data PackNet.SaveFlag");
-		Assert.True(WaitFor(s, () => waiting.NowStat == 0, 3));
+		Assert.True(WaitFor(s, () => waiting.NowStat == 0, 3), "DIAG " + waiting.NowStat + " " + net.ErrorStat + " " + net.OnRequest + " " + s.Server.SaveFlagCount);
 		Assert.Equal("-1", s.Run("call base @base.CheckLastError"));
 	}
 
