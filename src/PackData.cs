@@ -59,7 +59,7 @@ public class PackData : MonoBehaviour
 	public virtual Texture2D GetMapPic(int mapID)
 	{
 		MapContent map = GetMapInfo(mapID);
-		return map == null ? null : Pic("Map " + map.PicID);
+		return map == null || map.PicID < 0 ? null : Pic("Map " + map.PicID);
 	}
 
 	// The boss picture of a node (a negative node: the map's show card or boss, else its last node):

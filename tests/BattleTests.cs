@@ -107,7 +107,7 @@ public class BattleTests
 		Assert.Equal(1f, Time.timeScale);
 		Assert.Contains("label=\"X 1\"", s.Run("print " + P + "Control/Speed Label\""));
 		Assert.True(Until(() => core.GetStat() == 2));
-		Until(() => false, 3);
+		Until(() => false, 3); // the end effect starts 2 s after the end: a second one would show by now
 		var strip = s.Get<UISlider>("Fight UI Panel/Content/Fight Info 01/Strip");
 		Assert.Equal(1f * core.FirstPowerValues[0] / core.MaxFirstPowerValues[0], strip.value, 3);
 		Assert.Single(GameObject.FindGameObjectsWithTag("EffectObj"), e => e.name == (core.ResultWin ? "win" : "lose"));

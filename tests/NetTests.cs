@@ -49,6 +49,7 @@ public class NetTests
 		s.Run("call data PackNet.SaveFlag");
 		s.Run("wait 0.03");
 		Assert.Equal(1, waiting.NowStat);
+		Assert.True(WaitFor(s, () => waiting.NowStat == 0, 3));
 		s.Server.Stop();
 		s.Run("call data PackNet.SaveFlag");
 		Assert.True(WaitFor(s, () => waiting.NowStat == 2, 3));
