@@ -56,7 +56,7 @@ public class NetTests
 		Assert.Equal("2", s.Run("call base @base.CheckLastError"));
 		net.ServerURL = s.Server.Start();
 		s.Run("call data PackNet.SaveFlag");
-		Assert.True(WaitFor(s, () => waiting.NowStat == 0, 3), "DIAG " + waiting.NowStat + " " + net.ErrorStat + " " + net.OnRequest + " " + s.Server.SaveFlagCount);
+		Assert.True(WaitFor(s, () => waiting.NowStat == 0, 3));
 		Assert.Equal("-1", s.Run("call base @base.CheckLastError"));
 	}
 

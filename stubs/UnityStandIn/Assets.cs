@@ -4,15 +4,11 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public class Texture : Object
-	{
-		public virtual int width { get; protected set; }
-		public virtual int height { get; protected set; }
-	}
+	public class Texture : Object { }
 
 	public class Texture2D : Texture
 	{
-		public Texture2D(int width, int height) { this.width = width; this.height = height; name = ""; }
+		public Texture2D(int width, int height) { name = ""; }
 	}
 
 	public class TextAsset : Object

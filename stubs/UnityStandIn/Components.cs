@@ -28,8 +28,6 @@ namespace UnityEngine
 		public Material(Material source) { mainTexture = source.mainTexture; name = source.name; scales = new Dictionary<string, Vector2>(source.scales); offsets = new Dictionary<string, Vector2>(source.offsets); }
 		public void SetTextureScale(string propertyName, Vector2 scale) { scales[propertyName] = scale; }
 		public void SetTextureOffset(string propertyName, Vector2 offset) { offsets[propertyName] = offset; }
-		public Vector2 GetTextureScale(string propertyName) { return scales.TryGetValue(propertyName, out Vector2 v) ? v : Vector2.one; }
-		public Vector2 GetTextureOffset(string propertyName) { return offsets.TryGetValue(propertyName, out Vector2 v) ? v : Vector2.zero; }
 	}
 
 	public class Renderer : Component
