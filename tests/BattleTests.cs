@@ -32,7 +32,7 @@ public class BattleTests
 	static HostSession LoggedOn()
 	{
 		var s = new HostSession();
-		for (int i = 0; i < 50 && s.Get<PackNet>("data").PersonDataArr == null; i++) s.Run("wait 0.1");
+		s.WaitFor(() => s.Get<PackNet>("data").PersonDataArr != null);
 		return s;
 	}
 
@@ -43,7 +43,7 @@ public class BattleTests
 		s.Run("call \"Data Logic Root\" NL2DBaseUIManager.ShowUI WorldMapUI True");
 		s.Run("click \"Control/Fight Btn\"");
 		var mgr = s.Get<NL2DBaseUIManager>("Data Logic Root");
-		for (int i = 0; i < 30 && mgr.NowScene != 1; i++) s.Run("wait 0.1");
+		s.WaitFor(() => mgr.NowScene == 1);
 		return s.Get<BattleCore>("Battle");
 	}
 

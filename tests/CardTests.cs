@@ -13,7 +13,7 @@ public class CardTests
 	static HostSession LoggedOn(out PackData pd, out NL2DBaseUIManager mgr)
 	{
 		var s = new HostSession();
-		for (int i = 0; i < 50 && s.Get<PackNet>("data").CardArr == null; i++) s.Run("wait 0.1");
+		s.WaitFor(() => s.Get<PackNet>("data").CardArr != null);
 		pd = s.Get<PackData>("data");
 		mgr = s.Get<NL2DBaseUIManager>("Data Logic Root");
 		return s;

@@ -11,7 +11,8 @@ public class GuideTests
 		var s = new HostSession();
 		guide = s.Get<Guide>("Guide");
 		net = s.Get<PackNet>("data");
-		for (int i = 0; i < 50 && net.FlagArr == null; i++) s.Run("wait 0.1");
+		var n = net;
+		s.WaitFor(() => n.FlagArr != null);
 		s.Get<NL2DGuideUI>("Guide UI Logic").FadeTime = 0.05f;
 		s.Run("wait 0.5");
 		return s;
@@ -77,17 +78,16 @@ public class GuideTests
 		ui.SetEffectVolume = 5;
 		int saves = s.Server.SaveFlagCount;
 		s.Run("call \"Guide UI Logic\" NL2DGuideUI.SaveAllSet");
-		s.Run("wait 0.3");
+		Assert.True(s.WaitFor(() => s.Server.SaveFlagCount > saves && !net.OnRequest));
 		Assert.Equal(saves + 1, s.Server.SaveFlagCount);
 		Assert.Equal(5, s.Server.GetFlag(701));
 		Assert.Equal(3, s.Server.GetFlag(700));
 
 		// Fresh Btn: every flag cleared and saved; the intro is due and the help page plays again.
 		Assert.Equal("ok", s.Run("click \"Guide Panel/Fresh Btn\""));
-		s.Run("wait 0.5");
-		Assert.Equal(0, s.Server.GetFlag(700));
+		Assert.True(s.WaitFor(() => s.Server.GetFlag(700) == 0));
 		Assert.Equal("False", s.Run("call \"Guide UI Logic\" NL2DGuideUI.CheckTitle"));
-		Assert.Contains("active=True", s.Run("print \"Help UI 00\""));
+		Assert.True(s.WaitFor(() => s.Run("print \"Help UI 00\"").Contains("active=True")));
 	}
 
 	// Flag rules: the open flag is the first one not done whose level range holds the level and whose StartID flag is done;

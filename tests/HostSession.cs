@@ -20,6 +20,13 @@ public class HostSession : IDisposable
 
 	public string Run(string line) { return Shell.Execute(line); }
 
+	// Replies come over real HTTP: poll (up to 15 s) rather than wait a fixed time.
+	public bool WaitFor(Func<bool> cond)
+	{
+		for (int i = 0; i < 150 && !cond(); i++) Run("wait 0.1");
+		return cond();
+	}
+
 	public T Get<T>(string path) where T : Component
 	{
 		var go = Shell.Find(path);

@@ -11,8 +11,8 @@ public class MapTests
 	static HostSession LoggedOn(out PackNet net)
 	{
 		var s = new HostSession();
-		net = s.Get<PackNet>("data");
-		for (int i = 0; i < 50 && net.PersonDataArr == null; i++) s.Run("wait 0.1");
+		var n = net = s.Get<PackNet>("data");
+		s.WaitFor(() => n.PersonDataArr != null);
 		return s;
 	}
 

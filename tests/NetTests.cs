@@ -11,20 +11,13 @@ public class NetTests
 	{
 		var s = new HostSession();
 		var n = net = s.Get<PackNet>("data");
-		WaitFor(s, () => n.PersonDataArr != null);
+		s.WaitFor(() => n.PersonDataArr != null);
 		return s;
 	}
 
 	static NL2DBaseUIManager Manager(HostSession s) { return s.Get<NL2DBaseUIManager>("Data Logic Root"); }
 
 	static string Info(HostSession s) { return s.Run("print \"Info UI Panel/Stat Label\""); }
-
-	// Replies come over real HTTP: poll (up to 15 s) rather than wait a fixed time.
-	static bool WaitFor(HostSession s, Func<bool> cond)
-	{
-		for (int i = 0; i < 150 && !cond(); i++) s.Run("wait 0.1");
-		return cond();
-	}
 
 	[Fact]
 	public void J2_Logon()
@@ -49,14 +42,14 @@ public class NetTests
 		s.Run("call data PackNet.SaveFlag");
 		s.Run("wait 0.03");
 		Assert.Equal(1, waiting.NowStat);
-		Assert.True(WaitFor(s, () => waiting.NowStat == 0));
+		Assert.True(s.WaitFor(() => waiting.NowStat == 0));
 		s.Server.Stop();
 		s.Run("call data PackNet.SaveFlag");
-		Assert.True(WaitFor(s, () => waiting.NowStat == 2));
+		Assert.True(s.WaitFor(() => waiting.NowStat == 2));
 		Assert.Equal("2", s.Run("call base @base.CheckLastError"));
 		net.ServerURL = s.Server.Start();
 		s.Run("call data PackNet.SaveFlag");
-		Assert.True(WaitFor(s, () => waiting.NowStat == 0));
+		Assert.True(s.WaitFor(() => waiting.NowStat == 0));
 		Assert.Equal("-1", s.Run("call base @base.CheckLastError"));
 	}
 
@@ -73,10 +66,10 @@ public class NetTests
 		var mgr = Manager(s);
 		s.Server.Player.Action = 0;
 		s.Run("call data PackNet.DoStoryFight 2 0 false false");
-		Assert.True(WaitFor(s, () => Info(s).Contains(InfoText.GetInfo().INFOTEXT_FIGHT_ERROR_ACTION)));
+		Assert.True(s.WaitFor(() => Info(s).Contains(InfoText.GetInfo().INFOTEXT_FIGHT_ERROR_ACTION)));
 		s.Server.Player.Level = 4;
 		s.Run("call data PackNet.DoStoryFight 3 1 false false");
-		Assert.True(WaitFor(s, () => Info(s).Contains(InfoText.GetInfo().INFOTEXT_FIGHT_ERROR_LV)));
+		Assert.True(s.WaitFor(() => Info(s).Contains(InfoText.GetInfo().INFOTEXT_FIGHT_ERROR_LV)));
 		Assert.Equal(new object[] { -1, 4, 0 }, new[] { net.SaveCmdStat[0], net.SaveCmdStat[1], net.SaveCmdStat[2] });
 
 		s.Run("call " + Mgr + " NL2DBaseUIManager.CheckNote");
@@ -89,8 +82,8 @@ public class NetTests
 		s.Server.Player.Action = 20;
 		s.Server.Player.Level = 10;
 		s.Run("call data PackNet.DoStoryFight 2 0 false false");
-		Assert.True(WaitFor(s, () => mgr.OnBattleEnterWaiting || mgr.NowScene == 1));
-		Assert.True(WaitFor(s, () => s.Run("call base @base.CheckBattleStat") == "True"));
+		Assert.True(s.WaitFor(() => mgr.OnBattleEnterWaiting || mgr.NowScene == 1));
+		Assert.True(s.WaitFor(() => s.Run("call base @base.CheckBattleStat") == "True"));
 	}
 
 	// CheckUINew("ALL") sets the world and gamble markers from their screens (the world's goes once every open map has a
@@ -139,11 +132,11 @@ public class NetTests
 
 		s.Run("click \"Control/Boss Btn\"");
 		s.Run("click \"Title/Sweep Btn\"");
-		Assert.True(WaitFor(s, () => s.Run("print \"Reward UI\"").StartsWith("Reward UI: active=True")));
+		Assert.True(s.WaitFor(() => s.Run("print \"Reward UI\"").StartsWith("Reward UI: active=True")));
 		Assert.Equal(17, s.Server.Player.Action);
 
 		s.Run("click \"Control/Fight Btn\"");
-		Assert.True(WaitFor(s, () => s.Run("call base @base.CheckBattleStat") == "True"));
+		Assert.True(s.WaitFor(() => s.Run("call base @base.CheckBattleStat") == "True"));
 		Assert.Equal(16, s.Server.Player.Action);
 	}
 }

@@ -13,7 +13,7 @@ public class ResManagerTests
 		s.Run("call ResMgr ResManager.Start");
 		var res = s.Get<ResManager>("ResMgr");
 		Assert.Equal("检查版本更新", res.stat);
-		for (int i = 0; i < 100 && res.AssetStat == 0; i++) s.Run("wait 0.1");
+		s.WaitFor(() => res.AssetStat != 0);
 		return res;
 	}
 
