@@ -21,7 +21,7 @@ namespace NL2DHost
 		{
 			for (var dir = new DirectoryInfo(AppContext.BaseDirectory); dir != null; dir = dir.Parent)
 				foreach (var p in new[] { Path.Combine(dir.FullName, file), Path.Combine(dir.FullName, "host", file) })
-					if (File.Exists(p) || Directory.Exists(p)) return p;
+					if (File.Exists(p)) return p;
 			throw new FileNotFoundException(file);
 		}
 
@@ -110,7 +110,7 @@ namespace NL2DHost
 
 		GameObject Find(string path) { return Objects.TryGetValue(path, out var go) ? go : null; }
 
-		// Text to a value of type t: literals, enums by name, null, @path, tex:Name, text:file, [a, b] arrays/lists.
+		// Text to a value of type t: literals, enums by name, null, @path, tex:Name, [a, b] arrays/lists.
 		public static object Convert(string v, Type t, Func<string, GameObject> find)
 		{
 			v = v.Trim();
@@ -134,8 +134,6 @@ namespace NL2DHost
 			if (!quoted && v == "null") return null;
 			if (t == typeof(string) || (quoted && t == typeof(object))) return v;
 			if (v.StartsWith("tex:")) return new Texture2D(2, 2) { name = v.Substring(4) };
-			if (v.StartsWith("text:"))
-				return new TextAsset(File.ReadAllText(Locate(Path.Combine("data", v.Substring(5))))) { name = Path.GetFileNameWithoutExtension(v.Substring(5)) };
 			if (v.StartsWith("@"))
 			{
 				var go = find(v.Substring(1)) ?? throw new Exception("no object " + v);
