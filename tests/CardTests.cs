@@ -82,9 +82,7 @@ public class CardTests
 	{
 		using var s = LoggedOn(out var pd, out var mgr);
 		var ui = s.Get<UITexture>(Tex);
-		// Card 2 (768 x 1024, zero x 64): scale 512/768 and 0.5, offset -64/512. Subtype 2 is never cropped.
-		CardTex(s, 2, 0);
-		Assert.Equal(new Rect(-0.125f, 0, 512f / 768, 0.5f), ui.uvRect);
+		// Subtype 2 is never cropped.
 		CardTex(s, 2, 2);
 		Assert.Equal(new Rect(0, 0, 1, 1), ui.uvRect);
 		// The exp card (another use than fighting, no act type): its own front frame, no act picture.

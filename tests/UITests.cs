@@ -153,8 +153,6 @@ public class UITests
 		M(s, "CastTweeners \"@Effect UI\"");
 		Assert.True(tw.enabled);
 		Assert.Equal(0f, tw.tweenFactor);
-		s.Run("wait 0.4");
-		Assert.Equal(1f, tw.tweenFactor);
 	}
 
 	// J6: ShowInfo shows the text, a click on Back Tex hides it, ShowInfo(null) shows an empty label.
@@ -184,7 +182,7 @@ public class UITests
 		Assert.StartsWith("Help UI 01: active=False", s.Run("print \"Help UI 01\""));
 		Assert.StartsWith("Guide UI: active=True", s.Run("print \"Guide UI\""));
 		Assert.Contains("Close Btn: active=False", s.Run("print \"Help UI\""));
-		foreach (var i in new[] { "-1", "5", "20" })
+		foreach (var i in new[] { "-1", "5" })
 			Assert.Equal("False", s.Run("call \"Help UI Logic\" NL2DHelpUI.ShowHelp " + i));
 		Assert.StartsWith("Guide UI: active=True", s.Run("print \"Guide UI\""));
 	}

@@ -14,14 +14,17 @@ namespace UnityEngine
 
 		internal override void Reset(GameObject go) { base.Reset(go); parentT = null; children = new List<Transform>(); }
 
-		public Transform parent { get { return parentT; } set { SetParent(value); } }
-		public void SetParent(Transform p, bool worldPositionStays = true)
+		public Transform parent
 		{
-			Vector3 world = position;
-			parentT?.children.Remove(this);
-			parentT = p;
-			p?.children.Add(this);
-			if (worldPositionStays) position = world;
+			get { return parentT; }
+			set
+			{
+				Vector3 world = position;
+				parentT?.children.Remove(this);
+				parentT = value;
+				value?.children.Add(this);
+				position = world;
+			}
 		}
 
 		public Vector3 position
