@@ -9,7 +9,7 @@ using UnityEngine;
 
 namespace NL2DHost
 {
-	// Builds the scene from host/scene.txt: "Path | Comp, Comp | Comp.Field=value ; ..." (see notes/RULES.md).
+	// Builds the scene from host/scene.txt: "Path | Comp, Comp | Comp.Field=value ; ..." or "Path < Source" (a copy).
 	public class SceneLoader
 	{
 		public readonly Dictionary<string, GameObject> Objects = new Dictionary<string, GameObject>();
@@ -42,6 +42,16 @@ namespace NL2DHost
 			LayerMask.DefineLayer(12, "NGUI");
 			LayerMask.DefineLayer(13, "Fade");
 			var lines = File.ReadAllLines(file).Select(l => l.Trim()).Where(l => l != "" && !l.StartsWith("#")).ToList();
+			// "Path < Source": Path gets a copy of the lines above of Source and the objects under it.
+			for (int i = 0; i < lines.Count; i++)
+			{
+				var copy = lines[i].Split(" < ");
+				if (copy.Length != 2) continue;
+				string to = copy[0].Trim(), from = copy[1].Trim();
+				lines.RemoveAt(i);
+				lines.InsertRange(i, lines.Take(i).Where(l => (l.TrimStart('-').Split('|')[0].Trim() + "/").StartsWith(from + "/"))
+					.Select(l => (l.StartsWith("-") ? "-" : "") + to + l.TrimStart('-').Substring(from.Length)).ToList());
+			}
 			var sets = new List<(GameObject, string)>();
 			foreach (var line in lines)
 			{
@@ -110,7 +120,7 @@ namespace NL2DHost
 
 		GameObject Find(string path) { return Objects.TryGetValue(path, out var go) ? go : null; }
 
-		// Text to a value of type t: literals, enums by name, null, @path, tex:Name, [a, b] arrays/lists.
+		// Text to a value of type t: literals, enums by name, null, @path, tex:Name, clip:Name, [a, b] arrays/lists.
 		public static object Convert(string v, Type t, Func<string, GameObject> find)
 		{
 			v = v.Trim();
@@ -134,6 +144,7 @@ namespace NL2DHost
 			if (!quoted && v == "null") return null;
 			if (t == typeof(string) || (quoted && t == typeof(object))) return v;
 			if (v.StartsWith("tex:")) return new Texture2D(2, 2) { name = v.Substring(4) };
+			if (v.StartsWith("clip:")) return new AudioClip { name = v.Substring(5) };
 			if (v.StartsWith("@"))
 			{
 				var go = find(v.Substring(1)) ?? throw new Exception("no object " + v);

@@ -318,6 +318,11 @@ public class NL2DBaseUIManager : MonoBehaviour
         UIListener.enabled = true;
 
         SetScene(0);
+
+        // The logon's notes, then the title intro while it is due (after SetScene(0), whose menu music it replaces).
+        CheckNote();
+        if(!GuideUI.CheckTitle())
+            GuideUI.ShowPreface();
     }
 
     public void CheckUINew(string type)
@@ -640,6 +645,8 @@ public class NL2DBaseUIManager : MonoBehaviour
                 UISceneObject.SetActive(true);
             if(FightSceneObject)
                 FightSceneObject.SetActive(false);
+            if(FightUI)
+                FightUI.ShowUI(false);
 
             if(UICamera)
                 UIListener.enabled = true;
