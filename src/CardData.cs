@@ -36,6 +36,6 @@ public class CardData : MonoBehaviour
 	{
 		if (id < 0 || id >= names.Length)
 			return null;
-		return PackData.Pic(names[id]);
+		return (Texture2D)Resources.Load(names[id], typeof(Texture2D));
 	}
 }

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using UnityEngine;
 using UnityScript.Lang;
 
@@ -17,21 +16,6 @@ public class PackData : MonoBehaviour
 	// Per area, the ids of the maps the player has opened (FreshAreaMapArr).
 	[NonSerialized]
 	public UnityScript.Lang.Array AreaMapArr;
-
-	private static Dictionary<string, Texture2D> PicDict = new Dictionary<string, Texture2D>();
-
-	// The art is not in the project: every picture is a blank placeholder named like the picture.
-	public static Texture2D Pic(string name)
-	{
-		Texture2D tex = null;
-		if (!PicDict.TryGetValue(name, out tex))
-		{
-			tex = new Texture2D(2, 2);
-			tex.name = name;
-			PicDict[name] = tex;
-		}
-		return tex;
-	}
 
 	private PackNet Net
 	{
@@ -59,7 +43,7 @@ public class PackData : MonoBehaviour
 	public virtual Texture2D GetMapPic(int mapID)
 	{
 		MapContent map = GetMapInfo(mapID);
-		return map == null || map.PicID < 0 ? null : Pic("Map " + map.PicID);
+		return map == null || map.PicID < 0 ? null : (Texture2D)Resources.Load("Map " + map.PicID, typeof(Texture2D));
 	}
 
 	// The boss picture of a node (a negative node: the map's show card or boss, else its last node):
@@ -95,7 +79,7 @@ public class PackData : MonoBehaviour
 
 	public virtual Texture2D GetSkillIcon(int skillID)
 	{
-		return SkillInfoManager.GetSkill(skillID) == null ? null : Pic("Skill " + skillID);
+		return SkillInfoManager.GetSkill(skillID) == null ? null : (Texture2D)Resources.Load("Skill " + skillID, typeof(Texture2D));
 	}
 
 	// An area's maps in level order are open up to the first one without a star.
@@ -169,7 +153,7 @@ public class PackData : MonoBehaviour
 	{
 		if ((classID < 0 || classID >= CardDataInfo.MaxClassNum) && classID != 10 && classID != 11)
 			return null;
-		return Pic("Class Icon " + classID);
+		return (Texture2D)Resources.Load("Class Icon " + classID, typeof(Texture2D));
 	}
 
 	public virtual float GetCardEquip(UnityScript.Lang.Array cardState)

@@ -4,7 +4,7 @@ using System.Collections;
 using LitJson;
 using Array = UnityScript.Lang.Array;
 
-// The player's data as the server sends it (layouts in notes/protocol.md), and the requests that fetch it.
+// The player's data as the server sends it and the requests that fetch it.
 [Serializable()]
 public class PackNet : MonoBehaviour
 {

@@ -1,5 +1,5 @@
 // Stand-in for the game's server: an HTTP server on 127.0.0.1 (free port) holding one player in memory; every reply is a JSON
-// array computed from the request and that player (layouts in notes/protocol.md). It also serves the resource update files.
+// array computed from the request and that player. It also serves the resource update files.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -85,13 +85,12 @@ namespace GameServerStandIn
 			var m = Maps.FirstOrDefault(x => x.ID == map);
 			var battle = L();
 			var reward = L(0, 0, L());
-			if (m == null) err = 1;
+			if (m == null || target < 0 || target >= m.Nodes.Length) err = 1;
 			else if (p.Level < m.Level) err = 4;
 			else if (!p.Cards.Any(c => c.Pos > 0)) { err = 4; sub = 2; }
 			else if (sweep && p.Record(map) < 3) err = 2;
 			else
 			{
-				target = Math.Min(target, m.Nodes.Length - 1);
 				node = sweep ? target : (p.SaveMap == map && p.SaveNode >= 0 ? Math.Min(p.SaveNode + 1, target) : 0);
 				var nodes = sweep ? m.Nodes.Take(target + 1).ToArray() : new[] { m.Nodes[node] };
 				cost = nodes.Sum(n => n.Action);
