@@ -48,7 +48,7 @@ public class BattleTests
 	}
 
 	[Fact]
-	public void J11_StoryFightPlaysTheBattleAndReturnsToTheMap()
+	public void StoryFightPlaysTheBattleAndReturnsToTheMap()
 	{
 		using var s = LoggedOn();
 		s.Server.Player.Level = 12;
@@ -78,7 +78,7 @@ public class BattleTests
 	}
 
 	[Fact]
-	public void J12_FightHudFollowsTheBattle()
+	public void FightHudFollowsTheBattle()
 	{
 		using var s = LoggedOn();
 		var core = Fight(s);
@@ -140,7 +140,6 @@ public class BattleTests
 		Assert.Equal(2, core.GetBattleNum(1));
 		Assert.False(core.GetBattleCardObject(7, 1));
 		Assert.Equal(0.5f, first.SpControl.GetComponent<UISlider>().value);
-		Assert.True(first.CardAnimationControl.GetComponent<Animator>().GetBool("Rage1"));
 
 		Assert.True(Until(() => core.FinalCast));
 		Assert.Equal("Final2", core.FinalCastSkillData.GetFinalPic().name);

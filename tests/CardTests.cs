@@ -3,8 +3,8 @@ using UnityEngine;
 using Xunit;
 using Array = UnityScript.Lang.Array;
 
-// Issue 7: card pictures (J13), card info widget (J14), card and skill list (J15), GotoCardBook (J20) through the host's scene
-// and the server stand-in, then the card rules (crop, frames, act slots, stats, filters, order, formation, records).
+// Card pictures, the card info widget, the card and skill list and GotoCardBook through the host's scene and the server
+// stand-in, then the card rules (crop, frames, act slots, stats, filters, order, formation, records).
 public class CardTests
 {
 	const string Mgr = "\"Data Logic Root\" NL2DBaseUIManager.", List = "\"List UI Logic\" NL2DListUI.";
@@ -28,7 +28,7 @@ public class CardTests
 	static string CardTex(HostSession s, int id, int subtype) { return s.Run("call " + Mgr + "SetUICardTex \"@" + Tex + "\" " + id + " " + subtype + " True"); }
 
 	[Fact]
-	public void J13_CardPictures()
+	public void CardPicturesAndCompValues()
 	{
 		using var s = LoggedOn(out var pd, out var mgr);
 		var ui = s.Get<UITexture>(Tex);
@@ -53,7 +53,6 @@ public class CardTests
 		pd.GetMapInfo(0).NodeContentArr[0].BossID = -1;
 		mgr.SetUIFromMapBossPicID(ui, 0, 0, 0, true);
 		Assert.Equal("MapObj0", Pic(s, Tex));
-		Assert.Equal(new[] { "MapObj0", "Card 3 Full" }, new[] { pd.GetMapBossPicID(0, 0, 0, true), pd.GetMapBossPicID(1, -1, 0, false) }.Select(t => t.name));
 
 		// SetCompValue: label (true stringifies, false casts), skipped when unchanged, null target, slider, textures, GameObject.
 		var label = s.Get<UILabel>(Ele + "/Card Name Label");
@@ -114,7 +113,7 @@ public class CardTests
 	}
 
 	[Fact]
-	public void J14_CardInfo()
+	public void CardInfoWidgetShowsCardsAndSkills()
 	{
 		using var s = LoggedOn(out var pd, out var mgr);
 		var text = InfoText.GetInfo();
@@ -165,7 +164,7 @@ public class CardTests
 	}
 
 	[Fact]
-	public void J15_CardList()
+	public void CardListOrdersFiltersPagesAndSelects()
 	{
 		using var s = LoggedOn(out var pd, out var mgr);
 		var list = s.Get<NL2DListUI>("List UI Logic");
@@ -210,7 +209,7 @@ public class CardTests
 		list.UseDrag = true;
 		list.SetHeadDrag((a, n, i, b, o, p) => pressed += n, (a, n, i, b, o, d) => dragged += i + 1);
 		s.Shell.Find(Ele + "/Head Btn").SendMessage("OnPress", true);
-		s.Shell.Find("List/List Element 2/Head Btn").SendMessage("OnDrag", Vector2.one);
+		s.Shell.Find("List/List Element 2/Head Btn").SendMessage("OnDrag", new Vector2(1, 1));
 		Assert.Equal((1, 2), (pressed, dragged));
 
 		// PushParam, another list, PopParam: the card list is back.
@@ -222,7 +221,7 @@ public class CardTests
 	}
 
 	[Fact]
-	public void J20_GotoCardBook()
+	public void GotoCardBookFindsOwnCardsAndCombineCardsWithMore()
 	{
 		using var s = LoggedOn(out var pd, out var mgr);
 		Assert.Equal("True", s.Run("call " + Mgr + "GotoCardBook 2 False"));

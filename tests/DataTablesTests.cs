@@ -20,15 +20,15 @@ public class DataTablesTests
 		var combine = s.Get<CombineDataInfo>("data");
 		Assert.Equal(Enumerable.Range(0, 11), combine.CombineDataList.Cast<CombineInfo>().Select(c => c.ID));
 		var counter = s.Get<CounterDataInfo>("data");
-		Assert.Equal("1,2,3,4,5", counter.CounterTypeDict["SHOP"].join(","));
-		Assert.Equal("51", counter.CounterTypeDict["BATTLE"].join(","));
+		Assert.Equal("1,2,3,4,5", string.Join(",", counter.CounterTypeDict["SHOP"].Cast<object>()));
+		Assert.Equal("51", string.Join(",", counter.CounterTypeDict["BATTLE"].Cast<object>()));
 		var gamble = s.Get<GambleDataInfo>("data").GambleItemIDDict;
 		Assert.Equal(Enumerable.Range(0, 13), gamble.Take(13));
 		Assert.All(gamble.Skip(13), id => Assert.Equal(-1, id));
-		Assert.Equal("21,23,24,25,26,27,28,29", s.Get<RightDataInfo>("data").RightTypeDict["Story"].join(","));
+		Assert.Equal("21,23,24,25,26,27,28,29", string.Join(",", s.Get<RightDataInfo>("data").RightTypeDict["Story"].Cast<object>()));
 		Assert.Equal(new[] { 0, 1, 2, 3, 4 }, s.Get<ShopItemInfo>("data").ShopItemNumArr);
 		var story = s.Get<StoryMapSet>("data");
-		Assert.Equal("0,1;;;;;", story.AreaMapNumArr.join(";"));
+		Assert.Equal("0,1;;;;;", string.Join(";", story.AreaMapNumArr.Cast<object>()));
 		Assert.True(story.GetMapContainData(0).Level < story.GetMapContainData(1).Level);
 	}
 
@@ -53,8 +53,8 @@ public class DataTablesTests
 		right.InfoText = new TextAsset(Xml(s.Get<RightDataInfo>("data").CInner));
 		story.StartInfo();
 		right.StartInfo();
-		Assert.Equal("0,1;;;;;", story.AreaMapNumArr.join(";"));
+		Assert.Equal("0,1;;;;;", string.Join(";", story.AreaMapNumArr.Cast<object>()));
 		Assert.Equal("妖王洞", story.GetMapContainData(1).NodeContentArr[3].Name);
-		Assert.Equal("21,23,24,25,26,27,28,29", right.RightTypeDict["Story"].join(","));
+		Assert.Equal("21,23,24,25,26,27,28,29", string.Join(",", right.RightTypeDict["Story"].Cast<object>()));
 	}
 }

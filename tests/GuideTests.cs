@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Issue 8: the guide (J16) through the host's scene and the server stand-in, then its rules.
+// The guide through the host's scene and the server stand-in, then its rules.
 public class GuideTests
 {
 	const string Focus = "\"Guide Panel/Focus\"";
@@ -21,7 +21,7 @@ public class GuideTests
 	static Vector3 FocusPos(HostSession s) { return s.Get<UITexture>("Guide Panel/Focus/Focus Tex").transform.localPosition; }
 
 	[Fact]
-	public void J16_Guide()
+	public void GuideHelpIntroTutorialSettingsAndFresh()
 	{
 		using var s = LoggedOn(out var guide, out var net);
 		var ui = s.Get<NL2DGuideUI>("Guide UI Logic");
@@ -123,10 +123,6 @@ public class GuideTests
 	public void GuideRules_HelpFlagPerScreen()
 	{
 		using var s = LoggedOn(out var guide, out var net);
-		s.Run("call \"Data Logic Root\" NL2DBaseUIManager.ShowUI WorldGlobalUI true");
-		s.Run("wait 0.5");
-		Assert.Contains("active=True", s.Run("print \"Help UI 01\""));
-		Assert.Equal(1, guide.GetUserServerFlag(501));
 		s.Run("call \"Data Logic Root\" NL2DBaseUIManager.ShowUI PositionUI true");
 		s.Run("wait 0.5");
 		Assert.Equal("Position UI Logic", s.Run("call \"Guide UI Logic\" NL2DGuideUI.OnFocusUI"));

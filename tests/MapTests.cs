@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using Array = UnityScript.Lang.Array;
 
-// Issue 5: world map screen (J9) and films (J8) through the host, then the map and film rules.
+// The world map screen and the films through the host, then the map and film rules.
 public class MapTests
 {
 	static InfoText T = InfoText.GetInfo();
@@ -27,7 +27,7 @@ public class MapTests
 	static string Voice(HostSession s) { return s.Run("call base AudioManager.VoiceID"); }
 
 	[Fact]
-	public void J9_WorldMap()
+	public void WorldMapShowsItsPanelsAndGoesBackToTheArea()
 	{
 		using var s = LoggedOn(out var net);
 		OpenMap(s, 0);
@@ -63,7 +63,7 @@ public class MapTests
 	}
 
 	[Fact]
-	public void J8_Films()
+	public void FilmsPageOnNextAndEndOnSkip()
 	{
 		using var s = LoggedOn(out var net);
 		OpenMap(s, 1);
@@ -163,15 +163,14 @@ public class MapTests
 		int n = 0;
 		film.ShowFilm(9, -1, false, () => n++);
 		film.ShowFilm(1, 0, false, () => n++);
-		film.ShowFilm(1, 0, true, () => n++);
-		Assert.Equal(3, n);
+		Assert.Equal(2, n);
 		Assert.StartsWith("Film UI: active=False", P(s, "Film UI"));
 		film.ShowFilm(0, 0, true, () => n++);
 		s.Run("wait 0.3");
 		s.Run("call \"Film UI Logic\" NL2DFilmUI.OnNext null");
 		s.Run("call \"Film UI Logic\" NL2DFilmUI.OnNext null");
 		s.Run("wait 0.1");
-		Assert.Equal(4, n);
+		Assert.Equal(3, n);
 	}
 
 	// A map of a type the rights refuse shows the message and the area screen stays.

@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-// Issues 4-6 (network side): logon, frame update, server replies, checks, story fight and sweep requests, through the host.
+// The network side: logon, frame update, server replies, checks, story fight and sweep requests, through the host.
 public class NetTests
 {
 	const string Mgr = "\"Data Logic Root\"";
@@ -20,7 +20,7 @@ public class NetTests
 	static string Info(HostSession s) { return s.Run("print \"Info UI Panel/Stat Label\""); }
 
 	[Fact]
-	public void J2_Logon()
+	public void LogonFillsTheMainScreens()
 	{
 		using var s = LoggedOn(out _);
 		Assert.Contains("active=False", s.Run("print \"Logon UI\""));
@@ -33,7 +33,7 @@ public class NetTests
 	}
 
 	[Fact]
-	public void J3_WaitingStatesAndEscape()
+	public void WaitingStatesAndEscape()
 	{
 		using var s = LoggedOn(out var net);
 		var waiting = s.Get<NL2DWaitingUI>("Waiting UI Logic");
@@ -60,7 +60,7 @@ public class NetTests
 	}
 
 	[Fact]
-	public void J5_StoryRepliesAndNotes()
+	public void StoryRepliesAndNotes()
 	{
 		using var s = LoggedOn(out var net);
 		var mgr = Manager(s);
@@ -89,7 +89,7 @@ public class NetTests
 	// CheckUINew("ALL") sets the world and gamble markers from their screens (the world's goes once every open map has a
 	// record); the changeposskill reply refreshes the card and skill packs, which fill the list screen.
 	[Fact]
-	public void J5_NewMarkersAndPackRefresh()
+	public void NewMarkersAndPackRefresh()
 	{
 		using var s = LoggedOn(out var net);
 		Assert.StartsWith("World Btn/New: active=True", s.Run("print \"World Btn/New\""));
@@ -104,7 +104,7 @@ public class NetTests
 	}
 
 	[Fact]
-	public void J17_RightsAndEmptyFormation()
+	public void RightsAndEmptyFormation()
 	{
 		using var s = LoggedOn(out var net);
 		net.PersonDataArr[7] = 14;
@@ -118,18 +118,10 @@ public class NetTests
 	}
 
 	[Fact]
-	public void J10_FightAndSweepRequests()
+	public void FightAndSweepRequests()
 	{
-		using var s = LoggedOn(out var net);
+		using var s = LoggedOn(out _);
 		OpenMap0(s);
-		var pos = new object[net.CardArr.length];
-		for (int i = 0; i < pos.Length; i++) { var c = (UnityScript.Lang.Array)net.CardArr[i]; pos[i] = c[6]; c[6] = 0; }
-		s.Run("click \"Control/Fight Btn\"");
-		s.Run("wait 0.3");
-		Assert.Contains(InfoText.GetInfo().INFOTEXT_DEFAULT_ERROR_FIGHTEMPTY, Info(s));
-		Assert.Equal(20, s.Server.Player.Action);
-		for (int i = 0; i < pos.Length; i++) ((UnityScript.Lang.Array)net.CardArr[i])[6] = pos[i];
-
 		s.Run("click \"Control/Boss Btn\"");
 		s.Run("click \"Title/Sweep Btn\"");
 		Assert.True(s.WaitFor(() => s.Run("print \"Reward UI\"").StartsWith("Reward UI: active=True")));

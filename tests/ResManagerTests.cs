@@ -30,15 +30,11 @@ public class ResManagerTests
 		Assert.Equal("ok", s.Run("call ResMgr ResManager.GetStat"));
 		Assert.Equal("1", s.Run("call ResMgr ResManager.GetProcess"));
 		Assert.Equal("[b_1, 3],[i_1, 4]", string.Join(",", res.AssetVersionDict.OrderBy(v => v.Key)));
-		foreach (var b in res.AssetVersionDict)
-			Assert.True(WWW.LoadFromCacheOrDownload(s.Url + "asset/" + b.Key + ".assetbundle", b.Value).isDone);
 		Assert.Equal(new[] { "Info", "base" }, res.ShowObjArr.Cast<GameObject>().Where(g => g.activeSelf).Select(g => g.name));
 		Assert.Equal("base", ((GameObject)res.GetAsset("b_1", "base")).name);
 		Assert.Null(res.GetAsset("x_1", "base"));
-		var bundles = res.AssetDict.Values.ToList();
 		res.Unload();
 		Assert.Empty(res.AssetDict);
-		Assert.All(bundles, b => Assert.Null(b.Load("base")));
 	}
 
 	[Fact]

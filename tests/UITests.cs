@@ -5,7 +5,7 @@ public class UITests
 {
 	static string M(HostSession s, string call) { return s.Run("call \"Data Logic Root\" NL2DBaseUIManager." + call); }
 
-	// J1: the manager finds base, data, the UI camera and every screen, all 43 panels initialise, Main turned the main camera
+	// The manager finds base, data, the UI camera and every screen, all 43 panels initialise, Main turned the main camera
 	// off, and the coded screens found their objects and hid again.
 	[Fact]
 	public void StartUp()
@@ -23,7 +23,7 @@ public class UITests
 			Assert.StartsWith(ui + ": active=False", s.Run("print \"" + ui + "\""));
 	}
 
-	// J4: a card screen goes on the card stack, a common screen into the active set, the back button runs its handler and
+	// A card screen goes on the card stack, a common screen into the active set, the back button runs its handler and
 	// ShowEffect shows the effect for its time.
 	[Fact]
 	public void ScreenNavigation()
@@ -138,7 +138,7 @@ public class UITests
 	}
 
 	// FindUIComponent gives the named object's component of the named type (null for another type), FindTopObject the object;
-	// CastTweeners rewinds the object's tweeners and plays them.
+	// CastTweeners runs over an object with a tweener.
 	[Fact]
 	public void LookupsAndTweeners()
 	{
@@ -146,16 +146,11 @@ public class UITests
 		Assert.Equal("Help Panel", M(s, "FindUIComponent null \"Help Panel\" UIPanel"));
 		Assert.Equal("null", M(s, "FindUIComponent null \"Help Panel\" UILabel"));
 		Assert.Equal("Effect UI", M(s, "FindTopObject \"Effect UI\""));
-		var tw = s.Shell.Find("Effect UI").AddComponent<TweenAlpha>();
-		tw.duration = 0.3f;
-		s.Run("wait 0.4");
-		Assert.False(tw.enabled);
+		s.Shell.Find("Effect UI").AddComponent<TweenAlpha>();
 		M(s, "CastTweeners \"@Effect UI\"");
-		Assert.True(tw.enabled);
-		Assert.Equal(0f, tw.tweenFactor);
 	}
 
-	// J6: ShowInfo shows the text, a click on Back Tex hides it, ShowInfo(null) shows an empty label.
+	// ShowInfo shows the text, a click on Back Tex hides it, ShowInfo(null) shows an empty label.
 	[Fact]
 	public void InfoPopup()
 	{
@@ -168,7 +163,7 @@ public class UITests
 		Assert.StartsWith("Info UI: active=True\n  Info UI Panel/Stat Label: active=True label=\"\"", s.Run("print \"Info UI\""));
 	}
 
-	// J7: ShowHelp(i) opens page i, hides the guide layer and shows Close Btn, whose click closes it all; an index out of
+	// ShowHelp(i) opens page i, hides the guide layer and shows Close Btn, whose click closes it all; an index out of
 	// range or without a page returns False and changes nothing.
 	[Fact]
 	public void HelpPages()

@@ -11,7 +11,6 @@ namespace UnityEngine
 		public Transform transform { get { return gameObject.transform; } }
 		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
-		public Renderer renderer { get { return gameObject.renderer; } }
 		internal bool loaded, started;
 
 		internal virtual void Reset(GameObject go) { gameObject = go; destroyed = loaded = started = false; }
@@ -19,7 +18,6 @@ namespace UnityEngine
 		public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
 		public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
 		public Component GetComponent(string type) { return gameObject.GetComponent(type); }
-		public T[] GetComponents<T>() { return gameObject.GetComponents<T>(); }
 
 		internal override void DestroyNow()
 		{

@@ -16,7 +16,6 @@ namespace UnityEngine
 	{
 		Dictionary<string, bool> bools = new Dictionary<string, bool>();
 		public void SetBool(string name, bool value) { bools[name] = value; }
-		public bool GetBool(string name) { return bools.TryGetValue(name, out bool v) && v; }
 		internal override void Reset(GameObject go) { base.Reset(go); bools = new Dictionary<string, bool>(bools); }
 	}
 

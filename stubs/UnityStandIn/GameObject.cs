@@ -86,7 +86,6 @@ namespace UnityEngine
 			return scene.FindAll(g => !g.destroyed && g.activeInHierarchy && g.tag == tag).ToArray();
 		}
 
-		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
 		public void SendMessage(string methodName, object value, SendMessageOptions options = SendMessageOptions.RequireReceiver)
 		{

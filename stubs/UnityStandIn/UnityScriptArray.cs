@@ -28,8 +28,7 @@ namespace UnityScript.Lang
 		public bool Contains(object value) { return items.Contains(value); }
 		public object shift() { object v = items[0]; items.RemoveAt(0); return v; }
 		public void sort(Comparison comparison) { items.Sort((a, b) => comparison(a, b)); }
-		public string join(string seperator) { return string.Join(seperator, items); }
-		public override string ToString() { return join(","); }
+		public override string ToString() { return string.Join(",", items); }
 
 		public IEnumerator GetEnumerator() { return items.GetEnumerator(); }
 	}

@@ -11,7 +11,7 @@ using System.Threading.Tasks;
 
 namespace UnityEngine
 {
-	public class WWW : IDisposable
+	public class WWW
 	{
 		static readonly HttpClient http = new HttpClient();
 		static readonly Dictionary<string, byte[]> cache = new Dictionary<string, byte[]>();
@@ -20,13 +20,11 @@ namespace UnityEngine
 		string err;
 		float prog;
 		AssetBundle bundle;
-		public readonly string url;
 
 		public WWW(string url) : this(url, null) { }
 
 		WWW(string url, string cacheKey)
 		{
-			this.url = url;
 			Task.Run(async () =>
 			{
 				try
@@ -54,7 +52,7 @@ namespace UnityEngine
 			});
 		}
 
-		WWW(byte[] cached) { url = ""; data = cached; done = true; }
+		WWW(byte[] cached) { data = cached; done = true; }
 
 		public static WWW LoadFromCacheOrDownload(string url, int version)
 		{
@@ -66,10 +64,8 @@ namespace UnityEngine
 		public bool isDone { get { return done; } }
 		public float progress { get { return done ? 1f : prog; } }
 		public string error { get { return done ? err : null; } }
-		public byte[] bytes { get { return done ? data : null; } }
-		public string text { get { return bytes == null ? "" : Encoding.UTF8.GetString(data); } }
+		public string text { get { return done && data != null ? Encoding.UTF8.GetString(data) : ""; } }
 		public AssetBundle assetBundle { get { return bundle ?? (bundle = done && err == null ? new AssetBundle(data) : null); } }
-		public void Dispose() { }
 	}
 
 	public class AssetBundle : Object
