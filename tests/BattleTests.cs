@@ -57,7 +57,8 @@ public class BattleTests
 		Assert.StartsWith("UI Scene Root: active=False", s.Run("print \"UI Scene Root\""));
 		Assert.StartsWith("Fight Scene Root: active=True", s.Run("print \"Fight Scene Root\""));
 		Assert.StartsWith("Fight UI: active=True", s.Run("print \"Fight UI\""));
-		Assert.Equal(2, s.Get<AudioManager>("base").MusicType);
+		Assert.Equal("Battle", s.Run("call \"base/Music\" AudioSource.clip"));
+		s.Run("click \"Fight UI Panel/Control/Speed Btn\"");
 		var board = s.Run("print Battle");
 		Assert.Contains("BattleCard1_1/BattleHpRoot1_1/BattleHpBase1_1: active=True slider=1", board);
 		Assert.Contains("BattleCard7_1/BattleHpRoot7_1/BattleHpBase7_1: active=True slider=1", board);
@@ -71,8 +72,11 @@ public class BattleTests
 		s.Run("click \"Film Panel/Skip Btn\"");
 		Assert.True(Until(() => mgr.NowScene == 0, 2));
 		Assert.Equal(core.ResultWin, mgr.OnBattleWin);
-		Assert.Equal(1, s.Get<AudioManager>("base").MusicType);
+		Assert.Equal("Menu", s.Run("call \"base/Music\" AudioSource.clip"));
 		Assert.StartsWith("World Map UI: active=True", s.Run("print \"World Map UI\""));
+		// The fight HUD goes with the battle scene; the speed chosen in the battle is kept for the next one.
+		Assert.StartsWith("Fight UI: active=False", s.Run("print \"Fight UI\""));
+		Assert.Equal(3, s.Get<NL2DFightUI>("Fight UI Logic").SpeedType);
 		Assert.Contains("Level Label: active=True label=\"12\"", s.Run("print \"Top UI\""));
 		Assert.Empty(PlayerLoop.Errors);
 	}
@@ -144,7 +148,7 @@ public class BattleTests
 		Assert.True(Until(() => core.FinalCast));
 		Assert.Equal("Final2", core.FinalCastSkillData.GetFinalPic().name);
 		Assert.Equal(3, core.FinalCastShowID);
-		Assert.Equal(9, s.Get<AudioManager>("base").ShowCardVoiceType);
+		Assert.Equal("Card 3 Voice 9", s.Run("call \"base/Card Voice\" AudioSource.clip"));
 		Assert.True(Until(() => GameObject.Find("Battle/Effects/Number0")?.GetComponent<UILabel>().text == "+20"));
 
 		Assert.True(Until(() => back));

@@ -202,9 +202,11 @@ public class CardTests
 		s.Run("click \"" + Ele + "/Stat Group/Select Btn\"");
 		s.Run("click \"List/List Element 2/Stat Group/Select Btn\"");
 		Assert.Equal((4, 4), (list.SelectedDataDict.Keys.Single(), (int)((Array)got[0])[2]));
+		// On the cost list's first page (cards 4 and 2) card 2, in the formation, is marked in use and is not selected.
 		Show("CARD COSTLIST");
+		Assert.Equal((true, false), (Active(s, "List/List Element 2/Stat Group/OnUse Tex"), Active(s, "List/List Element 2/Stat Group/Select Btn")));
 		s.Run("click \"Page/All Btn\"");
-		Assert.Equal(2, list.SelectedDataDict.Count);
+		Assert.Equal(4, list.SelectedDataDict.Keys.Single());
 		int pressed = 0, dragged = 0;
 		list.UseDrag = true;
 		list.SetHeadDrag((a, n, i, b, o, p) => pressed += n, (a, n, i, b, o, d) => dragged += i + 1);

@@ -50,6 +50,7 @@ public class GuideTests
 		Assert.Equal(1, s.Get<AudioManager>("base").MusicType);
 
 		// Tutorial focus at level 1: flag 1's first step on the main page; reaching its TargetUI (4) moves to flag 2's step there.
+		guide.SetUserServerFlag(1, 0);
 		net.PersonDataArr[7] = 1;
 		s.Run("wait 0.5");
 		Assert.Contains("active=True", s.Run("print " + Focus));
@@ -98,6 +99,7 @@ public class GuideTests
 		using var s = LoggedOn(out var guide, out var net);
 		net.PersonDataArr[7] = 1;
 		guide.SetUserServerFlag(0, 1);
+		guide.SetUserServerFlag(1, 0);
 		Assert.True(guide.ProcFlag(0, 0, true));
 		Assert.False(guide.ProcFlag(5, 0, false));
 		for (int i = 1; i <= 4; i++) guide.SetUserServerFlag(i, 1);

@@ -24,7 +24,11 @@ public class MapTests
 
 	static string P(HostSession s, string path) { return s.Run("print \"" + path + "\""); }
 
-	static string Voice(HostSession s) { return s.Run("call base AudioManager.VoiceID"); }
+	// The film voice id, and the clip its source plays.
+	static string Voice(HostSession s)
+	{
+		return s.Run("call base AudioManager.VoiceID") + (s.Run("call \"base/Voice\" AudioSource.isPlaying") == "True" ? " " + s.Run("call \"base/Voice\" AudioSource.clip") : "");
+	}
 
 	[Fact]
 	public void WorldMapShowsItsPanelsAndGoesBackToTheArea()
@@ -73,10 +77,10 @@ public class MapTests
 		Assert.Contains("Head Tex Left: active=True tex=Card 2 Full", film);
 		Assert.Contains("Head Tex Right: active=False", film);
 		Assert.Contains("Back Tex: active=True tex=Area0", film);
-		Assert.Equal("0", Voice(s));
-		s.Run("call base AudioManager.VoiceID -1");
+		Assert.Equal("0 Voice 0", Voice(s));
+		s.Run("call base AudioManager.CastTypeVoice -1");
 		s.Run("click \"Film Panel/Sound Btn\"");
-		Assert.Equal("0", Voice(s));
+		Assert.Equal("0 Voice 0", Voice(s));
 		s.Run("click \"Film Panel/Next Btn\"");
 		Assert.Contains("label=\"村长\"", P(s, "Info Tex/Head Label"));
 		s.Run("wait 0.2");

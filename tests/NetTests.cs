@@ -19,8 +19,9 @@ public class NetTests
 
 	static string Info(HostSession s) { return s.Run("print \"Info UI Panel/Stat Label\""); }
 
+	// The logon opens the main screens and the notes; the title intro only for a player without flags 0 and 1.
 	[Fact]
-	public void LogonFillsTheMainScreens()
+	public void LogonFillsTheMainScreensTheNotesAndTheDueIntro()
 	{
 		using var s = LoggedOn(out _);
 		Assert.Contains("active=False", s.Run("print \"Logon UI\""));
@@ -30,6 +31,13 @@ public class NetTests
 		Assert.Equal(0.7f, s.Get<AudioManager>("base").MusicVolume, 3);
 		Assert.True(Manager(s).UICamera.enabled);
 		Assert.Equal("False", s.Run("call base @base.GUIInit"));
+		Assert.Contains("Note Label: active=True label=\"公告：欢迎来到东海之滨！\"", s.Run("print \"Note UI\""));
+		Assert.StartsWith("Guide UI/Guide Panel/Content: active=False", s.Run("print \"Guide UI/Guide Panel/Content\""));
+
+		s.Server.Player.Flags[0] = s.Server.Player.Flags[1] = 0;
+		s.Run("call data PackNet.DoLogon");
+		Assert.True(s.WaitFor(() => s.Run("print \"Guide UI/Guide Panel/Content\"").Contains("Content: active=True")));
+		Assert.Equal("Intro", s.Run("call \"base/Music\" AudioSource.clip"));
 	}
 
 	[Fact]
@@ -72,8 +80,10 @@ public class NetTests
 		Assert.True(s.WaitFor(() => Info(s).Contains(InfoText.GetInfo().INFOTEXT_FIGHT_ERROR_LV)));
 		Assert.Equal(new object[] { -1, 4, 0 }, new[] { net.SaveCmdStat[0], net.SaveCmdStat[1], net.SaveCmdStat[2] });
 
-		s.Run("call " + Mgr + " NL2DBaseUIManager.CheckNote");
-		Assert.Contains("active=True", s.Run("print \"Note UI\""));
+		s.Run("call data PackNet.DoStoryFight 3 0 false false");
+		Assert.True(s.WaitFor(() => Info(s).Contains(InfoText.GetInfo().INFOTEXT_FIGHT_ERROR_MAP)));
+		Assert.Equal(new object[] { -1, 1 }, new[] { net.SaveCmdStat[0], net.SaveCmdStat[1] });
+
 		s.Run("call \"Note UI Logic\" NL2DNoteUI.ShowUI false");
 		net.InfoArr = new UnityScript.Lang.Array();
 		s.Run("call " + Mgr + " NL2DBaseUIManager.CheckNote");
