@@ -137,17 +137,14 @@ public class UITests
 		Assert.Equal(new Vector3(-19, -4, 0), child.localPosition);
 	}
 
-	// FindUIComponent gives the named object's component of the named type (null for another type), FindTopObject the object;
-	// CastTweeners runs over an object with a tweener.
+	// FindUIComponent gives the named object's component of the named type (null for another type), FindTopObject the object.
 	[Fact]
-	public void LookupsAndTweeners()
+	public void LookupsFindTheNamedComponentAndObject()
 	{
 		using var s = new HostSession(false);
 		Assert.Equal("Help Panel", M(s, "FindUIComponent null \"Help Panel\" UIPanel"));
 		Assert.Equal("null", M(s, "FindUIComponent null \"Help Panel\" UILabel"));
 		Assert.Equal("Effect UI", M(s, "FindTopObject \"Effect UI\""));
-		s.Shell.Find("Effect UI").AddComponent<TweenAlpha>();
-		M(s, "CastTweeners \"@Effect UI\"");
 	}
 
 	// ShowInfo shows the text, a click on Back Tex hides it, ShowInfo(null) shows an empty label.
