@@ -164,7 +164,7 @@ public  class BattleCardControl : UnityEngine.MonoBehaviour
 		{
 			// With more than one arranged action, each call takes half of the base attack away
 			// from both the card and its side's total. A single action removes all of it at once.
-			if ( this.CardArrange.length > 1 ) 
+			if ( this.CardArrange != (UnityScript.Lang.Array)null && this.CardArrange.length > 1 ) 
 			{
 				this.NowPowerAttack -= (this.PowerAttack / 2);
 				// Positions below 7 count toward the first side's totals and the rest toward the
@@ -219,6 +219,7 @@ public  class BattleCardControl : UnityEngine.MonoBehaviour
 				{
 					this.Battle.SecondPowerValues [ 0 ] = ( this.Battle.SecondPowerValues [ 0 ] - this.NowPowerAttack );
 				}
+				this.NowPowerAttack = 0;
 			}
 			this.NowPowerDefense = powerDefense;
 		}
@@ -426,7 +427,10 @@ public  class BattleCardControl : UnityEngine.MonoBehaviour
 			this.CardArea = ( (System.Int32)Boo.Lang.Runtime.RuntimeServices.Coerce( cardInfo[ 0 ], typeof(System.Int32)) ) ;
 			this.CardClass = ( (System.Int32)Boo.Lang.Runtime.RuntimeServices.Coerce( cardInfo[ 1 ], typeof(System.Int32)) ) ;
 			this.CardStar = ( (System.Int32)Boo.Lang.Runtime.RuntimeServices.Coerce( cardInfo[ 2 ], typeof(System.Int32)) ) ;
-			this.CardArrange = (UnityScript.Lang.Array)Boo.Lang.Runtime.RuntimeServices.Coerce( cardInfo[ 3 ], typeof(UnityScript.Lang.Array));
+			if ( cardInfo.length > 3 ) 
+			{
+				this.CardArrange = (UnityScript.Lang.Array)Boo.Lang.Runtime.RuntimeServices.Coerce( cardInfo[ 3 ], typeof(UnityScript.Lang.Array));
+			}
 		}
 		this.CardBackTexture = (UnityEngine.Texture2D)null;
 		this.CardFrameTexture = (UnityEngine.Texture2D)null;
@@ -663,20 +667,20 @@ public  class BattleCardControl : UnityEngine.MonoBehaviour
 				this.CardFullTexture = (UnityEngine.Texture2D)null;
 				zeroPosSet = (UnityEngine.Vector3)this.CardFullDefaultSize;
 				cardScaleSizeTemp = new  UnityEngine.Vector2(1,1);
-				if ( ( this.CardSize.x > 0 && zeroPosSet.x > 0 ) ) 
+				if ( ( this.CardFullSize.x > 0 && zeroPosSet.x > 0 ) ) 
 				{
 					cardScaleSizeTemp.x = zeroPosSet.x / this.CardFullSize.x;
 				}
-				if ( ( this.CardSize.y > 0 && zeroPosSet.y > 0 ) ) 
+				if ( ( this.CardFullSize.y > 0 && zeroPosSet.y > 0 ) ) 
 				{
 					cardScaleSizeTemp.y = zeroPosSet.y / this.CardFullSize.y;
 				}
 				CardAnimationControl.FullShowObject.renderer.material.SetTextureScale ( "_MainTex", cardScaleSizeTemp ) ;
-				if ( this.CardZeroPos.x != 0 && zeroPosSet.x > 0 ) 
+				if ( this.CardFullZeroPos.x != 0 && zeroPosSet.x > 0 ) 
 				{
 					cardZeroPosSet.x = -this.CardFullZeroPos.x / zeroPosSet.x;
 				}
-				if ( this.CardZeroPos.y != 0 && zeroPosSet.y > 0 ) 
+				if ( this.CardFullZeroPos.y != 0 && zeroPosSet.y > 0 ) 
 				{
 					cardZeroPosSet.y = -this.CardFullZeroPos.y / zeroPosSet.y;
 				}

@@ -229,7 +229,7 @@ public class BattleCore : MonoBehaviour {
         battleCard.transform.localScale = battleScale;
         
         battleCard.name = CardDefaultObjectName + cardPos + "_" + cardStat;
-        battleCard.transform.localPosition.Set(BattlePositions[cardPos].x,BattlePositions[cardPos].y,BattlePositions[cardPos].z);
+        battleCard.transform.localPosition = BattlePositions[cardPos];
         
         Vector3 cardPosition = battleCard.transform.position + CardAddPosition;
         Vector3 fadePosition = battleCard.transform.position + FadeCardAddPosition;
@@ -454,11 +454,13 @@ public class BattleCore : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Destroys every tagged battle object except those still carrying a base name, so template
-	/// children that were never renamed survive. Renamed clones are always removed.
+	/// Destroys every registered card, shown or hidden, and every tagged battle object except those
+	/// still carrying a base name, so template children that were never renamed survive.
 	/// </summary>
 	public virtual void ClearAllBattleObj()
     {
+        foreach(GameObject card in CardPosDict.Values)
+            GameObject.Destroy(card);
         GameObject[] objArr = GameObject.FindGameObjectsWithTag(DefaultBattleObjTagName);       
         foreach(GameObject groupID in objArr) 
         {             
@@ -563,6 +565,7 @@ public class BattleCore : MonoBehaviour {
 	        if(FrontShowObject != null)
 		        FrontShowAnim = FrontShowObject.GetComponent <Animator>() as Animator;
         }
+        BattleDataInited = true;
     }
 
 	/// <summary>
@@ -623,8 +626,8 @@ public class BattleCore : MonoBehaviour {
 
         ResultWin = false;
 		_TurnNum = 0;
-        FirstBattleNumMaxShow = _FirstBattleNum;
-        SecondBattleNumMaxShow = _SecondBattleNum;
+        FirstBattleNumMaxShow = _FirstBattleNumMax;
+        SecondBattleNumMaxShow = _SecondBattleNumMax;
         MaxTurnNumShow = MaxTurnNum;
         ResultScore = 0;
 		
@@ -1303,17 +1306,18 @@ public class BattleCore : MonoBehaviour {
         dataResult[1] = 1;
         dataResult[2] = 0;
         dataResult[3] = dataResultDest;
+        dataResult[4] = 0;
         
         Array turnDataArr = new Array();
         turnDataArr.push(dataResult);
         turnDataArr.push(dataResult);
         turnDataArr.push(dataResult);
         turnDataArr.push(dataResult);
-        turnDataArr.push(new Array(null,2,1,new Array(new Array(7,0,0,1),new Array(8,0,-30,0),new Array(9,0,-51,0))));
-        turnDataArr.push(new Array(null,7,2,new Array(new Array(7,0,20,0),new Array(8,0,20,0),new Array(9,0,20,0))));
-        turnDataArr.push(new Array(null,2,1,new Array(new Array(7,0,-80,0),new Array(8,0,-40,0),new Array(9,0,-100,0))));
-        turnDataArr.push(new Array(null,7,2,new Array(new Array(7,0,20,0),new Array(8,0,20,0),new Array(9,0,40,0))));        
-        turnDataArr.push(new Array(null,7,2,new Array(new Array(7,0,20,0),new Array(8,0,20,0),new Array(9,0,20,0))));
+        turnDataArr.push(new Array(null,2,1,new Array(new Array(7,0,0,1),new Array(8,0,-30,0),new Array(9,0,-51,0)),0));
+        turnDataArr.push(new Array(null,7,2,new Array(new Array(7,0,20,0),new Array(8,0,20,0),new Array(9,0,20,0)),0));
+        turnDataArr.push(new Array(null,2,1,new Array(new Array(7,0,-80,0),new Array(8,0,-40,0),new Array(9,0,-100,0)),0));
+        turnDataArr.push(new Array(null,7,2,new Array(new Array(7,0,20,0),new Array(8,0,20,0),new Array(9,0,40,0)),0));        
+        turnDataArr.push(new Array(null,7,2,new Array(new Array(7,0,20,0),new Array(8,0,20,0),new Array(9,0,20,0)),0));
 
         _TurnDataQueue = new Array();
         _TurnDataQueue.push(turnDataArr);
@@ -1343,8 +1347,8 @@ public class BattleCore : MonoBehaviour {
     public virtual IEnumerator StartBattle(System.Action<Array> func)
     {
     	this.BackFunc = func;
-        CardPosDict.Clear();
     	ClearAllBattleObj();
+        CardPosDict.Clear();
         PrepareBattleObject();
 		PrepareAllEffect();
 		yield return null;

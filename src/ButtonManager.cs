@@ -97,8 +97,9 @@ public class NL2DButtonUI
     }
 
     /// <summary>
-    /// Undoes one step of InitButton/SetShow history. The "Last" values become current, then the
-    /// next "Last" is popped from the stacks, so repeated calls walk back up to MaxStackNum levels.
+    /// Undoes one level of InitButton history, with the visibility SetShow gave that level. The
+    /// "Last" values become current, then the next "Last" is popped from the stacks, so repeated
+    /// calls walk back up to MaxStackNum levels.
     /// </summary>
     public virtual void ReturnLastCallStat()
     {
@@ -120,8 +121,8 @@ public class NL2DButtonUI
         bool skipSame = false;
         if (StackUI.Count > 0)
         {
-            // UI, callback and show entries are popped independently. If one stack was pushed more
-            // often than another (SetShow pushes only StackShow), they drift apart.
+            // UI, callback and show entries are pushed together by InitButton, so the three stacks
+            // stay aligned.
             LastUI = PopLast(StackUI);
             if (LastUI == NowUI && LastUI != null)
             {
@@ -277,10 +278,13 @@ public class NL2DButtonUI
         if (Toggle)
             Toggle.instantTween = true;
 
-        // Pushing happens only on a UI change. Re-initialising with the same ui updates the click
-        // handler but records nothing, so ReturnLastCallStat will not undo it.
+        // Pushing happens only on a UI change, and records the callback and visibility of the level
+        // left. Re-initialising with the same ui updates the click handler and the current callback
+        // but pushes nothing, so ReturnLastCallStat will not undo it.
         if (ui != NowUI)
         {
+            PushLimited(StackShow, LastShow, MaxStackNum);
+            LastShow = NowShow;
             PushLimited(StackCallFunc, LastFunc, MaxStackNum);
             LastFunc = NowFunc;
             NowFunc = onClickFunc;
@@ -290,6 +294,8 @@ public class NL2DButtonUI
             NowUI = ui;
             return true;
         }
+        if (onClickFunc != null)
+            NowFunc = onClickFunc;
         return false;
     }
 
@@ -373,8 +379,6 @@ public class NL2DButtonUI
         if (!Button)
             return;
         Button.gameObject.SetActive(show);
-        PushLimited(StackShow, LastShow, MaxStackNum);
-        LastShow = NowShow;
         NowShow = show;
     }
 

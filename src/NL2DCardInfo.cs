@@ -400,17 +400,17 @@ public class NL2DCardInfo {
 					LvStuff    = (int)ArrCardsCOnfirm[3];
 
 					// The next level is clamped to MaxLevel so the exp table lookup stays in range
-					// at the cap.
+					// at the cap, where the bar measures the last level and shows full.
 					int tmpLv = NowLevel + 1;
 					if(tmpLv > cardInfoContents.MaxLevel)
 						tmpLv = cardInfoContents.MaxLevel;
 
 					// CardLevelUpExpArr is indexed by [star, level] and holds the total exp needed
-					// to reach that level. The displayed exp is relative to the current level. For
+					// to reach that level. The displayed exp is relative to the level below the next. For
 					// example, with a total of 350, a current-level entry of 300 and a next-level
 					// entry of 400, the label reads "50 / 100" and the slider reads 0.5.
 					int NextLevelNeed = mgr.PlayerPackData.PlayerInfoManager.CardLevelUpExpArr[cardInfoContents.Star, tmpLv];
-					int Unit2 = mgr.PlayerPackData.PlayerInfoManager.CardLevelUpExpArr[cardInfoContents.Star, NowLevel];
+					int Unit2 = mgr.PlayerPackData.PlayerInfoManager.CardLevelUpExpArr[cardInfoContents.Star, tmpLv - 1];
 
 					OldLvStuff = LvStuff;
 					OldLvStuff -= Unit2;

@@ -229,9 +229,9 @@ public class NL2DFightUI : NL2DBaseUI {
 
 		int stat = Battle.GetStat();
 
-		// OrignFactor is read again on every refresh, before any speed change, so ChangeSpeed and
-		// FreshData compare the current DelayFactor against the value taken on the last tick.
-		OrignFactor = Battle.DelayFactor;
+		// OrignFactor is taken on the first refresh, before any speed change, so ChangeSpeed and
+		// FreshData compare the current DelayFactor against the normal speed.
+		if (OrignFactor == 0) OrignFactor = Battle.DelayFactor;
 
 		bool final_cast = Battle.FinalCast;
 		SkillData skillgot = Battle.FinalCastSkillData;

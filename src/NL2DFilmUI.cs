@@ -205,16 +205,17 @@ public class NL2DFilmUI : NL2DBaseUI
 		// Voice ID -1 is passed to stop or replace the current voice before the UI closes.
 		UIManager.Sound.CastTypeVoice(-1);
 		ShowUI(false);
-		// ProcFunc runs before the state below is cleared, so during the callback NowFilmData and
-		// OnShowMap/OnShowNode still describe the finished cutscene.
-		if (ProcFunc != null)
-			ProcFunc();
-        // Cleared after the call so that a later skip or end cannot fire the same callback twice.
+		// The state is cleared before ProcFunc runs, so a callback that starts another cutscene
+		// keeps it, and a later skip or end cannot fire the same callback twice.
+		System.Action procFunc = ProcFunc;
         ProcFunc = null;
 		NowFilmData = null;
 		OnShowMap = -1;
 		OnShowNode = -1;
 		OnShowID = -1;
+		OnShowNext = false;
+		if (procFunc != null)
+			procFunc();
     }
 
     public virtual void OnSound(GameObject button)

@@ -355,6 +355,7 @@ public class NL2DGuideUI : NL2DBaseUI
 			this.UIManager.Sound.CastTypeMusic( 1, false );
 			yield break;
 		}
+		this.OnShowNext = true;
 		int i = 0;
 		// The first page clears the old text at once; later pages fade the old text out before the
 		// new one is set.
@@ -372,7 +373,6 @@ public class NL2DGuideUI : NL2DBaseUI
 			yield return new WaitForSeconds( this.FadeTime );
 		}
 		TitleData data = this.GameGuide.TitleDataArr[ this.NowShowTitleNum ];
-		this.OnShowNext = true;
 		// Answer options are shown only for pages of Type 1.
 		bool optionshow = data.Type == 1;
 		i = 0;

@@ -202,8 +202,8 @@ public class NL2DListUI : NL2DBaseUI{
 		if (!(objectFunc2 is CompilerGenerated.ic)) objectFunc2 = RuntimeServices.Coerce(objectFunc2, typeof(CompilerGenerated.ic));
 		CompilerGenerated.ic onSelectClickFunc = (CompilerGenerated.ic)objectFunc2;
 		this.SetAdjustPosition(val1, val2);
-		this.SetDepth(num);
 		this.ElementNumMax = num1;
+		this.SetDepth(num);
 		this.SetListUI(str, str1, UIManager.GetCardStackNum(), -1, num2, num3, -1);
 		this.SetUICallBackFunc(onHeadClickFunc, onSelectClickFunc);
 	}
@@ -217,7 +217,8 @@ public class NL2DListUI : NL2DBaseUI{
 		UnityScript.Lang.Array val = new UnityScript.Lang.Array();
 		Vector3 val1 = this.PanelObject.transform.localPosition;
 		Vector3 val2 = this.PageObject.transform.localPosition;
-		int num = this.PanelObject.GetComponent<UIPanel>().depth;
+		// SetDepth puts the panel one above the depth it is given, so that depth is saved.
+		int num = this.PanelObject.GetComponent<UIPanel>().depth - 1;
 		int elementNumMax = this.ElementNumMax;
 		string dataType = this.DataType;
 		string uIType = this.UIType;

@@ -262,7 +262,7 @@ public class NL2DWorldMapUI : NL2DBaseUI {
                         ObjTexList[(nid - 1) * 2 + 1] = null;
                     } else {
                         if(NodeButtonList[nid - 1].GetButtonNormal()) ObjTexList[(nid - 1) * 2] = (Texture2D) NodeButtonList[nid - 1].GetButtonNormal().mainTexture;
-                        if(NodeButtonList[nid - 1].GetButtonNormal()) ObjTexList[(nid - 1) * 2 + 1] = (Texture2D) NodeButtonList[nid - 1].GetButtonClick().mainTexture;
+                        if(NodeButtonList[nid - 1].GetButtonClick()) ObjTexList[(nid - 1) * 2 + 1] = (Texture2D) NodeButtonList[nid - 1].GetButtonClick().mainTexture;
                     }
                 }
             }

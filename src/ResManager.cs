@@ -167,9 +167,19 @@ public class ResManager : MonoBehaviour
 		
 		stat = "准备加载base 1";
 		yield return StartCoroutine(RequestAsset(RuntimeServices.op_Addition(RuntimeServices.op_Addition(WWWURL, VersionType), "b_1.assetbundle"), "b_1", 1));
+		if (AssetStat < 0)
+		{
+			yield break;
+		}
+		//end if
 		
 		stat = "准备加载info 1";
 		yield return StartCoroutine(RequestAsset(RuntimeServices.op_Addition(RuntimeServices.op_Addition(WWWURL, VersionType), "i_1.assetbundle"), "i_1", 1));
+		if (AssetStat < 0)
+		{
+			yield break;
+		}
+		//end if
 		
 		
 		stat = "准备资源初始化";
@@ -279,6 +289,7 @@ public class ResManager : MonoBehaviour
 		if (!string.IsNullOrEmpty(NowReqWWW.error))
 		{
 			print(NowReqWWW.error);
+			AssetStat = -1;
 			yield break;
 		}
 		//end if

@@ -78,6 +78,13 @@ public partial class StoryDataInfoInner
 				((cinfo.AreaMapNumArr[areaid]) as UnityScript.Lang.Array).push( id );
 			}
 		}
+		{
+			// Each area's map IDs are sorted by level, as InitMap sorts them.
+			for ( int i = 0 ; i < MaxAreaNum; i++ )
+			{
+				((cinfo.AreaMapNumArr[i]) as UnityScript.Lang.Array).sort( new UnityScript.Lang.Array.Comparison( cinfo.CompMapLevel ));
+			}
+		}
 		return MapDataDict;
 	}
 	

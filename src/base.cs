@@ -101,7 +101,7 @@ public class @base : MonoBehaviour
     }
 
     // The battle data of the last story reply, in the layout BattleCore reads: the turn lists are copied, since
-    // BattleCore consumes them, and the summary's win flag becomes a bool.
+    // BattleCore consumes them, and the summary's win flag, when there is a summary, becomes a bool.
     public Array PrepareData()
     {
         Array src = PlayerNet.BattleArr;
@@ -109,6 +109,7 @@ public class @base : MonoBehaviour
         Array srcTurns = src[1] as Array;
         for(int i = 0; i < srcTurns.length; i++)
             turns.push(CopyArray(srcTurns[i] as Array));
+        if(src.length < 3) return new Array(src[0], turns);
         Array summary = CopyArray(src[2] as Array);
         summary[0] = Convert.ToInt32(summary[0]) != 0;
         return new Array(src[0], turns, summary);

@@ -89,6 +89,15 @@ public class BattleTests
 		const string P = "\"Fight UI Panel/";
 		s.Run("wait 0.4");
 		Assert.Contains("label=\"1 / 1\"", s.Run("print " + P + "Content/Fight Enemy Info\""));
+		// Without time scaling the speed button cuts the battle delay to a third and, a refresh later, restores it.
+		var hud = s.Get<NL2DFightUI>("Fight UI Logic");
+		hud.TimeScaleMode = false;
+		s.Run("click " + P + "Control/Speed Btn\"");
+		Assert.Equal(0.2f, core.DelayFactor, 3);
+		s.Run("wait 0.4");
+		s.Run("click " + P + "Control/Speed Btn\"");
+		Assert.Equal(0.6f, core.DelayFactor, 3);
+		hud.TimeScaleMode = true;
 		Assert.Contains("label=\"" + core.GetTurnNum() + " / 30\"", s.Run("print " + P + "Content/Turn Info\""));
 		s.Run("click " + P + "Control/Speed Btn\"");
 		Assert.Equal(3f, Time.timeScale);
@@ -159,6 +168,37 @@ public class BattleTests
 		Assert.Empty(GameObject.FindGameObjectsWithTag("EffectObj"));
 		Assert.Equal(3, s.Get<@base>("base").score);
 		Assert.Equal(110, core.BonusScore);
+		Assert.Empty(PlayerLoop.Errors);
+	}
+
+	// Two battles on a root away from the origin: the sample turn replays; without a summary the shown wave counts come
+	// from the cards; a title info of three fields has no arrangement; a second hit on a fallen card takes nothing more
+	// from its side; a later-wave card never shown goes with its battle; slots are set up once.
+	[Fact]
+	public void SampleTurnWavesFallenCardsAndASecondBattle()
+	{
+		using var s = new HostSession(false);
+		s.Get<Transform>("Battle").position = new Vector3(100, 0, 0);
+		var data = A(A(Card(1, 0, 100, 1), Card(2, 1, 50, 2), A(7, 2, 80, 1, A(1, 2, 3), A(60, 40))),
+			A(A(Act(1, 0, 5, A(7, 0, -80, 0), A(7, 0, -10, 0)))));
+		int back = 0;
+		var core = s.Get<BattleCore>("Battle");
+		core.CardXPositionInverse = true;
+		Start(s, data, a => back++);
+		core.PrepareData();
+		var hidden = core.GetBattleCardObject(2, 2);
+		var slot = core.BattlePositions[1];
+		Assert.Equal(slot, core.GetBattleCardObject(1).transform.localPosition);
+		Assert.Equal((2, 1), (core.FirstBattleNumMaxShow, core.SecondBattleNumMaxShow));
+		Assert.True(Until(() => back == 1));
+		Assert.False(hidden);
+
+		Start(s, data, a => back++);
+		Assert.Equal(slot, core.BattlePositions[1]);
+		var foe = core.GetBattleCardObject(7).GetComponent<BattleCardControl>();
+		Assert.Equal((1, 2, 3, null), (foe.CardArea, foe.CardClass, foe.CardStar, foe.CardArrange));
+		Assert.True(Until(() => back == 2));
+		Assert.Equal(0, core.SecondPowerValues[0]);
 		Assert.Empty(PlayerLoop.Errors);
 	}
 

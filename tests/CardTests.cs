@@ -110,6 +110,16 @@ public class CardTests
 		Assert.Equal("2 / 2 <", Page());
 		Swipe(-50);
 		Assert.Equal("1 / 2 >", Page());
+
+		// A saved list comes back with its depth, its page size and the clip and page step laid out for that size.
+		var root = list.ListRootObject.GetComponent<UIPanel>();
+		list.SetDepth(10);
+		var clip = root.baseClipRegion;
+		list.PushParam();
+		list.ElementNumMax = 6;
+		list.SetDepth(20);
+		list.PopParam();
+		Assert.Equal((11, 10, 2, clip), (list.PanelObject.GetComponent<UIPanel>().depth, root.depth, list.ElementNumMax, root.baseClipRegion));
 	}
 
 	[Fact]
@@ -134,6 +144,9 @@ public class CardTests
 		Assert.Equal(0.5f, s.Get<UISlider>(Ele + "/Exp Bar").value);
 		Assert.Equal("Class Icon 0", Pic(s, Ele + "/ClassIcon Tex"));
 		Assert.Equal(new[] { true, false }, new[] { 1, 2 }.Select(n => Active(s, Ele + "/Star/Star 0" + n)));
+		// Card 3: type 2 at its max level 40, total exp 312000: the bar measures the last level and shows full.
+		info.SetData(Entry(cards, 3), mgr, "CARD", false);
+		Assert.Equal(("15600 / 15600", 1f), (Label(s, "Exp Bar/Exp Label"), s.Get<UISlider>(Ele + "/Exp Bar").value));
 
 		// With stats shown the card in the formation gets the in-use mark and no select button; with protection on the
 		// protected card 4 has none either.

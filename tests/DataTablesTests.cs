@@ -48,12 +48,14 @@ public class DataTablesTests
 		using var s = new HostSession(false);
 		var go = new GameObject("xml tables");
 		var story = go.AddComponent<StoryMapSet>();
+		// Saved out of level order, the maps of an area come back sorted by level.
+		s.Get<StoryMapSet>("data").CInner.SaveMapContentArr.Single(m => m.ID == 1).Level = 0;
 		story.InfoText = new TextAsset(Xml(s.Get<StoryMapSet>("data").CInner));
 		var right = go.AddComponent<RightDataInfo>();
 		right.InfoText = new TextAsset(Xml(s.Get<RightDataInfo>("data").CInner));
 		story.StartInfo();
 		right.StartInfo();
-		Assert.Equal("0,1;;;;;", string.Join(";", story.AreaMapNumArr.Cast<object>()));
+		Assert.Equal("1,0;;;;;", string.Join(";", story.AreaMapNumArr.Cast<object>()));
 		Assert.Equal("妖王洞", story.GetMapContainData(1).NodeContentArr[3].Name);
 		Assert.Equal("21,23,24,25,26,27,28,29", string.Join(",", right.RightTypeDict["Story"].Cast<object>()));
 	}

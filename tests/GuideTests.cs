@@ -43,6 +43,8 @@ public class GuideTests
 			Assert.Contains(guide.TitleDataArr[page].Info.Replace("\n", "\\n"), s.Run("print \"Guide Panel/Content/Info Label\""));
 			Assert.Equal(0, guide.GetUserServerFlag(0));
 			Assert.Equal("ok", s.Run(page == 4 ? "click \"Guide Panel/Content/Option Label 01\"" : "click \"Guide Panel/Content/Back Tex\""));
+			// A second click while the page fades out is dropped.
+			if (page == 1) s.Run("click \"Guide Panel/Content/Back Tex\"");
 		}
 		s.Run("wait 0.2");
 		Assert.Contains("active=False", s.Run("print \"Guide Panel/Content\""));

@@ -57,6 +57,19 @@ public class ResManagerTests
 	}
 
 	[Fact]
+	public void AFailedBundleDownloadStopsTheUpdate()
+	{
+		using var s = new HostSession();
+		s.Server.VersionText = "[[\"b_1\",3],[\"i_1\",4]]";
+		// The server has no bundle under this path.
+		s.Run("call ResMgr ResManager.VersionType missing?");
+		var res = Update(s);
+		Assert.Equal(-1, res.AssetStat);
+		Assert.Equal("not inited", s.Run("call ResMgr ResManager.GetStat"));
+		Assert.Empty(res.AssetDict);
+	}
+
+	[Fact]
 	public void JsonArraysKeepTheirShape()
 	{
 		Array a = ResManager.ProcessJsonToArray(JsonMapper.ToObject("[1, [2.5, \"x\", null], [[3]]]"));

@@ -101,7 +101,8 @@ public class UITests
 		Assert.StartsWith("Shop UI: active=True", s.Run("print \"Shop UI\""));
 	}
 
-	// BindBackBtnToLast walks the back button's history back; a null handler hides the button.
+	// BindBackBtnToLast walks the back button's history back, a level for each screen with its handler and whether it
+	// showed; a handler set without a screen is the first level's; a null handler hides the button on its level.
 	[Fact]
 	public void BackButtonHistory()
 	{
@@ -109,15 +110,17 @@ public class UITests
 		M(s, "ShowUI TopUI True");
 		var mgr = s.Get<NL2DBaseUIManager>("Data Logic Root");
 		string last = null;
+		string Click() { last = null; s.Run("click \"Top UI/Back Btn\""); return last; }
+		mgr.TopUI.BackButton.InitButton(b => last = "top");
 		mgr.BindBackBtn(mgr.ShopUI, b => last = "shop");
 		mgr.BindBackBtn(mgr.TaskUI, b => last = "task");
-		s.Run("click \"Top UI/Back Btn\"");
-		Assert.Equal("task", last);
-		mgr.BindBackBtnToLast();
-		s.Run("click \"Top UI/Back Btn\"");
-		Assert.Equal("shop", last);
-		mgr.BindBackBtn(mgr.MailUI, null);
+		Assert.Equal("task", Click());
+		mgr.BindBackBtn(mgr.TaskUI, null);
 		Assert.StartsWith("skipped", s.Run("click \"Top UI/Back Btn\""));
+		mgr.BindBackBtnToLast();
+		Assert.Equal("shop", Click());
+		mgr.BindBackBtnToLast();
+		Assert.Equal("top", Click());
 	}
 
 	// The children keep their place when the parent moves; without moving it, only the children shift.
