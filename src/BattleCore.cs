@@ -352,8 +352,8 @@ public class BattleCore : MonoBehaviour {
 						srcControl.InitCard(_FirstBattleNum);
 				}
 				
-				// addType 2 swaps object names, so lookups by the new wave number now return the
-				// object that was on the board. The dictionary keys are not changed.
+				// addType 2 swaps object names and their dictionary entries, so lookups by the new
+				// wave number now return the object that was on the board.
 				if(addType == 2)
 				{
 					if((srcControl != null) && (destControl != null))
@@ -361,6 +361,8 @@ public class BattleCore : MonoBehaviour {
 						refName = srcCard.name;
 						srcCard.name = destCard.name;
 						destCard.name = refName;
+						CardPosDict[srcCard.name] = srcCard;
+						CardPosDict[destCard.name] = destCard;
 					}
 				}
                 
@@ -428,6 +430,8 @@ public class BattleCore : MonoBehaviour {
 						refName = srcCard.name;
 						srcCard.name = destCard.name;
 						destCard.name = refName;
+						CardPosDict[srcCard.name] = srcCard;
+						CardPosDict[destCard.name] = destCard;
 					}
 				}
 				
@@ -623,6 +627,7 @@ public class BattleCore : MonoBehaviour {
 		if(FrontShowObject != null) FrontShowObject.renderer.enabled = false;
 
 		_TurnDataQueue = fullData[1] as Array;
+		_ActionDataQueue = null;
 
         ResultWin = false;
 		_TurnNum = 0;

@@ -480,7 +480,8 @@ public class NL2DWorldMapUI : NL2DBaseUI {
         var nid = int.Parse(bName.Substring(5));
 
         ShowInfo = true;
-        NowInfoNodeID = nid - 1;
+        // The node list shows stages from the current one, so its buttons count from NowNodeID.
+        NowInfoNodeID = nid - 1 + (button.transform.parent.gameObject == NodeListObject ? NowNodeID : 0);
         if(NodeButtonList[nid - 1].GetButtonNormal()) NodeButtonList[nid - 1].SetSelected(true);
         InfoObject.SetActive(ShowInfo);
         FreshInfo();
@@ -788,6 +789,8 @@ public class NL2DWorldMapUI : NL2DBaseUI {
         }
 
         MapInfoData = UIManager.PlayerPackData.GetMapInfo(MapID);
+        // Once the last stage is cleared, the current stage stays the last one.
+        if(NowNodeID > MapInfoData.MaxID - 1) NowNodeID = MapInfoData.MaxID - 1;
 
         if(!UIManager.CheckAction("Story", MapInfoData.TypeID)) {
             return false;

@@ -172,8 +172,9 @@ public class BattleTests
 	}
 
 	// Two battles on a root away from the origin: the sample turn replays; without a summary the shown wave counts come
-	// from the cards; a title info of three fields has no arrangement; a second hit on a fallen card takes nothing more
-	// from its side; a later-wave card never shown goes with its battle; slots are set up once.
+	// from the cards; a later-wave card never shown goes with its battle; slots are set up once; a title info of three
+	// fields has no arrangement; a wave switch that keeps the card on the board sends the hits to it; a second hit on a
+	// fallen card takes nothing more from its side.
 	[Fact]
 	public void SampleTurnWavesFallenCardsAndASecondBattle()
 	{
@@ -193,21 +194,23 @@ public class BattleTests
 		Assert.True(Until(() => back == 1));
 		Assert.False(hidden);
 
+		data = A(A(Card(1, 0, 100, 1), A(7, 2, 80, 1, A(1, 2, 3), A(60, 40)), Card(7, 1, 50, 2)),
+			A(A(A(A(1, 2, 2))), A(Act(1, 0, 5, A(7, 0, -80, 0), A(7, 0, -10, 0)))));
 		Start(s, data, a => back++);
 		Assert.Equal(slot, core.BattlePositions[1]);
 		var foe = core.GetBattleCardObject(7).GetComponent<BattleCardControl>();
 		Assert.Equal((1, 2, 3, null), (foe.CardArea, foe.CardClass, foe.CardStar, foe.CardArrange));
 		Assert.True(Until(() => back == 2));
-		Assert.Equal(0, core.SecondPowerValues[0]);
+		Assert.Equal((0, 0), (foe.HpControl.HP, core.SecondPowerValues[0]));
 		Assert.Empty(PlayerLoop.Errors);
 	}
 
-	// Pause holds the turns; past MaxTurnNum the battle ends with turns left.
+	// Pause holds the turns; past MaxTurnNum the battle ends with turns left, and the next battle plays none of them.
 	[Fact]
 	public void PauseHoldsTurnsAndMaxTurnEndsTheBattle()
 	{
 		using var s = new HostSession(false);
-		var turn = A(Act(1, 0, 5, A(7, 0, -1, 0)));
+		var turn = A(Act(1, 0, 5, A(7, 0, -1, 0)), Act(1, 0, 5, A(7, 0, -1, 0)));
 		var core = Start(s, A(A(Card(1, 0, 100, 1), Card(7, 2, 80, 1)), A(turn, turn, turn), A(0, 1, 30, 1, 1, 0)), a => { });
 		var foe = core.GetBattleCardObject(7).GetComponent<BattleCardControl>().HpControl;
 		core.SetPause(true);
@@ -216,7 +219,12 @@ public class BattleTests
 		core.MaxTurnNum = 1;
 		Assert.True(Until(() => core.GetStat() == 4));
 		Assert.Equal(2, core.GetTurnNum());
-		Assert.Equal(78, foe.HP);
+		Assert.Equal(77, foe.HP);
 		Assert.False(core.ResultWin);
+		// The next battle starts with none of the cut turn's actions left.
+		Start(s, A(A(Card(1, 0, 100, 1), Card(7, 2, 80, 1)), A(), A(0, 1, 30, 1, 1, 0)), a => { });
+		foe = core.GetBattleCardObject(7).GetComponent<BattleCardControl>().HpControl;
+		Assert.True(Until(() => core.GetStat() == 4));
+		Assert.Equal(80, foe.HP);
 	}
 }

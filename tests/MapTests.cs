@@ -138,6 +138,14 @@ public class MapTests
 		Assert.Contains("label=\"山脚\"", P(s, "Info/Boss Name Label"));
 		s.Run("click \"Info/Up Btn\"");
 		Assert.Contains("label=\"妖王洞\"", P(s, "Info/Boss Name Label"));
+		// A node list button opens the stage it shows.
+		s.Run("click \"Node List/Node 01\"");
+		Assert.Contains("label=\"山顶\"", P(s, "Info/Boss Name Label"));
+		// With the last stage cleared, the last stage stays the current one.
+		save[1] = 3;
+		OpenMap(s, 1);
+		Assert.Contains("Node 01/Label: active=True label=\"(4 / 4)  妖王洞" + T.INFOTEXT_MAP_NAME_NODEBOSSADD + "\"", P(s, "Node List"));
+		Assert.Contains("label=\"妖王洞\"", P(s, "Fight Name Label"));
 	}
 
 	// Sweep shows at three stars, or at one star when the player's point-add level reaches three; a formation over the
