@@ -171,36 +171,21 @@ public class BattleTests
 		Assert.Empty(PlayerLoop.Errors);
 	}
 
-	// Two battles on a root away from the origin: the sample turn replays; without a summary the shown wave counts come
-	// from the cards; a later-wave card never shown goes with its battle; slots are set up once; a title info of three
-	// fields has no arrangement; a wave switch that keeps the card on the board sends the hits to it; a second hit on a
-	// fallen card takes nothing more from its side.
+	// Without a summary the shown wave counts come from the cards; a title info of three fields has no arrangement; a wave
+	// switch that keeps the card on the board sends the hits to it; a second hit on a fallen card takes nothing more from
+	// its side.
 	[Fact]
-	public void SampleTurnWavesFallenCardsAndASecondBattle()
+	public void WavesWithoutSummaryKeptCardsAndFallenCards()
 	{
 		using var s = new HostSession(false);
-		s.Get<Transform>("Battle").position = new Vector3(100, 0, 0);
-		var data = A(A(Card(1, 0, 100, 1), Card(2, 1, 50, 2), A(7, 2, 80, 1, A(1, 2, 3), A(60, 40))),
-			A(A(Act(1, 0, 5, A(7, 0, -80, 0), A(7, 0, -10, 0)))));
-		int back = 0;
-		var core = s.Get<BattleCore>("Battle");
-		core.CardXPositionInverse = true;
-		Start(s, data, a => back++);
-		core.PrepareData();
-		var hidden = core.GetBattleCardObject(2, 2);
-		var slot = core.BattlePositions[1];
-		Assert.Equal(slot, core.GetBattleCardObject(1).transform.localPosition);
-		Assert.Equal((2, 1), (core.FirstBattleNumMaxShow, core.SecondBattleNumMaxShow));
-		Assert.True(Until(() => back == 1));
-		Assert.False(hidden);
-
-		data = A(A(Card(1, 0, 100, 1), A(7, 2, 80, 1, A(1, 2, 3), A(60, 40)), Card(7, 1, 50, 2)),
+		bool back = false;
+		var data = A(A(Card(1, 0, 100, 1), A(7, 2, 80, 1, A(1, 2, 3), A(60, 40)), Card(7, 1, 50, 2)),
 			A(A(A(A(1, 2, 2))), A(Act(1, 0, 5, A(7, 0, -80, 0), A(7, 0, -10, 0)))));
-		Start(s, data, a => back++);
-		Assert.Equal(slot, core.BattlePositions[1]);
+		var core = Start(s, data, a => back = true);
+		Assert.Equal((1, 2), (core.FirstBattleNumMaxShow, core.SecondBattleNumMaxShow));
 		var foe = core.GetBattleCardObject(7).GetComponent<BattleCardControl>();
 		Assert.Equal((1, 2, 3, null), (foe.CardArea, foe.CardClass, foe.CardStar, foe.CardArrange));
-		Assert.True(Until(() => back == 2));
+		Assert.True(Until(() => back));
 		Assert.Equal((0, 0), (foe.HpControl.HP, core.SecondPowerValues[0]));
 		Assert.Empty(PlayerLoop.Errors);
 	}

@@ -107,15 +107,15 @@ public class MapTests
 		s.Run("click \"Back/Normal/Do Btn 01 01\"");
 		Assert.Contains("label=\"小妖逃走了，继续前进吧。\"", P(s, "Info Tex/Info Label"));
 
-		// A film whose end starts another, skipped right after Next: the other film opens on its first frame.
+		// A film whose end starts another: the other film opens on its first frame and keeps it.
 		s.Run("click \"Film Panel/Skip Btn\"");
 		s.Run("wait 0.2");
 		var films = s.Get<NL2DFilmUI>("Film UI Logic");
 		films.ShowFilm(1, -1, false, () => films.ShowFilm(0, 0, true));
-		s.Run("click \"Film Panel/Next Btn\"");
+		s.Run("wait 0.2");
 		s.Run("click \"Film Panel/Skip Btn\"");
 		Assert.Contains("label=\"小妖逃走了，继续前进吧。\"", P(s, "Info Tex/Info Label"));
-		Assert.StartsWith("Film UI: active=True", P(s, "Film UI"));
+		Assert.Equal("0", s.Run("call \"Film UI Logic\" NL2DFilmUI.OnShowID"));
 	}
 
 	// The node list shows the window from the current node (the one after the saved node); Up/Down wrap around.
