@@ -62,59 +62,40 @@ public class NL2DGuideUI : NL2DBaseUI
 	public virtual void  GetAllSet (){
 		// Four consecutive flags from SetFlagStartNum hold music, effect, voice and the
 		// always-show-film setting, in that order; SaveAllSet writes them back in the same order.
-		int _p0 = 0 + GameGuide.SetFlagStartNum;
-		SetMusicVolume = GameGuide.GetUserServerFlag( _p0 + 0 );
-		SetEffectVolume = GameGuide.GetUserServerFlag( _p0 + 1 );
-		SetVoiceVolume = GameGuide.GetUserServerFlag( _p0 + 2 );
-		SetAlwaysShowFilm = GameGuide.GetUserServerFlag( _p0 + 3 );
-		return ;
+		int flagStart = GameGuide.SetFlagStartNum;
+		SetMusicVolume = GameGuide.GetUserServerFlag( flagStart );
+		SetEffectVolume = GameGuide.GetUserServerFlag( flagStart + 1 );
+		SetVoiceVolume = GameGuide.GetUserServerFlag( flagStart + 2 );
+		SetAlwaysShowFilm = GameGuide.GetUserServerFlag( flagStart + 3 );
 	}
 
 	public virtual void  ApplyAllSet (){
 		// Skipped when no sound component exists, so the stored values stay unapplied until a
 		// later call.
-		if ((bool)( (UnityEngine.Object)UIManager.Sound )){
-			double _p0 = 1.0;
+		if (UIManager.Sound){
 			// The stored value counts down from full volume: a flag of 0 gives 1.0, a flag of 3
 			// gives (10 - 3) / 10 = 0.7, and a flag of 10 gives 0.
-			int _p1 = 10 - SetMusicVolume;
-			float _p2 = Convert.ToSingle( _p0 * _p1 );
-			double _p3 = 10f;
-			float _p4 = Convert.ToSingle( _p2 / _p3 );
-			float ApplyValue = _p4;
+			float ApplyValue = ( 10 - SetMusicVolume ) / 10f;
 			UIManager.Sound.SetMusicVolume( ApplyValue );
-			double _p5 = 1.0;
-			int _p6 = 10 - SetEffectVolume;
-			float _p7 = Convert.ToSingle( _p5 * _p6 );
-			double _p8 = 10f;
-			float _p9 = Convert.ToSingle( _p7 / _p8 );
-			ApplyValue = _p9;
+			ApplyValue = ( 10 - SetEffectVolume ) / 10f;
 			UIManager.Sound.SetEffectVolume( ApplyValue );
-			double _p10 = 1.0;
-			int _p11 = 10 - SetVoiceVolume;
-			float _p12 = Convert.ToSingle( _p10 * _p11 );
-			double _p13 = 10f;
-			float _p14 = Convert.ToSingle( _p12 / _p13 );
-			ApplyValue = _p14;
+			ApplyValue = ( 10 - SetVoiceVolume ) / 10f;
 			UIManager.Sound.SetVoiceVolume( ApplyValue );
 		}
-		return ;
 	}
 
 	public virtual void  SaveAllSet (){
-		int _p0 = 0 + GameGuide.SetFlagStartNum;
-		GameGuide.SetUserServerFlag( _p0 + 0, SetMusicVolume );
-		GameGuide.SetUserServerFlag( _p0 + 1, SetEffectVolume );
-		GameGuide.SetUserServerFlag( _p0 + 2, SetVoiceVolume );
-		GameGuide.SetUserServerFlag( _p0 + 3, SetAlwaysShowFilm );
+		int flagStart = GameGuide.SetFlagStartNum;
+		GameGuide.SetUserServerFlag( flagStart, SetMusicVolume );
+		GameGuide.SetUserServerFlag( flagStart + 1, SetEffectVolume );
+		GameGuide.SetUserServerFlag( flagStart + 2, SetVoiceVolume );
+		GameGuide.SetUserServerFlag( flagStart + 3, SetAlwaysShowFilm );
 		// Flags are changed first and saved together in one call.
 		GameGuide.SaveGuideData();
-		return ;
 	}
 
 	public virtual void  FreshFlagShow (){
-		this.FreshFlagShow( false);
-		return ;
+		this.FreshFlagShow( false );
 	}
 
 	/// <summary>
@@ -130,26 +111,24 @@ public class NL2DGuideUI : NL2DBaseUI
 		}
 		// OnCheckDone is true while CheckFlagDone runs, so a refresh it triggers does not start a
 		// second, nested check.
-		if ( !(bool)( (UnityEngine.Object)this.UIManager ) ||  OnCheckDone ) return ;
-		NL2DBaseUI _p0 = UIManager.GetActiveUI();
-		NL2DBaseUI nowui = _p0;
-		if ( !(bool)( (UnityEngine.Object)nowui ) ) return ;
+		if ( !this.UIManager ||  OnCheckDone ) return ;
+		NL2DBaseUI nowui = UIManager.GetActiveUI();
+		if ( !nowui ) return ;
 		this.CheckFlagUI( nowui);
-		return ;
 	}
 
 	public virtual void  CheckFlagUI ( NL2DBaseUI ui ){
-		if ( (UnityEngine.Object)this.GameGuide == (UnityEngine.Object)null ) return ;
+		if ( this.GameGuide == null ) return ;
 		int nowstat = ui.GetStat();
 		// A change of the player level (PersonDataArr[7]) re-evaluates the guide flags.
 		int nowlevel = RuntimeServices.UnboxInt32( this.UIManager.PlayerNet.PersonDataArr[ 7 ] );
 		int i = 0;
 		int uicount = this.UseUIArr.Length;
 		// Nothing to do when the screen, its state and the level all match the last check.
-		if ( (UnityEngine.Object)ui != (UnityEngine.Object)null && (UnityEngine.Object)this.OnFocusUI != (UnityEngine.Object)null && (UnityEngine.Object)ui == (UnityEngine.Object)this.OnFocusUI && nowstat == this.OnFocusStat && nowlevel == this.OnFocusLevel ) return ;
+		if ( ui != null && this.OnFocusUI != null && ui == this.OnFocusUI && nowstat == this.OnFocusStat && nowlevel == this.OnFocusLevel ) return ;
 		i = 0;
 		while ( i < uicount ){
-			if ( (UnityEngine.Object)this.UseUIArr[ i ] == (UnityEngine.Object)ui ){
+			if ( this.UseUIArr[ i ] == ui ){
 				// Help flags start at UIFlagStartNum, one per entry of UseUIArr, so the order of
 				// that array fixes which flag each screen uses.
 				int flagid = i + this.GameGuide.UIFlagStartNum;
@@ -172,7 +151,7 @@ public class NL2DGuideUI : NL2DBaseUI
 		if ( levelchanged ) this.GameGuide.ProcFlag( -1, -1, true );
 		i = 0;
 		while ( i < uicount ){
-			if ( (UnityEngine.Object)this.UseUIArr[ i ] == (UnityEngine.Object)ui ){
+			if ( this.UseUIArr[ i ] == ui ){
 				// Guards against re-entry into this check through FreshFlagShow while flags are
 				// processed.
 				this.OnCheckDone = true;
@@ -185,76 +164,67 @@ public class NL2DGuideUI : NL2DBaseUI
 		}
 		// Screens not listed in UseUIArr never show the focus highlight.
 		this.FocusObject.SetActive( false );
-		return ;
 	}
 
 	public virtual void  SetFocus ( FlagSet fset, int id ){
 		// PosArr, UseHeadArr, InfoArr, HeadPosArr and InfoPosArr are all read with the same id, so
 		// each needs an entry at it.
-		float SetX = fset.PosArr[ id ].x;
-		Vector3 _p0 = ((Component)this.FocusTex).transform.localPosition;
-		_p0.x = SetX;
-		((Component)this.FocusTex).transform.localPosition = _p0;
-		float SetY = fset.PosArr[ id ].y;
-		Vector3 _p1 = ((Component)this.FocusTex).transform.localPosition;
-		_p1.y = SetY;
-		((Component)this.FocusTex).transform.localPosition = _p1;
+		Vector3 pos = this.FocusTex.transform.localPosition;
+		pos.x = fset.PosArr[ id ].x;
+		this.FocusTex.transform.localPosition = pos;
+		pos = this.FocusTex.transform.localPosition;
+		pos.y = fset.PosArr[ id ].y;
+		this.FocusTex.transform.localPosition = pos;
 		if ( fset.UseHeadArr[ id ] ){
-			this.HeadObject.SetActive( (bool)( true ));
-			float SetHeadX = fset.HeadPosArr[ id ].x;
-			Vector3 _p2 = this.HeadObject.transform.localPosition;
-			_p2.x = SetHeadX;
-			this.HeadObject.transform.localPosition = _p2;
-			float SetHeadY = fset.HeadPosArr[ id ].y;
-			Vector3 _p3 = this.HeadObject.transform.localPosition;
-			_p3.y = SetHeadY;
-			this.HeadObject.transform.localPosition = _p3;
+			this.HeadObject.SetActive( true );
+			pos = this.HeadObject.transform.localPosition;
+			pos.x = fset.HeadPosArr[ id ].x;
+			this.HeadObject.transform.localPosition = pos;
+			pos = this.HeadObject.transform.localPosition;
+			pos.y = fset.HeadPosArr[ id ].y;
+			this.HeadObject.transform.localPosition = pos;
 		}
 		else {
-			this.HeadObject.SetActive( (bool)( false ));
+			this.HeadObject.SetActive( false );
 		}
 		// An empty info text hides the info box and leaves the previous label text in place.
 		if ( fset.InfoArr[ id ] != String.Empty ){
-			this.InfoObject.SetActive( (bool)( true ));
-			float SetInfoX = fset.InfoPosArr[ id ].x;
-			Vector3 _p4 = this.InfoObject.transform.localPosition;
-			_p4.x = SetInfoX;
-			this.InfoObject.transform.localPosition = _p4;
-			float SetInfoY = fset.InfoPosArr[ id ].y;
-			Vector3 _p5 = this.InfoObject.transform.localPosition;
-			_p5.y = SetInfoY;
-			this.InfoObject.transform.localPosition = _p5;
+			this.InfoObject.SetActive( true );
+			pos = this.InfoObject.transform.localPosition;
+			pos.x = fset.InfoPosArr[ id ].x;
+			this.InfoObject.transform.localPosition = pos;
+			pos = this.InfoObject.transform.localPosition;
+			pos.y = fset.InfoPosArr[ id ].y;
+			this.InfoObject.transform.localPosition = pos;
 			this.InfoLabel.text = fset.InfoArr[ id ];
 		}
 		else {
-			this.InfoObject.SetActive( (bool)( false ));
+			this.InfoObject.SetActive( false );
 		}
-		this.OnActive = (bool)( true );
-		return ;
+		this.OnActive = true;
 	}
 
 	public virtual void  SetNoFocus (){
 		this.InitUI();
-		this.FocusObject.SetActive( (bool)( false ));
-		return ;
+		this.FocusObject.SetActive( false );
 	}
 
 	private void  SetObject (){
-		if ( (UnityEngine.Object)this.UIManager == (UnityEngine.Object)null ) this.UIManager = GameObject.Find( "Data Logic Root" ).GetComponent<NL2DBaseUIManager>();
-		if ( (UnityEngine.Object)this.UIObject == (UnityEngine.Object)null ) this.UIObject = this.UIManager.FindUIObject( this.UIObject, this.UIObjectName);
-		this.ShowUI( (bool)( true ));
-		string _p0 = "Guide Panel/";
-		this.PanelName = _p0;
-		if ( (UnityEngine.Object)this.PanelObject == (UnityEngine.Object)null ) this.PanelObject = this.UIManager.FindUIObject( this.UIObject, _p0);
-		string _p2 = _p0 + "Content/";
-		if ( (UnityEngine.Object)this.ContentObject == (UnityEngine.Object)null ) this.ContentObject = this.UIManager.FindUIObject( this.UIObject, _p2);
+		if ( this.UIManager == null ) this.UIManager = GameObject.Find( "Data Logic Root" ).GetComponent<NL2DBaseUIManager>();
+		if ( this.UIObject == null ) this.UIObject = this.UIManager.FindUIObject( this.UIObject, this.UIObjectName);
+		this.ShowUI( true );
+		string uiname = "Guide Panel/";
+		this.PanelName = uiname;
+		if ( this.PanelObject == null ) this.PanelObject = this.UIManager.FindUIObject( this.UIObject, uiname);
+		string contentname = uiname + "Content/";
+		if ( this.ContentObject == null ) this.ContentObject = this.UIManager.FindUIObject( this.UIObject, contentname);
 		// Button wrappers are created only once, but their handlers are bound again on every call.
-		if ( this.ContentButton == null ) this.ContentButton = new NL2DButtonUI( this.UIManager, this.UIObject, _p2 + "Back Tex");
+		if ( this.ContentButton == null ) this.ContentButton = new NL2DButtonUI( this.UIManager, this.UIObject, contentname + "Back Tex");
 		this.ContentButton.InitButton( this.GoPrefaceNext );
-		if ( (UnityEngine.Object)this.ContentBackTex == (UnityEngine.Object)null ) this.ContentBackTex = ( UITexture )this.UIManager.FindUIComponent( this.UIObject, _p2 + "Back Tex", "UITexture");
-		if ( (bool)( (UnityEngine.Object)this.ContentBackTex ) ) this.ContentBackTween = ((Component)this.ContentBackTex).gameObject.GetComponent<TweenAlpha>();
-		if ( (UnityEngine.Object)this.ContentShowLabel == (UnityEngine.Object)null ) this.ContentShowLabel = ( UILabel )this.UIManager.FindUIComponent( this.UIObject, _p2 + "Info Label", "UILabel");
-		if ( (bool)( (UnityEngine.Object)this.ContentShowLabel ) ) this.ContentShowTween = ((Component)this.ContentShowLabel).gameObject.GetComponent<TweenAlpha>();
+		if ( this.ContentBackTex == null ) this.ContentBackTex = ( UITexture )this.UIManager.FindUIComponent( this.UIObject, contentname + "Back Tex", "UITexture");
+		if ( this.ContentBackTex ) this.ContentBackTween = this.ContentBackTex.gameObject.GetComponent<TweenAlpha>();
+		if ( this.ContentShowLabel == null ) this.ContentShowLabel = ( UILabel )this.UIManager.FindUIComponent( this.UIObject, contentname + "Info Label", "UILabel");
+		if ( this.ContentShowLabel ) this.ContentShowTween = this.ContentShowLabel.gameObject.GetComponent<TweenAlpha>();
 		// Option arrays are rebuilt with MaxOptionNum entries each time; children are named
 		// "Option Label 01" onwards, so this naming holds only up to 9 options.
 		this.OptionButton = new NL2DButtonUI[this.MaxOptionNum];
@@ -262,34 +232,32 @@ public class NL2DGuideUI : NL2DBaseUI
 		this.OptionTween = new TweenAlpha[this.MaxOptionNum];
 		int i = 1;
 		while ( i <= this.MaxOptionNum ){
-			this.OptionButton[ i - 1] = new NL2DButtonUI( this.UIManager, this.UIObject, _p2 + "Option Label 0" + i);
-			this.OptionLabel[ i - 1] = ( UILabel )this.UIManager.FindUIComponent( this.UIObject, _p2 + "Option Label 0" + i, "UILabel");
+			this.OptionButton[ i - 1] = new NL2DButtonUI( this.UIManager, this.UIObject, contentname + "Option Label 0" + i);
+			this.OptionLabel[ i - 1] = ( UILabel )this.UIManager.FindUIComponent( this.UIObject, contentname + "Option Label 0" + i, "UILabel");
 			if ( this.OptionButton[ i - 1] != null ){
 				this.OptionButton[ i - 1].InitButton( this.OnOption );
 			}
-			if ( (bool)( (UnityEngine.Object)this.OptionLabel[ i - 1] ) ) this.OptionTween[ i - 1] = ((Component)this.OptionLabel[ i - 1]).gameObject.GetComponent<TweenAlpha>();
+			if ( this.OptionLabel[ i - 1] ) this.OptionTween[ i - 1] = this.OptionLabel[ i - 1].gameObject.GetComponent<TweenAlpha>();
 			i++;
 		}
-		this.ContentObject.SetActive( (bool)( false ));
-		if ( this.FreshButton == null ) this.FreshButton = new NL2DButtonUI( this.UIManager, this.UIObject, _p0 + "Fresh Btn");
+		this.ContentObject.SetActive( false );
+		if ( this.FreshButton == null ) this.FreshButton = new NL2DButtonUI( this.UIManager, this.UIObject, uiname + "Fresh Btn");
 		this.FreshButton.InitButton( this.GoFresh );
-		string _p12 = _p0 + "Focus/";
-		if ( (UnityEngine.Object)this.FocusObject == (UnityEngine.Object)null ) this.FocusObject = this.UIManager.FindUIObject( this.UIObject, _p12);
-		if ( (UnityEngine.Object)this.FocusTex == (UnityEngine.Object)null ) this.FocusTex = ( UITexture )this.UIManager.FindUIComponent( this.UIObject, _p12 + "Focus Tex", "UITexture");
-		if ( (UnityEngine.Object)this.HeadObject == (UnityEngine.Object)null ) this.HeadObject = this.UIManager.FindUIObject( this.UIObject, _p12 + "Head Tex");
-		if ( (UnityEngine.Object)this.InfoObject == (UnityEngine.Object)null ) this.InfoObject = this.UIManager.FindUIObject( this.UIObject, _p12 + "Info Tex");
-		if ( (UnityEngine.Object)this.InfoLabel == (UnityEngine.Object)null ) this.InfoLabel = ( UILabel )this.UIManager.FindUIComponent( this.UIObject, _p12 + "Info Tex/Info Label", "UILabel");
+		string focusname = uiname + "Focus/";
+		if ( this.FocusObject == null ) this.FocusObject = this.UIManager.FindUIObject( this.UIObject, focusname);
+		if ( this.FocusTex == null ) this.FocusTex = ( UITexture )this.UIManager.FindUIComponent( this.UIObject, focusname + "Focus Tex", "UITexture");
+		if ( this.HeadObject == null ) this.HeadObject = this.UIManager.FindUIObject( this.UIObject, focusname + "Head Tex");
+		if ( this.InfoObject == null ) this.InfoObject = this.UIManager.FindUIObject( this.UIObject, focusname + "Info Tex");
+		if ( this.InfoLabel == null ) this.InfoLabel = ( UILabel )this.UIManager.FindUIComponent( this.UIObject, focusname + "Info Tex/Info Label", "UILabel");
 		// Clears the content background texture at start-up.
-		this.UIManager.SetCompValue( null, null, "Texture2D", this.ContentBackTex, "UITexture", (bool)( true ), (bool)( true ));
-		this.FocusObject.SetActive( (bool)( false ));
-		this.HeadObject.SetActive( (bool)( false ));
-		this.InfoObject.SetActive( (bool)( false ));
-		return ;
+		this.UIManager.SetCompValue( null, null, "Texture2D", this.ContentBackTex, "UITexture", true, true );
+		this.FocusObject.SetActive( false );
+		this.HeadObject.SetActive( false );
+		this.InfoObject.SetActive( false );
 	}
 
 	public virtual void  OnOption ( GameObject button ){
 		this.StartCoroutine( this.NextPreface() );
-		return ;
 	}
 
 	/// <summary>
@@ -297,26 +265,24 @@ public class NL2DGuideUI : NL2DBaseUI
 	/// treated as done.
 	/// </summary>
 	public virtual bool  CheckTitle (){
-		bool _p1;
-		if ( (UnityEngine.Object)this.GameGuide == (UnityEngine.Object)null ) _p1 = true;
+		bool check;
+		if ( this.GameGuide == null ) check = true;
 		else  {
 			bool FlagAlready = this.GameGuide.CheckUserServerFlag( 0);
 			bool FlagWatched = this.GameGuide.CheckUserServerFlag( 1);
-			if ( !FlagAlready ) _p1 = false;
-			else if ( !FlagWatched && FlagAlready ) _p1 = false;
-			else _p1 = true;
+			if ( !FlagAlready ) check = false;
+			else if ( !FlagWatched && FlagAlready ) check = false;
+			else check = true;
 		}
-		bool checkboolvalue = _p1;
-		return checkboolvalue;
+		return check;
 	}
 
 	public virtual void  ShowPreface (){
-		this.ContentObject.SetActive( (bool)( true ));
-		this.UIManager.Sound.CastTypeMusic( 0, (bool)( false ));
+		this.ContentObject.SetActive( true );
+		this.UIManager.Sound.CastTypeMusic( 0, false );
 		// Set to -1 because NextPreface increments before it shows, so the first page is index 0.
 		this.NowShowTitleNum = -1;
 		this.StartCoroutine( this.NextPreface() );
-		return ;
 	}
 
 	public virtual IEnumerator  NextPreface (){
@@ -329,7 +295,7 @@ public class NL2DGuideUI : NL2DBaseUI
 			// and the texture and title data are released.
 			if ( this.NowShowTitleNum > 0 && this.NowShowTitleNum >= this.GameGuide.TitlePicArr.Length ){
 				this.ContentObject.SetActive( false );
-				if ( (UnityEngine.Object)this.GameGuide == (UnityEngine.Object)null ) yield break;
+				if ( this.GameGuide == null ) yield break;
 				this.GameGuide.CheckFlagDone( 0, -1, 0, null );
 				this.UIManager.Sound.CastTypeMusic( 1, false );
 				this.UIManager.SetCompValue( null, null, "Texture2D", this.ContentBackTex, "UITexture", true, true );
@@ -342,7 +308,7 @@ public class NL2DGuideUI : NL2DBaseUI
 			if ( this.NowShowTitleNum < 0 ) this.NowShowTitleNum = 0;
 			// TitlePicArr must hold an entry at NowShowTitleNum here, since the bound check above
 			// lets index 0 through even when the array is empty.
-			if ( (bool)( (UnityEngine.Object)this.ContentBackTex ) ) this.UIManager.SetCompValue( null, this.GameGuide.TitlePicArr[ this.NowShowTitleNum ], "Texture2D", this.ContentBackTex, "UITexture", true );
+			if ( this.ContentBackTex ) this.UIManager.SetCompValue( null, this.GameGuide.TitlePicArr[ this.NowShowTitleNum ], "Texture2D", this.ContentBackTex, "UITexture", true );
 			this.ContentBackTween.Play( true );
 			yield return new WaitForSeconds( this.FadeTime );
 			this.OnShowNext = false;
@@ -350,7 +316,7 @@ public class NL2DGuideUI : NL2DBaseUI
 		}
 		if ( this.NowShowTitleNum >= this.GameGuide.OnUseTitleDataNum ){
 			this.ContentObject.SetActive( false );
-			if ( (UnityEngine.Object)this.GameGuide == (UnityEngine.Object)null ) yield break;
+			if ( this.GameGuide == null ) yield break;
 			this.GameGuide.CheckFlagDone( 0, -1, 0, null );
 			this.UIManager.Sound.CastTypeMusic( 1, false );
 			yield break;
@@ -362,13 +328,13 @@ public class NL2DGuideUI : NL2DBaseUI
 		if ( this.NowShowTitleNum == 0 ){
 			this.ContentShowLabel.text = String.Empty;
 			for ( i = 0; i < this.MaxOptionNum; i++ ){
-				if ( (bool)( (UnityEngine.Object)this.OptionLabel[ i ] ) ) this.OptionLabel[ i ].text = String.Empty;
+				if ( this.OptionLabel[ i ] ) this.OptionLabel[ i ].text = String.Empty;
 			}
 		}
 		else {
-			if ( (bool)( (UnityEngine.Object)this.ContentShowTween ) ) this.ContentShowTween.Play( false );
+			if ( this.ContentShowTween ) this.ContentShowTween.Play( false );
 			for ( i = 0; i < this.MaxOptionNum; i++ ){
-				if ( (bool)( (UnityEngine.Object)this.OptionTween[ i ] ) ) this.OptionTween[ i ].Play( false );
+				if ( this.OptionTween[ i ] ) this.OptionTween[ i ].Play( false );
 			}
 			yield return new WaitForSeconds( this.FadeTime );
 		}
@@ -377,18 +343,18 @@ public class NL2DGuideUI : NL2DBaseUI
 		bool optionshow = data.Type == 1;
 		i = 0;
 		while ( i < this.MaxOptionNum ){
-			if ( (bool)( (UnityEngine.Object)this.OptionLabel[ i ] ) ) ((Component)this.OptionLabel[ i ]).gameObject.SetActive( optionshow );
+			if ( this.OptionLabel[ i ] ) this.OptionLabel[ i ].gameObject.SetActive( optionshow );
 			if ( this.OptionButton[ i ] != null ) this.OptionButton[ i ].SetShow( optionshow );
-			if ( (bool)( (UnityEngine.Object)this.OptionTween[ i ] ) && optionshow ) this.OptionTween[ i ].Play( true );
+			if ( this.OptionTween[ i ] && optionshow ) this.OptionTween[ i ].Play( true );
 			i++;
 		}
-		if ( (bool)( (UnityEngine.Object)this.ContentShowTween ) ) this.ContentShowTween.Play( true );
+		if ( this.ContentShowTween ) this.ContentShowTween.Play( true );
 		this.ContentShowLabel.text = data.Info;
 		i = 0;
 		while ( i < this.MaxOptionNum ){
 			// Options needs at least MaxOptionNum entries; an empty entry hides its button and
 			// keeps the label's old text.
-			if ( (bool)( (UnityEngine.Object)this.OptionLabel[ i ] ) && !String.IsNullOrEmpty( data.Options[ i ] ) ) this.OptionLabel[ i ].text = data.Options[ i ];
+			if ( this.OptionLabel[ i ] && !String.IsNullOrEmpty( data.Options[ i ] ) ) this.OptionLabel[ i ].text = data.Options[ i ];
 			if ( data.Options[ i ] == String.Empty ) this.OptionButton[ i ].SetShow( false );
 			i++;
 		}
@@ -398,26 +364,21 @@ public class NL2DGuideUI : NL2DBaseUI
 
 	public virtual void  GoPrefaceNext ( GameObject btn ){
 		this.StartCoroutine( this.NextPreface() );
-		return ;
 	}
 
 	public virtual void  GoFresh ( GameObject btn ){
-		if ( (UnityEngine.Object)this.GameGuide == (UnityEngine.Object)null ) return ;
+		if ( this.GameGuide == null ) return ;
 		this.GameGuide.ReinitAllFlag();
 		// Clears every guide flag, so intro and help pages play again.
 		MonoBehaviour.print("reset all flag");
-		return ;
 	}
 
 	public override void  ShowUI ( bool active ){
 		this.InitUI();
-		this.UIObject.SetActive( (bool)( active ));
-		return ;
+		this.UIObject.SetActive( active );
 	}
 
 	public override void  Start (){
-		NL2DGuideUI _p0 = this;
-		_p0.SetObject();
-		return ;
+		this.SetObject();
 	}
 }

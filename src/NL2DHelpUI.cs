@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -17,26 +16,25 @@ public class NL2DHelpUI : NL2DBaseUI
 	public int MaxHelpUINum  = 20;
 
 	private void  SetObject (){
-		if ( (UnityEngine.Object)this.UIManager == (UnityEngine.Object)null ) this.UIManager = GameObject.Find( "Data Logic Root" ).GetComponent<NL2DBaseUIManager>();
-		if ( (UnityEngine.Object)this.UIObject == (UnityEngine.Object)null ) this.UIObject = this.UIManager.FindUIObject( this.UIObject, this.UIObjectName);
-		this.ShowUI( (bool)( true ));
-		string _p0 = "Help Panel/";
-		this.PanelName = _p0;
-		if ( (UnityEngine.Object)this.PanelObject == (UnityEngine.Object)null ) this.PanelObject = this.UIManager.FindUIObject( this.UIObject, _p0);
-		if ( this.CloseButton == null ) this.CloseButton = new NL2DButtonUI( this.UIManager, this.UIObject, _p0 + "Close Btn");
+		if ( this.UIManager == null ) this.UIManager = GameObject.Find( "Data Logic Root" ).GetComponent<NL2DBaseUIManager>();
+		if ( this.UIObject == null ) this.UIObject = this.UIManager.FindUIObject( this.UIObject, this.UIObjectName);
+		this.ShowUI( true );
+		string uiname = "Help Panel/";
+		this.PanelName = uiname;
+		if ( this.PanelObject == null ) this.PanelObject = this.UIManager.FindUIObject( this.UIObject, uiname);
+		if ( this.CloseButton == null ) this.CloseButton = new NL2DButtonUI( this.UIManager, this.UIObject, uiname + "Close Btn");
 		this.CloseButton.InitButton( this.DoClose );
-		string _p4 = _p0 + "Content/";
+		string contentname = uiname + "Content/";
 		int i = 0;
 		this.HelpUIObjectArr = new GameObject[this.MaxHelpUINum];
 		i = 0;
 		while ( i < this.MaxHelpUINum ){
-			if ( i < 10 ) this.HelpUIObjectArr[i] = this.UIManager.FindUIObject( this.UIObject, _p4 + "Help UI 0" + i);
-			else this.HelpUIObjectArr[i] = this.UIManager.FindUIObject( this.UIObject, _p4 + "Help UI " + i);
+			if ( i < 10 ) this.HelpUIObjectArr[i] = this.UIManager.FindUIObject( this.UIObject, contentname + "Help UI 0" + i);
+			else this.HelpUIObjectArr[i] = this.UIManager.FindUIObject( this.UIObject, contentname + "Help UI " + i);
 			i++;
 		}
 		// Starts with all pages hidden and the guide layer shown.
 		this.DoClose( null);
-		return ;
 	}
 
 	/// <summary>
@@ -45,41 +43,36 @@ public class NL2DHelpUI : NL2DBaseUI
 	/// </summary>
 	public virtual bool  ShowHelp ( int iid ){
 		this.InitUI();
-		bool _p0;
-		if ( iid < 0 || iid >= this.MaxHelpUINum ) _p0 = false;
-		else if ( (UnityEngine.Object)this.HelpUIObjectArr[iid] == (UnityEngine.Object)null ) _p0 = false;
+		bool check;
+		if ( iid < 0 || iid >= this.MaxHelpUINum ) check = false;
+		else if ( this.HelpUIObjectArr[iid] == null ) check = false;
 		else  {
-			this.HelpUIObjectArr[iid].SetActive( (bool)( true ));
+			this.HelpUIObjectArr[iid].SetActive( true );
 			// The guide layer is hidden while a help page is open and shown again by DoClose.
-			this.UIManager.GuideUI.ShowUI( (bool)( false ));
-			this.CloseButton.SetShow( (bool)( true ));
-			_p0 = true;
+			this.UIManager.GuideUI.ShowUI( false );
+			this.CloseButton.SetShow( true );
+			check = true;
 		}
-		bool check = _p0;
 		return check;
 	}
 
 	public virtual void  DoClose ( GameObject button ){
 		// Checked for null because DoClose also runs during setup, before the guide may exist.
-		if ( (bool)( (UnityEngine.Object)this.UIManager ) && (bool)( (UnityEngine.Object)this.UIManager.GuideUI ) ) this.UIManager.GuideUI.ShowUI( (bool)( true ));
-		this.CloseButton.SetShow( (bool)( false ));
+		if ( this.UIManager && this.UIManager.GuideUI ) this.UIManager.GuideUI.ShowUI( true );
+		this.CloseButton.SetShow( false );
 		int i = 0;
 		while ( i < this.MaxHelpUINum ){
-			if ( (bool)( (UnityEngine.Object)this.HelpUIObjectArr[i] ) ) this.HelpUIObjectArr[i].SetActive( (bool)( false ));
+			if ( this.HelpUIObjectArr[i] ) this.HelpUIObjectArr[i].SetActive( false );
 			i++;
 		}
-		return ;
 	}
 
 	public override void  ShowUI ( bool active ){
 		this.InitUI();
-		this.UIObject.SetActive( (bool)( active ));
-		return ;
+		this.UIObject.SetActive( active );
 	}
 
 	public override void  Start (){
-		NL2DHelpUI _p0 = this;
-		_p0.SetObject();
-		return ;
+		this.SetObject();
 	}
 }
