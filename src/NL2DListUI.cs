@@ -135,10 +135,10 @@ public class NL2DListUI : NL2DBaseUI{
 	[System.NonSerialized]
 	public	bool	UsefulUp					= false;
 	
-	public CompilerGenerated.ic OnHeadClickFunc;
-	public CompilerGenerated.ic OnSelectClickFunc;
-	public CompilerGenerated.ij OnHeadPressFunc;
-	public CompilerGenerated.ik OnHeadDragFunc;
+	public CompilerGenerated.ArgsCallback OnHeadClickFunc;
+	public CompilerGenerated.ArgsCallback OnSelectClickFunc;
+	public CompilerGenerated.HeadPressCallback OnHeadPressFunc;
+	public CompilerGenerated.HeadDragCallback OnHeadDragFunc;
 	
 	
 	//ALL ui
@@ -162,7 +162,7 @@ public class NL2DListUI : NL2DBaseUI{
 		StackParam = new UnityScript.Lang.Array();
 	}
 	
-	public virtual void SetHeadDrag(CompilerGenerated.ij pressFunc, CompilerGenerated.ik dragFunc) {
+	public virtual void SetHeadDrag(CompilerGenerated.HeadPressCallback pressFunc, CompilerGenerated.HeadDragCallback dragFunc) {
 		OnHeadPressFunc = pressFunc;
 		OnHeadDragFunc = dragFunc;
 	}
@@ -177,34 +177,24 @@ public class NL2DListUI : NL2DBaseUI{
 	/// are reset to -1. An empty stack is ignored.
 	/// </summary>
 	public virtual void PopParam() {
-		if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(StackParam, null) || StackParam.length < 1) {
+		if (StackParam == null || StackParam.length < 1) {
 			return;
 		}
-		object objectArr = StackParam.pop();
-		if (!(objectArr is UnityScript.Lang.Array)) objectArr = RuntimeServices.Coerce(objectArr, typeof(UnityScript.Lang.Array));
-		UnityScript.Lang.Array val = (UnityScript.Lang.Array)objectArr;
-		Vector3 val1 = (Vector3)val[0];
-		Vector3 val2 = (Vector3)val[1];
-		int num = RuntimeServices.UnboxInt32(val[2]);
-		int num1 = RuntimeServices.UnboxInt32(val[3]);
-		object obj = val[4];
-		if (!(obj is string)) obj = RuntimeServices.Coerce(obj, typeof(string));
-		string str = (string)obj;
-		object obj1 = val[5];
-		if (!(obj1 is string)) obj1 = RuntimeServices.Coerce(obj1, typeof(string));
-		string str1 = (string)obj1;
-		int num2 = RuntimeServices.UnboxInt32(val[6]);
-		int num3 = RuntimeServices.UnboxInt32(val[7]);
-		object objectFunc1 = val[8];
-		if (!(objectFunc1 is CompilerGenerated.ic)) objectFunc1 = RuntimeServices.Coerce(objectFunc1, typeof(CompilerGenerated.ic));
-		CompilerGenerated.ic onHeadClickFunc = (CompilerGenerated.ic)objectFunc1;
-		object objectFunc2 = val[9];
-		if (!(objectFunc2 is CompilerGenerated.ic)) objectFunc2 = RuntimeServices.Coerce(objectFunc2, typeof(CompilerGenerated.ic));
-		CompilerGenerated.ic onSelectClickFunc = (CompilerGenerated.ic)objectFunc2;
-		this.SetAdjustPosition(val1, val2);
-		this.ElementNumMax = num1;
-		this.SetDepth(num);
-		this.SetListUI(str, str1, UIManager.GetCardStackNum(), -1, num2, num3, -1);
+		UnityScript.Lang.Array saved = (UnityScript.Lang.Array)StackParam.pop();
+		Vector3 panelPos = (Vector3)saved[0];
+		Vector3 pagePos = (Vector3)saved[1];
+		int depth = RuntimeServices.UnboxInt32(saved[2]);
+		int elementNumMax = RuntimeServices.UnboxInt32(saved[3]);
+		string dataType = (string)saved[4];
+		string uiType = (string)saved[5];
+		int param1 = RuntimeServices.UnboxInt32(saved[6]);
+		int param2 = RuntimeServices.UnboxInt32(saved[7]);
+		CompilerGenerated.ArgsCallback onHeadClickFunc = (CompilerGenerated.ArgsCallback)saved[8];
+		CompilerGenerated.ArgsCallback onSelectClickFunc = (CompilerGenerated.ArgsCallback)saved[9];
+		this.SetAdjustPosition(panelPos, pagePos);
+		this.ElementNumMax = elementNumMax;
+		this.SetDepth(depth);
+		this.SetListUI(dataType, uiType, UIManager.GetCardStackNum(), -1, param1, param2, -1);
 		this.SetUICallBackFunc(onHeadClickFunc, onSelectClickFunc);
 	}
 	
@@ -214,29 +204,19 @@ public class NL2DListUI : NL2DBaseUI{
 	/// same order.
 	/// </summary>
 	public virtual void PushParam() {
-		UnityScript.Lang.Array val = new UnityScript.Lang.Array();
-		Vector3 val1 = this.PanelObject.transform.localPosition;
-		Vector3 val2 = this.PageObject.transform.localPosition;
+		UnityScript.Lang.Array saved = new UnityScript.Lang.Array();
+		saved.push(this.PanelObject.transform.localPosition);
+		saved.push(this.PageObject.transform.localPosition);
 		// SetDepth puts the panel one above the depth it is given, so that depth is saved.
-		int num = this.PanelObject.GetComponent<UIPanel>().depth - 1;
-		int elementNumMax = this.ElementNumMax;
-		string dataType = this.DataType;
-		string uIType = this.UIType;
-		int param1 = this.Param1;
-		int param2 = this.Param2;
-		CompilerGenerated.ic onHeadClickFunc = this.OnHeadClickFunc;
-		CompilerGenerated.ic onSelectClickFunc = this.OnSelectClickFunc;
-		val.push(val1);
-		val.push(val2);
-		val.push(num);
-		val.push(elementNumMax);
-		val.push(dataType);
-		val.push(uIType);
-		val.push(param1);
-		val.push(param2);
-		val.push(onHeadClickFunc);
-		val.push(onSelectClickFunc);
-		this.StackParam.push(val);
+		saved.push(this.PanelObject.GetComponent<UIPanel>().depth - 1);
+		saved.push(this.ElementNumMax);
+		saved.push(this.DataType);
+		saved.push(this.UIType);
+		saved.push(this.Param1);
+		saved.push(this.Param2);
+		saved.push(this.OnHeadClickFunc);
+		saved.push(this.OnSelectClickFunc);
+		this.StackParam.push(saved);
 	}
 	
 	/// <summary>
@@ -302,47 +282,35 @@ public class NL2DListUI : NL2DBaseUI{
 	/// </summary>
 	public virtual void SetAdjustPositionObject(GameObject posobj) {
 		Transform tf = null;
-		Vector3 val = new Vector3();
-		Vector3 val1 = new Vector3();
+		Vector3 panelPos = new Vector3();
+		Vector3 pagePos = new Vector3();
 		if (posobj != null) {
-			val = posobj.transform.localPosition;
+			panelPos = posobj.transform.localPosition;
 			tf = posobj.transform.Find("Page Position");
 			if (tf != null) {
-				val1 = tf.localPosition;
+				pagePos = tf.localPosition;
 			}
 		}
-		if (val.y > 0) {
-			val1.y -= val.y;
+		if (panelPos.y > 0) {
+			pagePos.y -= panelPos.y;
 		}
-		SetAdjustPosition(val, val1);
+		SetAdjustPosition(panelPos, pagePos);
 	}
 	
 	
 	public virtual void SetAdjustPosition(Vector3 pos, Vector3 pgpos) {
 		if (PanelObject) {
-			float num = pos.x;
-			Vector3 vals = PanelObject.transform.localPosition;
-			Vector3 vals2 = vals;
-			float num1 = (vals2.x = num);
-			Vector3 vals1 = vals2;
-			Vector3 val = vals1;
-			PanelObject.transform.localPosition = vals1;
-			num = pos.y;
-			vals = PanelObject.transform.localPosition;
-			Vector3 vals3 = vals;
-			num1 = (vals3.y = num);
-			Vector3 vals4 = vals3;
-			val = vals4;
-			PanelObject.transform.localPosition = vals4;
+			Vector3 panelPos = PanelObject.transform.localPosition;
+			panelPos.x = pos.x;
+			PanelObject.transform.localPosition = panelPos;
+			panelPos = PanelObject.transform.localPosition;
+			panelPos.y = pos.y;
+			PanelObject.transform.localPosition = panelPos;
 		}
 		if (PageObject) {
-			float num2 = pgpos.y;
-			Vector3 vals5 = PageObject.transform.localPosition;
-			Vector3 vals6 = vals5;
-			float num3 = (vals6.y = num2);
-			Vector3 vals7 = vals6;
-			Vector3 vals8 = vals7;
-			PageObject.transform.localPosition = vals7;
+			Vector3 pagePos = PageObject.transform.localPosition;
+			pagePos.y = pgpos.y;
+			PageObject.transform.localPosition = pagePos;
 		}
 	}
 	
@@ -362,7 +330,7 @@ public class NL2DListUI : NL2DBaseUI{
 	/// <summary>
 	/// This also clears the press and drag callbacks, so SetHeadDrag must be called after it.
 	/// </summary>
-	public virtual void SetUICallBackFunc(CompilerGenerated.ic headClickFunc, CompilerGenerated.ic selectClickFunc) {
+	public virtual void SetUICallBackFunc(CompilerGenerated.ArgsCallback headClickFunc, CompilerGenerated.ArgsCallback selectClickFunc) {
 		OnHeadClickFunc = headClickFunc;
 		OnSelectClickFunc = selectClickFunc;
 		SetHeadDrag(null, null);
@@ -374,21 +342,17 @@ public class NL2DListUI : NL2DBaseUI{
 	/// correct after a page change.
 	/// </summary>
 	public virtual void FreshData() {
-		int num = OnShowDataArr.length;
-		StartCoroutine(Page.FreshData(ElementNumMax, num));
-		int num1 = (Page.NowPageNum - 1) * ElementNumMax;
-		int num2 = num1 + ElementNumMax;
-		int num3 = 0;
+		int dataCount = OnShowDataArr.length;
+		StartCoroutine(Page.FreshData(ElementNumMax, dataCount));
+		int pageStart = (Page.NowPageNum - 1) * ElementNumMax;
+		int pageEnd = pageStart + ElementNumMax;
+		int i = 0;
 		ProcArr = new UnityScript.Lang.Array();
-		UnityScript.Lang.Array item = null;
-		for (num3 = num1; num3 < num2; num3++) {
-			if (num3 >= num) {
+		for (i = pageStart; i < pageEnd; i++) {
+			if (i >= dataCount) {
 				break;
 			}
-			object item1 = OnShowDataArr[num3];
-			if (!(item1 is UnityScript.Lang.Array)) item1 = RuntimeServices.Coerce(item1, typeof(UnityScript.Lang.Array));
-			item = (UnityScript.Lang.Array)item1;
-			ProcArr.push(item);
+			ProcArr.push((UnityScript.Lang.Array)OnShowDataArr[i]);
 		}
 		SetListDataArr(ProcArr, DataType, ShowStat, ShowSelect, ShowSelectForce, ShowProtect, 0);
 		// Select-all is offered only when both multi-select and the select buttons are on, and
@@ -402,26 +366,22 @@ public class NL2DListUI : NL2DBaseUI{
 			AllButton.SetShow(false);
 			AllSelected = false;
 		}
-		int num4 = ProcArr.length;
+		int procCount = ProcArr.length;
 		// EleShowList is indexed up to ElementNumMax, so ElementNumMax must not exceed
 		// InitElementNumMax.
-		for (num3 = 0; num3 < ElementNumMax; num3++) {
-			if (num3 >= num4) {
+		for (i = 0; i < ElementNumMax; i++) {
+			if (i >= procCount) {
 				continue;
 			}
-			object item2 = ProcArr[num3];
-			if (!(item2 is UnityScript.Lang.Array)) item2 = RuntimeServices.Coerce(item2, typeof(UnityScript.Lang.Array));
-			item = (UnityScript.Lang.Array)item2;
-			object obj = item[2];
-			int num5 = RuntimeServices.UnboxInt32(obj);
-			Dictionary<int, UnityScript.Lang.Array> dictionarys = SelectedDataDict;
-			if (dictionarys.ContainsKey(num5)) {
-				EleShowList[num3].SetSelected(true);
+			UnityScript.Lang.Array entry = (UnityScript.Lang.Array)ProcArr[i];
+			int uid = RuntimeServices.UnboxInt32(entry[2]);
+			if (SelectedDataDict.ContainsKey(uid)) {
+				EleShowList[i].SetSelected(true);
 			}
 			else {
-				EleShowList[num3].SetSelected(false);
+				EleShowList[i].SetSelected(false);
 			}
-			EleShowList[num3].ResetPos();
+			EleShowList[i].ResetPos();
 		}
 	}
 	
@@ -431,23 +391,19 @@ public class NL2DListUI : NL2DBaseUI{
 	/// </summary>
 	public virtual void FreshOldData() {
 		SetListDataArr(ProcArr, DataType, ShowStat, ShowSelect, ShowSelectForce, ShowProtect, 1);
-		int num = 0;
-		int num1 = ProcArr.length;
-		for (num = 0; num < ElementNumMax; num++) {
-			if (num >= num1) {
+		int i = 0;
+		int procCount = ProcArr.length;
+		for (i = 0; i < ElementNumMax; i++) {
+			if (i >= procCount) {
 				continue;
 			}
-			object item = ProcArr[num];
-			if (!(item is UnityScript.Lang.Array)) item = RuntimeServices.Coerce(item, typeof(UnityScript.Lang.Array));
-			UnityScript.Lang.Array val = (UnityScript.Lang.Array)item;
-			object obj = val[2];
-			int num2 = RuntimeServices.UnboxInt32(obj);
-			Dictionary<int, UnityScript.Lang.Array> dictionarys = SelectedDataDict;
-			if (dictionarys.ContainsKey(num2)) {
-				OldEleShowList[num].SetSelected(true);
+			UnityScript.Lang.Array entry = (UnityScript.Lang.Array)ProcArr[i];
+			int uid = RuntimeServices.UnboxInt32(entry[2]);
+			if (SelectedDataDict.ContainsKey(uid)) {
+				OldEleShowList[i].SetSelected(true);
 			}
 			else {
-				OldEleShowList[num].SetSelected(false);
+				OldEleShowList[i].SetSelected(false);
 			}
 		}
 	}
@@ -474,22 +430,14 @@ public class NL2DListUI : NL2DBaseUI{
 		if (DataType == "CARD") {
 			if (TypeObject)	TypeObject.SetActive(true);
 			if (EleObject) {
-				int num = 0;
-				Vector3 vals = EleObject.transform.localPosition;
-				Vector3 vals1 = vals;
-				float num1 = (vals1.y = num);
-				Vector3 vals2 = vals1;
-				Vector3 vals3 = vals2;
-				EleObject.transform.localPosition = vals2;
+				Vector3 elePos = EleObject.transform.localPosition;
+				elePos.y = 0;
+				EleObject.transform.localPosition = elePos;
 			}
 			if (OldEleObject) {
-				int num2 = 0;
-				Vector3 vals4 = OldEleObject.transform.localPosition;
-				Vector3 vals5 = vals4;
-				float num3 = (vals5.y = num2);
-				Vector3 vals6 = vals5;
-				Vector3 vals7 = vals6;
-				OldEleObject.transform.localPosition = vals6;
+				Vector3 oldElePos = OldEleObject.transform.localPosition;
+				oldElePos.y = 0;
+				OldEleObject.transform.localPosition = oldElePos;
 			}
 			ActiveCheck = false;
 			TypeCheck = true;
@@ -514,22 +462,14 @@ public class NL2DListUI : NL2DBaseUI{
 		if (DataType == "SKILL") {
 			if (TypeObject)	TypeObject.SetActive(false);
 			if (EleObject) {
-				int num4 = UpPosition;
-				Vector3 vals8 = EleObject.transform.localPosition;
-				Vector3 vals9 = vals8;
-				float num5 = (vals9.y = num4);
-				Vector3 vals10 = vals9;
-				Vector3 vals11 = vals10;
-				EleObject.transform.localPosition = vals10;
+				Vector3 elePos = EleObject.transform.localPosition;
+				elePos.y = UpPosition;
+				EleObject.transform.localPosition = elePos;
 			}
 			if (OldEleObject) {
-				int num6 = UpPosition;
-				Vector3 vals12 = OldEleObject.transform.localPosition;
-				Vector3 vals13 = vals12;
-				float num7 = (vals13.y = num6);
-				Vector3 vals14 = vals13;
-				Vector3 vals15 = vals14;
-				OldEleObject.transform.localPosition = vals14;
+				Vector3 oldElePos = OldEleObject.transform.localPosition;
+				oldElePos.y = UpPosition;
+				OldEleObject.transform.localPosition = oldElePos;
 			}
 			TypeCheck = false;
 			ActiveCheck = true;
@@ -542,9 +482,8 @@ public class NL2DListUI : NL2DBaseUI{
 	}
 	
 	public virtual void LockArea(bool tolock) {
-		int num = 0;
-		for (num = 0; num < AreaButtonNumMax; num++) {
-			if (AreaButton[num] != null) AreaButton[num].SetActive(!tolock);
+		for (int i = 0; i < AreaButtonNumMax; i++) {
+			if (AreaButton[i] != null) AreaButton[i].SetActive(!tolock);
 		}
 	}
 	
@@ -565,9 +504,8 @@ public class NL2DListUI : NL2DBaseUI{
 			if (AreaButton[AreaID] != null) AreaButton[AreaID].SetSelected(true);
 		}
 		else {
-			int num = 0;
-			for (num = 0; num < AreaButtonNumMax; num++) {
-				if (AreaButton[num] != null) AreaButton[num].SetSelected(false);
+			for (int i = 0; i < AreaButtonNumMax; i++) {
+				if (AreaButton[i] != null) AreaButton[i].SetSelected(false);
 			}
 		}
 	}
@@ -589,7 +527,7 @@ public class NL2DListUI : NL2DBaseUI{
 			ActiveType, FullLVCheck, FullLV, true, OnSelectedID);
 			OnShowDataArr = pdata.SortSkillArr(OnShowDataArr, UsefulUp);
 		}
-		if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(OnShowDataArr, null)) {
+		if (OnShowDataArr == null) {
 			OnShowDataArr = new UnityScript.Lang.Array();
 		}
 	}
@@ -730,37 +668,35 @@ public class NL2DListUI : NL2DBaseUI{
 	/// slots, so spare slots get hidden too.
 	/// </summary>
 	public virtual void SetListDataArr(UnityScript.Lang.Array dataArr, string type, bool statShow, bool selectShow, bool selectShowForce, bool protectShow, int mode) {
-		int num = dataArr.length;
-		int num1 = 0;
-		for (num1 = 0; num1 < InitElementNumMax; num1++) {
-			NL2DCardInfo item = EleShowList[num1];
-			if (num1 >= num) {
+		int dataCount = dataArr.length;
+		int i = 0;
+		for (i = 0; i < InitElementNumMax; i++) {
+			NL2DCardInfo ele = EleShowList[i];
+			if (i >= dataCount) {
 				if (mode <= 0 || mode > 1) {
-					item.SetShow(false);
+					ele.SetShow(false);
 				}
 				if (mode >= 1) {
-					OldEleShowList[num1].SetShow(false);
+					OldEleShowList[i].SetShow(false);
 				}
 			}
 			else {
-				object item1 = dataArr[num1];
-				if (!(item1 is UnityScript.Lang.Array)) item1 = RuntimeServices.Coerce(item1, typeof(UnityScript.Lang.Array));
-				UnityScript.Lang.Array val = (UnityScript.Lang.Array)item1;
+				UnityScript.Lang.Array entry = (UnityScript.Lang.Array)dataArr[i];
 				if ((mode <= 0 || mode > 1)) {
-					item.SetShowStat(statShow);
-					item.SetShowSelect(selectShow);
-					item.SetShowSelectForce(selectShowForce);
-					item.SetShowProtect(protectShow);
-					item.SetData(val, base.UIManager, type, false);
-					item.SetShow(true);
+					ele.SetShowStat(statShow);
+					ele.SetShowSelect(selectShow);
+					ele.SetShowSelectForce(selectShowForce);
+					ele.SetShowProtect(protectShow);
+					ele.SetData(entry, UIManager, type, false);
+					ele.SetShow(true);
 				}
 				if (mode >= 1) {
-					OldEleShowList[num1].SetShowStat(statShow);
-					OldEleShowList[num1].SetShowSelect(selectShow);
-					OldEleShowList[num1].SetShowSelectForce(selectShowForce);
-					OldEleShowList[num1].SetShowProtect(protectShow);
-					OldEleShowList[num1].SetData(val, base.UIManager, type, false);
-					OldEleShowList[num1].SetShow(true);
+					OldEleShowList[i].SetShowStat(statShow);
+					OldEleShowList[i].SetShowSelect(selectShow);
+					OldEleShowList[i].SetShowSelectForce(selectShowForce);
+					OldEleShowList[i].SetShowProtect(protectShow);
+					OldEleShowList[i].SetData(entry, UIManager, type, false);
+					OldEleShowList[i].SetShow(true);
 				}
 			}
 		}
@@ -774,42 +710,41 @@ public class NL2DListUI : NL2DBaseUI{
 		if (UIManager == null) UIManager = GameObject.Find("Data Logic Root").GetComponent<NL2DBaseUIManager>();
 		if (UIObject == null) UIObject = UIManager.FindTopObject(UIObjectName);
 		ShowUI(true);
-		string str = "List Panel/";
-		PanelName = str;
-		if (PanelObject == null) PanelObject = UIManager.FindUIObject(UIObject, str);
+		string uiname = "List Panel/";
+		PanelName = uiname;
+		if (PanelObject == null) PanelObject = UIManager.FindUIObject(UIObject, uiname);
 		
-		string str1 = string.Concat(str, "Item List/");
-		string str2 = string.Concat(str1, "List Bottom/Page/");
-		if (PageObject == null) PageObject = UIManager.FindUIObject(UIObject, str2);
+		string itemlistname = string.Concat(uiname, "Item List/");
+		string pagename = string.Concat(itemlistname, "List Bottom/Page/");
+		if (PageObject == null) PageObject = UIManager.FindUIObject(UIObject, pagename);
 		
-		if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(AllButton, null)) AllButton = new NL2DButtonUI(UIManager, UIObject, string.Concat(str2, "All Btn"));
-		string str3 = string.Concat(str1, "List Root/");
-		if (ListRootObject == null) ListRootObject = UIManager.FindUIObject(UIObject, str3);
+		if (AllButton == null) AllButton = new NL2DButtonUI(UIManager, UIObject, string.Concat(pagename, "All Btn"));
+		string listrootname = string.Concat(itemlistname, "List Root/");
+		if (ListRootObject == null) ListRootObject = UIManager.FindUIObject(UIObject, listrootname);
 		if (ListRootPanel == null) {
 			ListRootPanel = ListRootObject.GetComponent<UIPanel>();
 			OriginClip = ListRootPanel.baseClipRegion;
 		}
 		
-		int num = 1;
 		// Both lists hold InitElementNumMax slots. One slot more than a page needs is allowed for.
 		if (EleShowList == null || EleShowList.Length < InitElementNumMax) EleShowList = new NL2DCardInfo[InitElementNumMax];
 		if (OldEleShowList == null || OldEleShowList.Length < InitElementNumMax) OldEleShowList = new NL2DCardInfo[InitElementNumMax];
-		string str4 = string.Concat(str3, "List/");
-		string str5 = string.Concat(str3, "Old List/");
-		if (EleObject == null) EleObject = UIManager.FindUIObject(UIObject, str4);
-		if (OldEleObject == null) OldEleObject = UIManager.FindUIObject(UIObject, str5);
+		string listname = string.Concat(listrootname, "List/");
+		string oldlistname = string.Concat(listrootname, "Old List/");
+		if (EleObject == null) EleObject = UIManager.FindUIObject(UIObject, listname);
+		if (OldEleObject == null) OldEleObject = UIManager.FindUIObject(UIObject, oldlistname);
 		Page = NL2DPageController.AddPageController(this);
-		Page.InitObject(UIManager, str2, str4);
-		Page.InitData(new CompilerGenerated.ii(this.FreshData), PageSet, new CompilerGenerated.ii(this.FreshOldData), OldEleObject);
-		num = 1;
-		for (; num <= InitElementNumMax; num++) {
-			string str6 = string.Concat(string.Concat(str4, "List Element "), num);
+		Page.InitObject(UIManager, pagename, listname);
+		Page.InitData(this.FreshData, PageSet, this.FreshOldData, OldEleObject);
+		int slot = 1;
+		for (; slot <= InitElementNumMax; slot++) {
+			string elementname = string.Concat(string.Concat(listname, "List Element "), slot);
 			NL2DCardInfo ui = null;
-			if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(EleShowList[num - 1], null)) {
-				ui = new NL2DCardInfo(UIManager, UIObject, str6, 2);
-				ui.BindEvent(new CompilerGenerated.ih(this.HeadOnClick).Invoke, new CompilerGenerated.ih(this.ElementOnSelect).Invoke);
+			if (EleShowList[slot - 1] == null) {
+				ui = new NL2DCardInfo(UIManager, UIObject, elementname, (int) NL2DEnumInfo.ICONTYPE.ICONTYPE_BASICINFO);
+				ui.BindEvent(this.HeadOnClick, this.ElementOnSelect);
 				ui.SetShow(false);
-				EleShowList[num - 1] = ui;
+				EleShowList[slot - 1] = ui;
 				
 				// Select buttons hand drag and press to the pager, so the list can be swiped. Head
 				// buttons send them to this list's drag handlers instead.
@@ -822,28 +757,27 @@ public class NL2DListUI : NL2DBaseUI{
 
 				
 			}
-			str6 = string.Concat(string.Concat(str5, "List Element "), num);
-			if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(OldEleShowList[num - 1], null)) {
+			elementname = string.Concat(string.Concat(oldlistname, "List Element "), slot);
+			if (OldEleShowList[slot - 1] == null) {
 				// Old-list elements get no click events and only mirror the current list.
-				ui = new NL2DCardInfo(UIManager, UIObject, str6, 2);
+				ui = new NL2DCardInfo(UIManager, UIObject, elementname, (int) NL2DEnumInfo.ICONTYPE.ICONTYPE_BASICINFO);
 				ui.SetShow(false);
-				OldEleShowList[num - 1] = ui;
+				OldEleShowList[slot - 1] = ui;
 			}
 		}
 		
-		string str7 = string.Concat(str1, "List Head/Area/");
-		if (AreaObject == null) AreaObject = UIManager.FindUIObject(UIObject, str7);
+		string areaname = string.Concat(itemlistname, "List Head/Area/");
+		if (AreaObject == null) AreaObject = UIManager.FindUIObject(UIObject, areaname);
 		AreaButton = new NL2DButtonUI[AreaButtonNumMax];
-		num = 1;
-		for (; num <= AreaButtonNumMax; num++)	AreaButton[num - 1] = new NL2DButtonUI(UIManager, UIObject, string.Concat(string.Concat(str7, "Area Btn 0"), num));
-		string str8 = string.Concat(str1, "List Head/Type/");
-		if (TypeObject == null)	TypeObject = UIManager.FindUIObject(UIObject, str8);
-		if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(Type01Button, null)) Type01Button = new NL2DButtonUI(UIManager, UIObject, string.Concat(str8, "Control/Type Btn 01"));
-		if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(Type02Button, null)) Type02Button = new NL2DButtonUI(UIManager, UIObject, string.Concat(str8, "Control/Type Btn 02"));
-		if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(Type03Button, null)) Type03Button = new NL2DButtonUI(UIManager, UIObject, string.Concat(str8, "Control/Type Btn 03"));
-		if (Type01Label == null) Type01Label = (UILabel)UIManager.FindUIComponent(UIObject, string.Concat(str8, "Content/Card Num Label 01"), "UILabel");
-		if (Type02Label == null) Type02Label = (UILabel)UIManager.FindUIComponent(UIObject, string.Concat(str8, "Content/Card Num Label 02"), "UILabel");
-		if (Type03Label == null) Type03Label = (UILabel)UIManager.FindUIComponent(UIObject, string.Concat(str8, "Content/Card Num Label 03"), "UILabel");
+		for (slot = 1; slot <= AreaButtonNumMax; slot++)	AreaButton[slot - 1] = new NL2DButtonUI(UIManager, UIObject, string.Concat(string.Concat(areaname, "Area Btn 0"), slot));
+		string typename = string.Concat(itemlistname, "List Head/Type/");
+		if (TypeObject == null)	TypeObject = UIManager.FindUIObject(UIObject, typename);
+		if (Type01Button == null) Type01Button = new NL2DButtonUI(UIManager, UIObject, string.Concat(typename, "Control/Type Btn 01"));
+		if (Type02Button == null) Type02Button = new NL2DButtonUI(UIManager, UIObject, string.Concat(typename, "Control/Type Btn 02"));
+		if (Type03Button == null) Type03Button = new NL2DButtonUI(UIManager, UIObject, string.Concat(typename, "Control/Type Btn 03"));
+		if (Type01Label == null) Type01Label = (UILabel)UIManager.FindUIComponent(UIObject, string.Concat(typename, "Content/Card Num Label 01"), "UILabel");
+		if (Type02Label == null) Type02Label = (UILabel)UIManager.FindUIComponent(UIObject, string.Concat(typename, "Content/Card Num Label 02"), "UILabel");
+		if (Type03Label == null) Type03Label = (UILabel)UIManager.FindUIComponent(UIObject, string.Concat(typename, "Content/Card Num Label 03"), "UILabel");
 		if (Type01Label) Type01Label.gameObject.SetActive(false);
 		if (Type02Label) Type02Label.gameObject.SetActive(false);
 		if (Type03Label) Type03Label.gameObject.SetActive(false);
@@ -857,38 +791,35 @@ public class NL2DListUI : NL2DBaseUI{
 	/// end are ignored.
 	/// </summary>
 	public virtual void ElementOnSelectNum(int i) {
-		int num = i - 1 + (Page.NowPageNum - 1) * ElementNumMax;
-		if (num >= OnShowDataArr.length) {
+		int dataIndex = i - 1 + (Page.NowPageNum - 1) * ElementNumMax;
+		if (dataIndex >= OnShowDataArr.length) {
 			return;
 		}
-		object item = OnShowDataArr[num];
-		if (!(item is UnityScript.Lang.Array)) item = RuntimeServices.Coerce(item, typeof(UnityScript.Lang.Array));
-		UnityScript.Lang.Array val = (UnityScript.Lang.Array)item;
-		object obj = val[2];
-		int num1 = RuntimeServices.UnboxInt32(obj);
+		UnityScript.Lang.Array entry = (UnityScript.Lang.Array)OnShowDataArr[dataIndex];
+		int uid = RuntimeServices.UnboxInt32(entry[2]);
 		int count = SelectedDataDict.Count;
-		if (SelectedDataDict.ContainsKey(num1)) {
+		if (SelectedDataDict.ContainsKey(uid)) {
 			EleShowList[i - 1].SetSelected(false);
 			OldEleShowList[i - 1].SetSelected(false);
-			SelectedDataDict.Remove(num1);
+			SelectedDataDict.Remove(uid);
 		}
 		else if (MutiSelect || count < 1) { 
 			EleShowList[i - 1].SetSelected(true);
 			OldEleShowList[i - 1].SetSelected(true);
-			SelectedDataDict.Add(num1, val);
+			SelectedDataDict.Add(uid, entry);
 		}
 		else {			
 			EleShowList[i - 1].SetSelected(true);
 			OldEleShowList[i - 1].SetSelected(true);
 			SelectedDataDict.Clear();
-			SelectedDataDict.Add(num1, val);
+			SelectedDataDict.Add(uid, entry);
 			
 			//清除ui
 			FreshData();
 			FreshOldData();
 		}
 		UnityScript.Lang.Array args = new UnityScript.Lang.Array();
-		args.push(val);
+		args.push(entry);
 		args.push(SelectedDataDict);
 		args.push(OnShowDataArr);
 		// The callback receives the entry, the whole selection dictionary and the full shown
@@ -900,26 +831,24 @@ public class NL2DListUI : NL2DBaseUI{
 	/// The button's grandparent is named "List Element N". Taking the text from index 13 leaves N.
 	/// </summary>
 	public virtual void ElementOnSelect(GameObject button) {
-		string str = button.gameObject.transform.parent.parent.gameObject.name;
-		int num = UnityBuiltins.parseInt(str.Substring(13));
-		ElementOnSelectNum(num);
+		string name = button.gameObject.transform.parent.parent.gameObject.name;
+		int slot = UnityBuiltins.parseInt(name.Substring(13));
+		ElementOnSelectNum(slot);
 	}
 	
 	/// <summary>
 	/// The name comes from the button's parent here, one level up compared with the select button.
 	/// </summary>
 	public virtual void HeadOnClick(GameObject button) {
-		string str = button.gameObject.transform.parent.gameObject.name;
-		int num = UnityBuiltins.parseInt(str.Substring(13));
-		int num1 = num - 1 + (Page.NowPageNum - 1) * ElementNumMax;
-		object item = OnShowDataArr[num1];
-		if (!(item is UnityScript.Lang.Array)) item = RuntimeServices.Coerce(item, typeof(UnityScript.Lang.Array));
-		UnityScript.Lang.Array val = (UnityScript.Lang.Array)item;
-		UnityScript.Lang.Array array = new UnityScript.Lang.Array();
-		array.push(val);
-		array.push(SelectedDataDict);
-		array.push(OnShowDataArr);
-		if (OnHeadClickFunc != null) OnHeadClickFunc(array);
+		string name = button.gameObject.transform.parent.gameObject.name;
+		int slot = UnityBuiltins.parseInt(name.Substring(13));
+		int dataIndex = slot - 1 + (Page.NowPageNum - 1) * ElementNumMax;
+		UnityScript.Lang.Array entry = (UnityScript.Lang.Array)OnShowDataArr[dataIndex];
+		UnityScript.Lang.Array args = new UnityScript.Lang.Array();
+		args.push(entry);
+		args.push(SelectedDataDict);
+		args.push(OnShowDataArr);
+		if (OnHeadClickFunc != null) OnHeadClickFunc(args);
 	}
 	
 	/// <summary>
@@ -946,9 +875,9 @@ public class NL2DListUI : NL2DBaseUI{
 	/// area id.
 	/// </summary>
 	public virtual void AreaOnPress(GameObject button) {
-		string str = button.gameObject.name;
-		int num = UnityBuiltins.parseInt(str.Substring(9)) - 1;
-		DoSetAreaID(num);
+		string name = button.gameObject.name;
+		int areaID = UnityBuiltins.parseInt(name.Substring(9)) - 1;
+		DoSetAreaID(areaID);
 	}
 	
 	/// <summary>
@@ -973,9 +902,9 @@ public class NL2DListUI : NL2DBaseUI{
 	/// Type buttons are named "Type Btn 0N", so this also gives a 0-based type id.
 	/// </summary>
 	public virtual void TypeOnPress(GameObject button) {
-		string str = button.gameObject.name;
-		int num = UnityBuiltins.parseInt(str.Substring(9)) - 1;
-		DoSetTypeID(num);
+		string name = button.gameObject.name;
+		int typeID = UnityBuiltins.parseInt(name.Substring(9)) - 1;
+		DoSetTypeID(typeID);
 	}
 	
 	/// <summary>
@@ -995,17 +924,16 @@ public class NL2DListUI : NL2DBaseUI{
 	/// on, it deselects the selected ones. The flag is then flipped.
 	/// </summary>
 	public virtual void AllOnPress(GameObject button) {
-		int num = 1;
 		int elementNumMax = ElementNumMax;
-		for (num = 1; num <= elementNumMax; num++) {
-			if (!EleShowList[num - 1].CardInfoRootObject.activeInHierarchy) {
+		for (int slot = 1; slot <= elementNumMax; slot++) {
+			if (!EleShowList[slot - 1].CardInfoRootObject.activeInHierarchy) {
 				continue;
 			}
-			if (AllSelected && EleShowList[num - 1].CheckSelected() == 1) {
-				ElementOnSelectNum(num);
+			if (AllSelected && EleShowList[slot - 1].CheckSelected() == 1) {
+				ElementOnSelectNum(slot);
 			}
-			if (!AllSelected && EleShowList[num - 1].CheckSelected() == 0) {
-				ElementOnSelectNum(num);
+			if (!AllSelected && EleShowList[slot - 1].CheckSelected() == 0) {
+				ElementOnSelectNum(slot);
 			}
 		}
 		AllSelected = !AllSelected;
@@ -1017,22 +945,20 @@ public class NL2DListUI : NL2DBaseUI{
 	/// </summary>
 	public virtual void HeadOnDrag(GameObject obj, Vector2 delta) {
 		string name = obj.gameObject.transform.parent.gameObject.name;
-		int num = UnityBuiltins.parseInt(name.Substring(13));
+		int slot = UnityBuiltins.parseInt(name.Substring(13));
 		if (OnHeadDragFunc != null && UseDrag) {
-			int num1 = num - 1 + (Page.NowPageNum - 1) * ElementNumMax;
-			object objectArr = OnShowDataArr[num1];
-			if (!(objectArr is UnityScript.Lang.Array)) objectArr = RuntimeServices.Coerce(objectArr, typeof(UnityScript.Lang.Array));
-			UnityScript.Lang.Array val = (UnityScript.Lang.Array)objectArr;
-			UnityScript.Lang.Array array = new UnityScript.Lang.Array();
+			int dataIndex = slot - 1 + (Page.NowPageNum - 1) * ElementNumMax;
+			UnityScript.Lang.Array entry = (UnityScript.Lang.Array)OnShowDataArr[dataIndex];
+			UnityScript.Lang.Array args = new UnityScript.Lang.Array();
 
-			array.push(val);
-			array.push(SelectedDataDict);
-			array.push(OnShowDataArr);
-			OnHeadDragFunc(array, num, num1, EleShowList[num - 1].HeadBtn, obj, delta);
+			args.push(entry);
+			args.push(SelectedDataDict);
+			args.push(OnShowDataArr);
+			OnHeadDragFunc(args, slot, dataIndex, EleShowList[slot - 1].HeadBtn, obj, delta);
 		}
 		else {
 			
-			EleShowList[num - 1].ResetPos();
+			EleShowList[slot - 1].ResetPos();
 		}
 	}
 	
@@ -1041,33 +967,30 @@ public class NL2DListUI : NL2DBaseUI{
 	/// </summary>
 	public virtual void HeadOnPress(GameObject obj, bool ispressed) {
 		string name = obj.gameObject.transform.parent.gameObject.name;
-		int num = UnityBuiltins.parseInt(name.Substring(13));
+		int slot = UnityBuiltins.parseInt(name.Substring(13));
 		if (OnHeadPressFunc != null && UseDrag) {
-			int num1 = num - 1 + (Page.NowPageNum - 1) * ElementNumMax;
-			object objectArr = OnShowDataArr[num1];
-			if (!(objectArr is UnityScript.Lang.Array)) objectArr = RuntimeServices.Coerce(objectArr, typeof(UnityScript.Lang.Array));
-			UnityScript.Lang.Array val = (UnityScript.Lang.Array)objectArr;
-			UnityScript.Lang.Array array = new UnityScript.Lang.Array();
-			array.push(val);
-			array.push(SelectedDataDict);
-			array.push(OnShowDataArr);
-			OnHeadPressFunc(array, num, num1, EleShowList[num - 1].HeadBtn, obj, ispressed);
+			int dataIndex = slot - 1 + (Page.NowPageNum - 1) * ElementNumMax;
+			UnityScript.Lang.Array entry = (UnityScript.Lang.Array)OnShowDataArr[dataIndex];
+			UnityScript.Lang.Array args = new UnityScript.Lang.Array();
+			args.push(entry);
+			args.push(SelectedDataDict);
+			args.push(OnShowDataArr);
+			OnHeadPressFunc(args, slot, dataIndex, EleShowList[slot - 1].HeadBtn, obj, ispressed);
 		}
 		else {
-			EleShowList[num - 1].ResetPos();
+			EleShowList[slot - 1].ResetPos();
 	
 		}
 	}
 	
 	private void BindEvent() {
-		int num = 0;
-		for (num = 0; num < AreaButtonNumMax; num++) {
-			if (AreaButton[num] != null) AreaButton[num].InitButton(new CompilerGenerated.ih(this.AreaOnPress).Invoke);
+		for (int i = 0; i < AreaButtonNumMax; i++) {
+			if (AreaButton[i] != null) AreaButton[i].InitButton(this.AreaOnPress);
 		}
-		if (Type01Button != null) Type01Button.InitButton(new CompilerGenerated.ih(this.TypeOnPress).Invoke);
-		if (Type02Button != null) Type02Button.InitButton(new CompilerGenerated.ih(this.TypeOnPress).Invoke);
-		if (Type03Button != null) Type03Button.InitButton(new CompilerGenerated.ih(this.TypeOnPress).Invoke);
-		if (AllButton != null) AllButton.InitButton(new CompilerGenerated.ih(this.AllOnPress).Invoke);
+		if (Type01Button != null) Type01Button.InitButton(this.TypeOnPress);
+		if (Type02Button != null) Type02Button.InitButton(this.TypeOnPress);
+		if (Type03Button != null) Type03Button.InitButton(this.TypeOnPress);
+		if (AllButton != null) AllButton.InitButton(this.AllOnPress);
 	}
 	
 	public override void ShowUI(bool active) {

@@ -12,8 +12,8 @@ public class NL2DPageController : MonoBehaviour
 	NL2DButtonUI PrevButton;
 	NL2DButtonUI NextButton;
 	PageSetting Setting;
-	CompilerGenerated.ii FreshFunc;
-	CompilerGenerated.ii FreshOldFunc;
+	CompilerGenerated.Callback FreshFunc;
+	CompilerGenerated.Callback FreshOldFunc;
 	float DragValue;
 
 	public static NL2DPageController AddPageController(NL2DListUI owner)
@@ -34,7 +34,7 @@ public class NL2DPageController : MonoBehaviour
 	}
 
 	// fresh fills the list with page NowPageNum; freshOld keeps the page being left on the old list.
-	public virtual void InitData(CompilerGenerated.ii fresh, PageSetting set, CompilerGenerated.ii freshOld, GameObject oldListObj)
+	public virtual void InitData(CompilerGenerated.Callback fresh, PageSetting set, CompilerGenerated.Callback freshOld, GameObject oldListObj)
 	{
 		FreshFunc = fresh;
 		FreshOldFunc = freshOld;
