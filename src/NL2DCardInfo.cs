@@ -326,9 +326,9 @@ public class NL2DCardInfo {
 			DataType = type;
 			
 			string Str="";
-			int Area=0,ArrAreaID=0;
-			string AreaStr="";
-			string OldAreaStr = "";
+			int OldAreaID=0,AreaID=0;
+			string OldAreaName="";
+			string AreaName = "";
 			int Level=1;
 			
 			if(type=="CARD"){
@@ -342,11 +342,10 @@ public class NL2DCardInfo {
 
 				int OrgLevel = 1;
 				int NowLevel = 1;
-				int LvStuff = 0;
-				int OldLvStuff = 0;
+				int TotalExp = 0;
+				int LevelExp = 0;
 				int LvNeed=0;
 				string  LevelStr = "";
-				string  OldLevelStr = "";
 				
 				Array ArrCardsConfirm2 = null;
 				
@@ -376,12 +375,12 @@ public class NL2DCardInfo {
 					// Element 9 of the card state is a nested array. Index 1 holds the attack
 					// bonus, index 3 the accumulated exp, index 4 the protect value, and index 10
 					// a further array that is passed to the stat calculation.
-					Array ArrCardCOnfirm = (Array)ArrCard[9];
-					Array ArrCardsCOnfirm = (Array)ArrCards[9];
+					Array ArrCardConfirm = (Array)ArrCard[9];
+					Array ArrCardsConfirm = (Array)ArrCards[9];
 					EquipLv = mgr.PlayerPackData.GetCardEquip(ArrCards);
 					P1Sum = mgr.PlayerPackData.GetCardP1Sum(ArrCards);
 					
-					ArrCardsConfirm2 = (Array)ArrCardsCOnfirm[10];
+					ArrCardsConfirm2 = (Array)ArrCardsConfirm[10];
 					
 					OrgLevel = (int)ArrCard[1];
 					NowLevel = (int)ArrCards[1];
@@ -397,44 +396,41 @@ public class NL2DCardInfo {
 					}
 					mgr.SetCompValue("", LevelStr, true, LVLabel, "UILabel", forceShow);
 					
-					LvStuff    = (int)ArrCardsCOnfirm[3];
+					TotalExp    = (int)ArrCardsConfirm[3];
 
 					// The next level is clamped to MaxLevel so the exp table lookup stays in range
 					// at the cap, where the bar measures the last level and shows full.
-					int tmpLv = NowLevel + 1;
-					if(tmpLv > cardInfoContents.MaxLevel)
-						tmpLv = cardInfoContents.MaxLevel;
+					int NextLevel = NowLevel + 1;
+					if(NextLevel > cardInfoContents.MaxLevel)
+						NextLevel = cardInfoContents.MaxLevel;
 
 					// CardLevelUpExpArr is indexed by [star, level] and holds the total exp needed
 					// to reach that level. The displayed exp is relative to the level below the next. For
 					// example, with a total of 350, a current-level entry of 300 and a next-level
 					// entry of 400, the label reads "50 / 100" and the slider reads 0.5.
-					int NextLevelNeed = mgr.PlayerPackData.PlayerInfoManager.CardLevelUpExpArr[cardInfoContents.Star, tmpLv];
-					int Unit2 = mgr.PlayerPackData.PlayerInfoManager.CardLevelUpExpArr[cardInfoContents.Star, tmpLv - 1];
+					int NextLevelNeed = mgr.PlayerPackData.PlayerInfoManager.CardLevelUpExpArr[cardInfoContents.Star, NextLevel];
+					int CurLevelNeed = mgr.PlayerPackData.PlayerInfoManager.CardLevelUpExpArr[cardInfoContents.Star, NextLevel - 1];
 
-					OldLvStuff = LvStuff;
-					OldLvStuff -= Unit2;
-					LvStuff    -= Unit2;
+					LevelExp = TotalExp;
+					LevelExp -= CurLevelNeed;
 					
-					LvNeed = (NextLevelNeed - Unit2);
+					LvNeed = (NextLevelNeed - CurLevelNeed);
 					
-					LevelStr    = string.Empty + OldLvStuff+ " / " + LvNeed;
+					LevelStr    = string.Empty + LevelExp+ " / " + LvNeed;
 					mgr.SetCompValue("", LevelStr, true, ExpLabel, "UILabel", forceShow);
 					
-					float showExpSlider = (1f * OldLvStuff / LvNeed);
+					float showExpSlider = (1f * LevelExp / LvNeed);
 					mgr.SetCompValue(0, showExpSlider, true,  ExpSlider, "UISlider", forceShow);
 					
-					int OldCardAT = (int)ArrCardCOnfirm[1];
+					int OldEquipAT = (int)ArrCardConfirm[4];
+					int OldCardP1 = (int)ArrCardConfirm[6];
+					
+					CardAT = (int)ArrCardsConfirm[1];
+					
 					// Element 3 is a count that starts at 1, so it is reduced by one. A stored 3
 					// shows as "+2", and a stored 1 shows no bonus.
-					int OldCardAdd = (int)ArrCard[3]; OldCardAdd--;
-					int OldEquipAT = (int)ArrCardCOnfirm[4];
-					int OldCardP1 = (int)ArrCardCOnfirm[6];
-					
-					CardAT = (int)ArrCardsCOnfirm[1];
-					
 					CardAdd = (int)ArrCards[3]; CardAdd--;
-					int EquipAT = (int)ArrCardsCOnfirm[4];
+					int EquipAT = (int)ArrCardsConfirm[4];
 					int CardP1 = (int)ArrCards[6];
 					
 					if(CardAdd > 0)
@@ -508,12 +504,12 @@ public class NL2DCardInfo {
 				mgr.SetCompValue("", cardInfoContents.ClassName, true, ClassLabel, "UILabel", true);
 				
 				
-				Area = cardInfoContent.AreaID;
-				ArrAreaID   = cardInfoContents.AreaID;
-				AreaStr     = mgr.PlayerPackData.GetAreaName(Area);
-				OldAreaStr   = mgr.PlayerPackData.GetAreaName(ArrAreaID);
+				OldAreaID = cardInfoContent.AreaID;
+				AreaID   = cardInfoContents.AreaID;
+				OldAreaName     = mgr.PlayerPackData.GetAreaName(OldAreaID);
+				AreaName   = mgr.PlayerPackData.GetAreaName(AreaID);
 				
-				mgr.SetCompValue(AreaStr, OldAreaStr, true, AreaLabel, "UILabel", forceShow);
+				mgr.SetCompValue(OldAreaName, AreaName, true, AreaLabel, "UILabel", forceShow);
 				mgr.SetCompValue(cardInfoContent.Describe, cardInfoContents.Describe, true, DescribeLabel, "UILabel", forceShow);
 				// Leadership is looked up by the card's star count. The star value must be a valid
 				// index into CardStarLeadershipArr.
@@ -542,7 +538,6 @@ public class NL2DCardInfo {
 				
 				int LvStuff    = ArrSkillConfirm2 != null ?(int)ArrSkillConfirm2[0]   : 0;
 				int SkLvStuff  = SkArrSkill != null ?(int)SkArrSkill[1] : 1;
-				int SkEquipLv  = SkArrSkillConfirm != null ?(int)SkArrSkillConfirm[2]       : -1;
 				int SkEquipAT  = SkArrSkillConfirm != null ?(int)SkArrSkillConfirm[4]       : -1;
 				
 				Level = ArrSkill  != null ?(int)ArrSkill[1] : 1;
@@ -612,28 +607,28 @@ public class NL2DCardInfo {
 				}
 				mgr.SetCompValue("", LevelStr, true, LVLabel, "UILabel", forceShow);
 				
-				Area     = SkArrSkillContent.AreaID;
-				ArrAreaID   = ArrSkillContent.AreaID;
-				AreaStr     = mgr.PlayerPackData.GetAreaName(Area);
-				OldAreaStr   = mgr.PlayerPackData.GetAreaName(ArrAreaID);
+				OldAreaID     = SkArrSkillContent.AreaID;
+				AreaID   = ArrSkillContent.AreaID;
+				OldAreaName     = mgr.PlayerPackData.GetAreaName(OldAreaID);
+				AreaName   = mgr.PlayerPackData.GetAreaName(AreaID);
 				
 				// Skills reuse the leadership label to show the area name.
-				mgr.SetCompValue("", OldAreaStr, true, LeadershipLabel, "UILabel", forceShow);
-				mgr.SetCompValue(AreaStr, OldAreaStr, true, AreaLabel, "UILabel", forceShow);
+				mgr.SetCompValue("", AreaName, true, LeadershipLabel, "UILabel", forceShow);
+				mgr.SetCompValue(OldAreaName, AreaName, true, AreaLabel, "UILabel", forceShow);
 				
 				Str = !strAdd ? "" : InfoText.GetInfo().INFOTEXT_CARDINFO_NAME_SKILLAT;
 				mgr.SetCompValue(Str + SkArrSkillContent.AT, Str + ArrSkillContent.AT, true, ATLabel, "UILabel", forceShow);
 				// The icon ids 10 and 11 distinguish the two skill types and are passed to
 				// GetClassIcon in place of a card class id.
-				int ClassNameString = -1;
+				int ClassIconID = -1;
 				if (ArrSkillContent.ActiveType) {
-					ClassNameString = 10;
+					ClassIconID = 10;
 					mgr.SetCompValue("", InfoText.GetInfo().INFOTEXT_CARDINFO_NAME_SKILLTYPE_01, true, ClassLabel, "UILabel", true);
 				} else {
-					ClassNameString = 11;
+					ClassIconID = 11;
 					mgr.SetCompValue("", InfoText.GetInfo().INFOTEXT_CARDINFO_NAME_SKILLTYPE_02, true, ClassLabel, "UILabel", true);
 				}
-				mgr.SetCompValue(-1, mgr.PlayerPackData.GetClassIcon(ClassNameString), "Texture2D", ClassIconTex, "UITexture", forceShow);
+				mgr.SetCompValue(-1, mgr.PlayerPackData.GetClassIcon(ClassIconID), "Texture2D", ClassIconTex, "UITexture", forceShow);
 				
 				// LVDescribe is indexed directly by level. It must have an entry for every level
 				// up to the maximum, including index 1 when the level falls back to 1.

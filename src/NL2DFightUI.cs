@@ -197,34 +197,34 @@ public class NL2DFightUI : NL2DBaseUI {
 			}
 		}
 
-		float temp_value = 0;
+		float bar_value = 0;
 		
 		// Each bar value is current over max power, so 30 of 120 gives 0.25; a zero max yields 0
 		// instead of a division by zero.
-		temp_value = (Battle.MaxFirstPowerValues[0] != 0 ? 1.0f * Battle.FirstPowerValues[0] /
+		bar_value = (Battle.MaxFirstPowerValues[0] != 0 ? 1.0f * Battle.FirstPowerValues[0] /
 			Battle.MaxFirstPowerValues[0] : 0);
 		// The finishing-move pulse goes only to the bar on the casting side: OnPos below 7 drives
 		// the first side's attack bar, 7 and above the second side's.
 		ProcInfoSlider((Battle.FinalCast && Battle.OnPos < 7), 
-			temp_value, AttackSliders[0], AttackEffectObj[0], AttackEffectObj[1], 
+			bar_value, AttackSliders[0], AttackEffectObj[0], AttackEffectObj[1], 
 			AttackPowerTime[0], AttackPowerTime[1]);
 		
 
-		temp_value = (Battle.MaxFirstPowerValues[1] != 0 ? 1.0f * Battle.FirstPowerValues[1] /
+		bar_value = (Battle.MaxFirstPowerValues[1] != 0 ? 1.0f * Battle.FirstPowerValues[1] /
 			Battle.MaxFirstPowerValues[1] : 0);
-		ProcInfoSlider(false, temp_value, DefenseSliders[0], DefenseEffectObj[0], DefenseEffectObj[1],
+		ProcInfoSlider(false, bar_value, DefenseSliders[0], DefenseEffectObj[0], DefenseEffectObj[1],
 			DefensePowerTime[0], DefensePowerTime[1]);
 
-		temp_value = (Battle.MaxSecondPowerValues[0] != 0 ? 1.0f * Battle.SecondPowerValues[0] /
+		bar_value = (Battle.MaxSecondPowerValues[0] != 0 ? 1.0f * Battle.SecondPowerValues[0] /
 			Battle.MaxSecondPowerValues[0] : 0);
 		ProcInfoSlider((Battle.FinalCast && Battle.OnPos >= 7),
-			temp_value, AttackSliders[1], AttackEffectObj[2], AttackEffectObj[3], 
+			bar_value, AttackSliders[1], AttackEffectObj[2], AttackEffectObj[3], 
 			AttackPowerTime[0], AttackPowerTime[1]);
 		
 
-		temp_value = (Battle.MaxSecondPowerValues[1] != 0 ? 1.0f * Battle.SecondPowerValues[1] /
+		bar_value = (Battle.MaxSecondPowerValues[1] != 0 ? 1.0f * Battle.SecondPowerValues[1] /
 			Battle.MaxSecondPowerValues[1] : 0);
-		ProcInfoSlider(false, temp_value, DefenseSliders[1], DefenseEffectObj[2], DefenseEffectObj[3],
+		ProcInfoSlider(false, bar_value, DefenseSliders[1], DefenseEffectObj[2], DefenseEffectObj[3],
 			DefensePowerTime[0], DefensePowerTime[1]);
 
 		int stat = Battle.GetStat();
@@ -492,24 +492,24 @@ public class NL2DFightUI : NL2DBaseUI {
 
 	/*更改速度*/
 	public virtual void ChangeSpeed(GameObject button) {
-		int new_type = 1;
+		int now_type = 1;
 		if (Battle == null) Battle = UIManager.BaseClass.battle;
 
 		// Fast mode counts as on when DelayFactor is under half of OrignFactor or timeScale is
 		// above 1.5; with a base of 0.6, a factor of 0.2 counts as fast.
 		if (Battle.DelayFactor < (OrignFactor * 0.50f)
-				|| Time.timeScale > 1.5f) new_type = 3;
-		else new_type = 1;
+				|| Time.timeScale > 1.5f) now_type = 3;
+		else now_type = 1;
 
-		// new_type is the mode found now, and the branches set the opposite one, so each press
+		// now_type is the mode found now, and the branches set the opposite one, so each press
 		// toggles between x1 and x3.
-		if (new_type == 3) {	
+		if (now_type == 3) {	
 			SpeedType = 1;
 			if (TimeScaleMode) Time.timeScale = 1.0f;
 			else Battle.DelayFactor = OrignFactor;
 		}
 		
-		if (new_type == 1) {
+		if (now_type == 1) {
 			SpeedType = 3;
 			// In time-scale mode the whole game runs three times faster; otherwise only the battle
 			// delay is cut to a third.

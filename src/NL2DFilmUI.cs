@@ -90,8 +90,6 @@ public class NL2DFilmUI : NL2DBaseUI
 	// Get Value
 	public virtual void SetFilmData(FilmTalkContent film)
 	{
-		Texture2D tex;
-
 		// Show Back
 		if (BackTex)
 		{
@@ -105,8 +103,7 @@ public class NL2DFilmUI : NL2DBaseUI
 			{
 				BackTex.gameObject.SetActive(true);
 
-				tex = UIManager.PlayerPackData.MapInfoManager.GetAreaPic(film.BackID);
-				UIManager.SetCompValue(null, tex, "Texture2D", BackTex, "UITexture", true, true);
+				UIManager.SetCompValue(null, UIManager.PlayerPackData.MapInfoManager.GetAreaPic(film.BackID), "Texture2D", BackTex, "UITexture", true, true);
 			}
 		}
 		// Show Card

@@ -166,39 +166,39 @@ public class NL2DWorldMapUI : NL2DBaseUI {
         }
         ShowUI(true);
 
-        var back = "World Map Panel/";
-        PanelName = back;
+        var uiname = "World Map Panel/";
+        PanelName = uiname;
         if(PanelObject == null) {
-            PanelObject = UIManager.FindUIObject(UIObject, back);
+            PanelObject = UIManager.FindUIObject(UIObject, uiname);
         }
 
-        var back1 = back + "Content/";
+        var contentname = uiname + "Content/";
         if(FightInfoLabel == null) {
-            FightInfoLabel = (UILabel) UIManager.FindUIComponent(UIObject, back1 + "Fight Info Label", "UILabel");
+            FightInfoLabel = (UILabel) UIManager.FindUIComponent(UIObject, contentname + "Fight Info Label", "UILabel");
         }
         if(FightNameLabel == null) {
-            FightNameLabel = (UILabel) UIManager.FindUIComponent(UIObject, back1 + "Fight Name Label", "UILabel");
+            FightNameLabel = (UILabel) UIManager.FindUIComponent(UIObject, contentname + "Fight Name Label", "UILabel");
         }
         if(MapBackTex == null) {
-            MapBackTex = (UITexture) UIManager.FindUIComponent(UIObject, back + "Background/World Map Back Tex", "UITexture");
+            MapBackTex = (UITexture) UIManager.FindUIComponent(UIObject, uiname + "Background/World Map Back Tex", "UITexture");
         }
         if(FightHeadPic == null) {
-            FightHeadPic = (UITexture) UIManager.FindUIComponent(UIObject, back1 + "Fight Head Pic", "UITexture");
+            FightHeadPic = (UITexture) UIManager.FindUIComponent(UIObject, contentname + "Fight Head Pic", "UITexture");
         }
         if(MapNameLabel == null) {
-            MapNameLabel = (UILabel) UIManager.FindUIComponent(UIObject, back1 + "Map Name Label", "UILabel");
+            MapNameLabel = (UILabel) UIManager.FindUIComponent(UIObject, contentname + "Map Name Label", "UILabel");
         }
         if(MapLevelLabel == null) {
-            MapLevelLabel = (UILabel) UIManager.FindUIComponent(UIObject, back1 + "Map Level Label", "UILabel");
+            MapLevelLabel = (UILabel) UIManager.FindUIComponent(UIObject, contentname + "Map Level Label", "UILabel");
         }
         if(MapInfoLabel == null) {
-            MapInfoLabel = (UILabel) UIManager.FindUIComponent(UIObject, back1 + "Map Info Label", "UILabel");
+            MapInfoLabel = (UILabel) UIManager.FindUIComponent(UIObject, contentname + "Map Info Label", "UILabel");
         }
         if(MapStar == null) {
-            MapStar = new NL2DStarUI(UIManager, UIObject, back1 + "Map Star");
+            MapStar = new NL2DStarUI(UIManager, UIObject, contentname + "Map Star");
         }
         if(MapActionLabel == null) {
-            MapActionLabel = (UILabel) UIManager.FindUIComponent(UIObject, back1 + "Map Action Label", "UILabel");
+            MapActionLabel = (UILabel) UIManager.FindUIComponent(UIObject, contentname + "Map Action Label", "UILabel");
         }
         
         // These are captured before any texture is swapped in. OldBackTex is the fallback in
@@ -207,24 +207,24 @@ public class NL2DWorldMapUI : NL2DBaseUI {
         OldHeadTex = (Texture2D) FightHeadPic.mainTexture;
 
         if(PositionButton == null) {
-            PositionButton = new NL2DButtonUI(UIManager, UIObject, back + "Position Btn");
+            PositionButton = new NL2DButtonUI(UIManager, UIObject, uiname + "Position Btn");
         }
 
-        var back2 = back + "Control/";
+        var controlname = uiname + "Control/";
         if(FightButton == null) {
-            FightButton = new NL2DButtonUI(UIManager, UIObject, back2 + "Fight Btn");
+            FightButton = new NL2DButtonUI(UIManager, UIObject, controlname + "Fight Btn");
         }
         if(InfoButton == null) {
-            InfoButton = new NL2DButtonUI(UIManager, UIObject, back2 + "Info Btn");
+            InfoButton = new NL2DButtonUI(UIManager, UIObject, controlname + "Info Btn");
         }
         if(BossButton == null) {
-            BossButton = new NL2DButtonUI(UIManager, UIObject, back2 + "Boss Btn");
+            BossButton = new NL2DButtonUI(UIManager, UIObject, controlname + "Boss Btn");
         }
 
-        var back3 = back + "Node List/";
+        var nodelistname = uiname + "Node List/";
         // The node arrays are rebuilt on every call, so earlier button wrappers are dropped.
-        NodeFreshObject = UIManager.FindUIObject(UIObject, back + "Node Fresh");
-        NodeListObject = UIManager.FindUIObject(UIObject, back3);
+        NodeFreshObject = UIManager.FindUIObject(UIObject, uiname + "Node Fresh");
+        NodeListObject = UIManager.FindUIObject(UIObject, nodelistname);
         NodeButtonList = new NL2DButtonUI[NodeButtonNumMax];
         NodeStatList = new NL2DButtonUI[NodeButtonNumMax];
 
@@ -241,15 +241,15 @@ public class NL2DWorldMapUI : NL2DBaseUI {
 
         // "Node 00" is the single effect button that SetEffectButton dresses up. It gets no click
         // handler.
-        NodeButtonEffect = new NL2DButtonUI(UIManager, UIObject, back3 + "Node 00");
+        NodeButtonEffect = new NL2DButtonUI(UIManager, UIObject, nodelistname + "Node 00");
         NodeButtonEffect.InitButton(null);
         for(var nid = 1; nid <= NodeButtonNumMax; nid++) {
             // Paths are "Node 01" to "Node 0N". OpenInfo reads the number back out of this name,
             // so these names and NodeButtonNumMax must stay below 10.
-            NodeStatList[nid - 1] = new NL2DButtonUI(UIManager, UIObject, back1 + "Map Node/Node 0" + nid);
+            NodeStatList[nid - 1] = new NL2DButtonUI(UIManager, UIObject, contentname + "Map Node/Node 0" + nid);
             NodeStatList[nid - 1].InitButton(OpenInfo);
 
-            NodeButtonList[nid - 1] = new NL2DButtonUI(UIManager, UIObject, back3 + "Node 0" + nid);
+            NodeButtonList[nid - 1] = new NL2DButtonUI(UIManager, UIObject, nodelistname + "Node 0" + nid);
             NodeButtonList[nid - 1].InitButton(OpenInfo);
 
             if(!UIManager.UseDynamicMapObj) {
@@ -257,8 +257,8 @@ public class NL2DWorldMapUI : NL2DBaseUI {
                     // With the bar back, only the back texture is stored and the pressed slot is
                     // left null.
                     if(UseMapBarBack) {
-                        UITexture freshBack = NodeButtonList[nid - 1].GetButtonBackTex();
-                        if(freshBack != null && freshBack.mainTexture != null) ObjTexList[(nid - 1) * 2] = (Texture2D) freshBack.mainTexture;
+                        UITexture backTex = NodeButtonList[nid - 1].GetButtonBackTex();
+                        if(backTex != null && backTex.mainTexture != null) ObjTexList[(nid - 1) * 2] = (Texture2D) backTex.mainTexture;
                         ObjTexList[(nid - 1) * 2 + 1] = null;
                     } else {
                         if(NodeButtonList[nid - 1].GetButtonNormal()) ObjTexList[(nid - 1) * 2] = (Texture2D) NodeButtonList[nid - 1].GetButtonNormal().mainTexture;
@@ -268,74 +268,74 @@ public class NL2DWorldMapUI : NL2DBaseUI {
             }
         }
         
-        var back4 = back + "Back/Normal/";
+        var backnormalname = uiname + "Back/Normal/";
         // Slot 0 holds the single "Do Btn", then two slots follow for each clip. With
         // FilmTestNodeNum 7 the array has 7*2+1 = 15 entries.
         var nodeTestMaxNum = FilmTestNodeNum * 2 + 1;
         FilmTestButton = new NL2DButtonUI[nodeTestMaxNum];
-        FilmTestButton[0] = new NL2DButtonUI(UIManager, UIObject, back4 + "Do Btn");
+        FilmTestButton[0] = new NL2DButtonUI(UIManager, UIObject, backnormalname + "Do Btn");
         FilmTestButton[0].InitButton(GoTestFilm);
 
         for(int fid = 1; fid <= FilmTestNodeNum; fid++) {
-            var ft = back4 + "Do Btn 0" + fid;
-            var ft1 = ft + " 01";
+            var btnname = backnormalname + "Do Btn 0" + fid;
+            var btnname2 = btnname + " 01";
             // The first of each pair goes to odd slots: fid 1 uses slots 1 and 2, fid 3 uses slots
             // 5 and 6. GoTestFilm repeats this formula, so both must change together.
             int nid = 1 + (fid - 1) * 2;
             
-            FilmTestButton[nid] = new NL2DButtonUI(UIManager, UIObject, ft);
+            FilmTestButton[nid] = new NL2DButtonUI(UIManager, UIObject, btnname);
             FilmTestButton[nid].InitButton(GoTestFilm);
 
-            FilmTestButton[nid + 1] = new NL2DButtonUI(UIManager, UIObject, ft1);
+            FilmTestButton[nid + 1] = new NL2DButtonUI(UIManager, UIObject, btnname2);
             FilmTestButton[nid + 1].InitButton(GoTestFilm);
 
         }
 
-        var back5 = back + "Title/";
+        var titlename = uiname + "Title/";
         if(TitleObject == null) {
-            TitleObject = UIManager.FindUIObject(UIObject, back5);
+            TitleObject = UIManager.FindUIObject(UIObject, titlename);
         }
         if(TitleCloseButton == null) {
-            TitleCloseButton = new NL2DButtonUI(UIManager, UIObject, back5 + "Close Btn");
+            TitleCloseButton = new NL2DButtonUI(UIManager, UIObject, titlename + "Close Btn");
         }
         if(TitleCloseButton != null) {
             TitleCloseButton.InitButton(CloseTitle);
         }
         if(TitleSweepButton == null) {
-            TitleSweepButton = new NL2DButtonUI(UIManager, UIObject, back5 + "Sweep Btn");
+            TitleSweepButton = new NL2DButtonUI(UIManager, UIObject, titlename + "Sweep Btn");
         }
         if(TitleSweepButton != null) {
             TitleSweepButton.InitButton(GoSweep);
         }
         if(TitleFilmButton == null) {
-            TitleFilmButton = new NL2DButtonUI(UIManager, UIObject, back5 + "Do Btn");
+            TitleFilmButton = new NL2DButtonUI(UIManager, UIObject, titlename + "Do Btn");
         }
         if(TitleFilmButton != null) {
             TitleFilmButton.InitButton(GoTitleFilm);
         }
         if(TitleBossHeadPic == null) {
-            TitleBossHeadPic = (UITexture) UIManager.FindUIComponent(UIObject, back5 + "Boss Head Pic", "UITexture");
+            TitleBossHeadPic = (UITexture) UIManager.FindUIComponent(UIObject, titlename + "Boss Head Pic", "UITexture");
         }
         if(TitleMapBackPic == null) {
-            TitleMapBackPic = (UITexture) UIManager.FindUIComponent(UIObject, back5 + "Map Back Pic", "UITexture");
+            TitleMapBackPic = (UITexture) UIManager.FindUIComponent(UIObject, titlename + "Map Back Pic", "UITexture");
         }
         if(TitleBossSkillPic == null) {
-            TitleBossSkillPic = (UITexture) UIManager.FindUIComponent(UIObject, back5 + "Boss Skill Pic", "UITexture");
+            TitleBossSkillPic = (UITexture) UIManager.FindUIComponent(UIObject, titlename + "Boss Skill Pic", "UITexture");
         }
         if(TitleBossNameLabel == null) {
-            TitleBossNameLabel = (UILabel) UIManager.FindUIComponent(UIObject, back5 + "Boss Name Label", "UILabel");
+            TitleBossNameLabel = (UILabel) UIManager.FindUIComponent(UIObject, titlename + "Boss Name Label", "UILabel");
         }
         if(TitleBossSkillNameLabel == null) {
-            TitleBossSkillNameLabel = (UILabel) UIManager.FindUIComponent(UIObject, back5 + "Boss Skill Label", "UILabel");
+            TitleBossSkillNameLabel = (UILabel) UIManager.FindUIComponent(UIObject, titlename + "Boss Skill Label", "UILabel");
         }
         if(TitleBossInfoLabel == null) {
-            TitleBossInfoLabel = (UILabel) UIManager.FindUIComponent(UIObject, back5 + "Boss Info Label", "UILabel");
+            TitleBossInfoLabel = (UILabel) UIManager.FindUIComponent(UIObject, titlename + "Boss Info Label", "UILabel");
         }
         if(TitleMapInfoLabel == null) {
-            TitleMapInfoLabel = (UILabel) UIManager.FindUIComponent(UIObject, back5 + "Map Info Label", "UILabel");
+            TitleMapInfoLabel = (UILabel) UIManager.FindUIComponent(UIObject, titlename + "Map Info Label", "UILabel");
         }
         if(TitleMapStar == null) {
-            TitleMapStar = new NL2DStarUI(UIManager, UIObject, back5 + "Map Star");
+            TitleMapStar = new NL2DStarUI(UIManager, UIObject, titlename + "Map Star");
         }
 
         // The title and info panels each hold ItemPicTexMaxNum drop slots. FreshTitle and
@@ -343,9 +343,9 @@ public class NL2DWorldMapUI : NL2DBaseUI {
         TitleItemPicTex = new UITexture[ItemPicTexMaxNum];
         TitleItemCardInfo = new NL2DCardInfo[ItemPicTexMaxNum];
         for(var iid = 1; iid <= ItemPicTexMaxNum; iid++) {
-            var ft = back5 + "Item Get Info/Item Tex 0" + iid;
-            TitleItemPicTex[iid - 1] = (UITexture) UIManager.FindUIComponent(UIObject, ft, "UITexture");
-            TitleItemCardInfo[iid - 1] = new NL2DCardInfo(UIManager, TitleItemPicTex[iid - 1].gameObject, ft, (int) NL2DEnumInfo.ICONTYPE.ICONTYPE_BASICINFO);
+            var itemname = titlename + "Item Get Info/Item Tex 0" + iid;
+            TitleItemPicTex[iid - 1] = (UITexture) UIManager.FindUIComponent(UIObject, itemname, "UITexture");
+            TitleItemCardInfo[iid - 1] = new NL2DCardInfo(UIManager, TitleItemPicTex[iid - 1].gameObject, itemname, (int) NL2DEnumInfo.ICONTYPE.ICONTYPE_BASICINFO);
         }
 
         // The animator is fetched only when a parameter name is set. With an empty name, only the
@@ -355,64 +355,64 @@ public class NL2DWorldMapUI : NL2DBaseUI {
         }
         TitleTweeners = TitleObject.GetComponents<UITweener>();
 
-        var back6 = back + "Info/";
+        var infoname = uiname + "Info/";
         if(InfoObject == null) {
-            InfoObject = UIManager.FindUIObject(UIObject, back6);
+            InfoObject = UIManager.FindUIObject(UIObject, infoname);
         }
         if(InfoBackButton == null) {
-            InfoBackButton = new NL2DButtonUI(UIManager, UIObject, back6 + "Back Btn");
+            InfoBackButton = new NL2DButtonUI(UIManager, UIObject, infoname + "Back Btn");
         }
         if(InfoBossHeadPic == null) {
-            InfoBossHeadPic = (UITexture) UIManager.FindUIComponent(UIObject, back6 + "Boss Head Pic", "UITexture");
+            InfoBossHeadPic = (UITexture) UIManager.FindUIComponent(UIObject, infoname + "Boss Head Pic", "UITexture");
         }
         if(InfoBossSkillPic == null) {
-            InfoBossSkillPic = (UITexture) UIManager.FindUIComponent(UIObject, back6 + "Boss Skill Pic", "UITexture");
+            InfoBossSkillPic = (UITexture) UIManager.FindUIComponent(UIObject, infoname + "Boss Skill Pic", "UITexture");
         }
         if(InfoNodeObjPic == null) {
-            InfoNodeObjPic = (UITexture) UIManager.FindUIComponent(UIObject, back6 + "Node Obj Pic", "UITexture");
+            InfoNodeObjPic = (UITexture) UIManager.FindUIComponent(UIObject, infoname + "Node Obj Pic", "UITexture");
         }
         if(InfoBossNameLabel == null) {
-            InfoBossNameLabel = (UILabel) UIManager.FindUIComponent(UIObject, back6 + "Boss Name Label", "UILabel");
+            InfoBossNameLabel = (UILabel) UIManager.FindUIComponent(UIObject, infoname + "Boss Name Label", "UILabel");
         }
         if(InfoBossLevelLabel == null) {
-            InfoBossLevelLabel = (UILabel) UIManager.FindUIComponent(UIObject, back6 + "Boss Level Label", "UILabel");
+            InfoBossLevelLabel = (UILabel) UIManager.FindUIComponent(UIObject, infoname + "Boss Level Label", "UILabel");
         }
         if(InfoBossInfoLabel == null) {
-            InfoBossInfoLabel = (UILabel) UIManager.FindUIComponent(UIObject, back6 + "Boss Info Label", "UILabel");
+            InfoBossInfoLabel = (UILabel) UIManager.FindUIComponent(UIObject, infoname + "Boss Info Label", "UILabel");
         }
         if(InfoNodeInfoLabel == null) {
-            InfoNodeInfoLabel = (UILabel) UIManager.FindUIComponent(UIObject, back6 + "Node Info Label", "UILabel");
+            InfoNodeInfoLabel = (UILabel) UIManager.FindUIComponent(UIObject, infoname + "Node Info Label", "UILabel");
         }
         if(InfoNodeActionLabel == null) {
-            InfoNodeActionLabel = (UILabel) UIManager.FindUIComponent(UIObject, back6 + "Action Label", "UILabel");
+            InfoNodeActionLabel = (UILabel) UIManager.FindUIComponent(UIObject, infoname + "Action Label", "UILabel");
         }
         if(InfoNodeMoneyLabel == null) {
-            InfoNodeMoneyLabel = (UILabel) UIManager.FindUIComponent(UIObject, back6 + "Money Label", "UILabel");
+            InfoNodeMoneyLabel = (UILabel) UIManager.FindUIComponent(UIObject, infoname + "Money Label", "UILabel");
         }
         if(InfoNodeExpLabel == null) {
-            InfoNodeExpLabel = (UILabel) UIManager.FindUIComponent(UIObject, back6 + "Exp Label", "UILabel");
+            InfoNodeExpLabel = (UILabel) UIManager.FindUIComponent(UIObject, infoname + "Exp Label", "UILabel");
         }
         if(InfoFightButton == null) {
-            InfoFightButton = new NL2DButtonUI(UIManager, UIObject, back6 + "Fight Btn");
+            InfoFightButton = new NL2DButtonUI(UIManager, UIObject, infoname + "Fight Btn");
         }
 
         ItemPicTex = new UITexture[ItemPicTexMaxNum];
         ItemCardInfo = new NL2DCardInfo[ItemPicTexMaxNum];
         for(var iid = 1; iid <= ItemPicTexMaxNum; iid++) {
-            var ft = back6 + "Item Get Info/Item Tex 0" + iid;
-            ItemPicTex[iid - 1] = (UITexture) UIManager.FindUIComponent(UIObject, ft, "UITexture");
-            ItemCardInfo[iid - 1] = new NL2DCardInfo(UIManager, ItemPicTex[iid - 1].gameObject, ft, (int) NL2DEnumInfo.ICONTYPE.ICONTYPE_BASICINFO);
+            var itemname = infoname + "Item Get Info/Item Tex 0" + iid;
+            ItemPicTex[iid - 1] = (UITexture) UIManager.FindUIComponent(UIObject, itemname, "UITexture");
+            ItemCardInfo[iid - 1] = new NL2DCardInfo(UIManager, ItemPicTex[iid - 1].gameObject, itemname, (int) NL2DEnumInfo.ICONTYPE.ICONTYPE_BASICINFO);
         }
 
         if(InfoNodeHeadLabel == null) {
-            InfoNodeHeadLabel = (UILabel) UIManager.FindUIComponent(UIObject, back6 + "Node Head Label", "UILabel");
+            InfoNodeHeadLabel = (UILabel) UIManager.FindUIComponent(UIObject, infoname + "Node Head Label", "UILabel");
         }
         if(UpButton == null) {
-            UpButton = new NL2DButtonUI(UIManager, UIObject, back6 + "Up Btn");
+            UpButton = new NL2DButtonUI(UIManager, UIObject, infoname + "Up Btn");
         }
         UpButton.InitButton(PageUp);
         if(DownButton == null) {
-            DownButton = new NL2DButtonUI(UIManager, UIObject, back6 + "Down Btn");
+            DownButton = new NL2DButtonUI(UIManager, UIObject, infoname + "Down Btn");
         }
         DownButton.InitButton(PageDown);
 
@@ -571,7 +571,7 @@ public class NL2DWorldMapUI : NL2DBaseUI {
 
         UIManager.SetUIFromMapBossPicID(TitleBossHeadPic, MapID, -1, (int) NL2DEnumInfo.TWEENERMAPPICTYPE.TWEENERMAPPICTYPE_BIG, !UIManager.UseDynamicMapObj);
 
-        var areaID = (int) MapInfoData.AreaID;
+        var areaID = MapInfoData.AreaID;
         // Out-of-range area ids leave the background picture as it was.
         if(areaID > -1 && areaID < TitleAreaPicArr.Length) {
             UIManager.SetCompValue(null, TitleAreaPicArr[areaID], "Texture2D", TitleMapBackPic, "UITexture", true);
@@ -581,13 +581,13 @@ public class NL2DWorldMapUI : NL2DBaseUI {
 
         // The skill name is looked up only when an icon exists. Otherwise the label is set to
         // empty.
-        var skilInfo = string.Empty;
+        var skillName = string.Empty;
         if(skillPic != null) {
             SkillInfoContent content = UIManager.PlayerPackData.SkillInfoManager.GetSkill(node.SkillID);
-            if(content != null) skilInfo = content.Name;
+            if(content != null) skillName = content.Name;
         }
         UIManager.SetCompValue(null, skillPic, "Texture2D", TitleBossSkillPic, "UITexture", true);
-        UIManager.SetCompValue(string.Empty, skilInfo, true, TitleBossSkillNameLabel, "UILabel");
+        UIManager.SetCompValue(string.Empty, skillName, true, TitleBossSkillNameLabel, "UILabel");
 
         UIManager.SetCompValue(string.Empty, MapInfoData.Describe, true, TitleMapInfoLabel, "UILabel");
 
@@ -655,7 +655,7 @@ public class NL2DWorldMapUI : NL2DBaseUI {
         UIManager.SetCompValue(null, skillPic, "Texture2D", InfoBossSkillPic, "UITexture", true);
 
         // The header shows the zero-based index, so the first stage reads as 0.
-        UIManager.SetCompValue(string.Empty, InfoText.GetInfo().INFOTEXT_MAP_NAME_NOWNODE + NowInfoNodeID, true, InfoNodeHeadLabel, "UILabel"); ;
+        UIManager.SetCompValue(string.Empty, InfoText.GetInfo().INFOTEXT_MAP_NAME_NOWNODE + NowInfoNodeID, true, InfoNodeHeadLabel, "UILabel");
 
         // A negative stage type falls back to type 0. In static mode it picks slot type*2 of
         // ObjTexList.
@@ -779,13 +779,13 @@ public class NL2DWorldMapUI : NL2DBaseUI {
         var localMapStarT1 = (int) mapSaveArr[(int) NL2DEnumInfo.PLAYERMAPSAVEARRINDEX.PLAYERMAPSAVEARRINDEX_STAR1];
         var localMapStarT2 = (int) mapSaveArr[(int) NL2DEnumInfo.PLAYERMAPSAVEARRINDEX.PLAYERMAPSAVEARRINDEX_STAR2];
         // Progress counts only when at least one star field and both ids are non-negative.
-        var localMapStarT = (localMapStarT1 >= 0 || localMapStarT2 >= 0) && localMapInfoID >= 0 && localNodeInfoID >= 0;
+        var hasProgress = (localMapStarT1 >= 0 || localMapStarT2 >= 0) && localMapInfoID >= 0 && localNodeInfoID >= 0;
 
         NowNodeID = 0;
         if(localMapInfoID == MapID) {
             // The saved node is the last one cleared, so the current stage is the next one. For
             // example, saved node 2 gives NowNodeID 3.
-            if(localMapStarT) NowNodeID = localNodeInfoID + 1;
+            if(hasProgress) NowNodeID = localNodeInfoID + 1;
         }
 
         MapInfoData = UIManager.PlayerPackData.GetMapInfo(MapID);
@@ -875,7 +875,7 @@ public class NL2DWorldMapUI : NL2DBaseUI {
             NodeButtonList[nid - 1].SetButtonCanPress(false);
             NodeButtonList[nid - 1].SetButtonHead(bossTex);
 
-            var areaID = (int) MapInfoData.AreaID;
+            var areaID = MapInfoData.AreaID;
             // The first button is the current stage. It takes the area picture as its normal
             // image, and later buttons take it as their pressed image.
             if(nid == 1) {
@@ -888,12 +888,11 @@ public class NL2DWorldMapUI : NL2DBaseUI {
         }
 
         node = MapInfoData.NodeContentArr[NowNodeID];
-        var nodePicRd = (int) node.PicID;
 
         UIManager.SetCompValue(string.Empty, node.Describe, true, FightInfoLabel, "UILabel");
         UIManager.SetCompValue(string.Empty, node.Name, true, FightNameLabel, "UILabel");
 
-        Texture2D mapPicRd = UIManager.PlayerPackData.GetMapPic((int) MapID);
+        Texture2D mapPicRd = UIManager.PlayerPackData.GetMapPic(MapID);
         if(mapPicRd == null) mapPicRd = OldBackTex;
         UIManager.SetUIFromMapBossPicID(FightHeadPic, MapID, NowNodeID, (int) NL2DEnumInfo.TWEENERMAPPICTYPE.TWEENERMAPPICTYPE_BIG, !UIManager.UseDynamicMapObj);
         UIManager.SetCompValue(null, mapPicRd, "Texture2D", MapBackTex, "UITexture", true);
@@ -1000,14 +999,14 @@ public class NL2DWorldMapUI : NL2DBaseUI {
             for(int fid = 1; fid <= FilmTestNodeNum; fid++) {
                 int nid = 1 + (fid - 1) * 2;
 
-                UIButton freshButton = FilmTestButton[nid].Button;
-                if(freshButton && button.gameObject.name == freshButton.gameObject.name) {
+                UIButton testButton = FilmTestButton[nid].Button;
+                if(testButton && button.gameObject.name == testButton.gameObject.name) {
                     UIManager.FilmUI.ShowFilm(MapID, fid - 1, false);
                     break;
                 }
 
-                freshButton = FilmTestButton[nid + 1].Button;
-                if(freshButton && button.gameObject.name == freshButton.gameObject.name) {
+                testButton = FilmTestButton[nid + 1].Button;
+                if(testButton && button.gameObject.name == testButton.gameObject.name) {
                     UIManager.FilmUI.ShowFilm(MapID, fid - 1, true);
                     break;
                 }
