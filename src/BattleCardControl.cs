@@ -133,10 +133,10 @@ public  class BattleCardControl : UnityEngine.MonoBehaviour
 			return;
 		}
 		UnityEngine.GameObject goldObjectTemp = UnityEngine.GameObject.Find ( "Gold" ) ;
-		if ( goldObjectTemp != (UnityEngine.GameObject)null ) 
+		if ( goldObjectTemp != null ) 
 		{
 			UnityEngine.GameObject goldObject;
-			goldObject = (UnityEngine.GameObject)UnityEngine.Object.Instantiate((UnityEngine.Object)goldObjectTemp);
+			goldObject = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(goldObjectTemp);
 			goldObject.name = "gold coin";
 			goldObject.transform.parent = this.Battle.BattleRootObj.transform;
 			goldObject.transform.localPosition = this.transform.localPosition;
@@ -144,8 +144,8 @@ public  class BattleCardControl : UnityEngine.MonoBehaviour
 			tempPosition.z = (goldObject.transform.localPosition.z + 5);
 			goldObject.transform.localPosition = tempPosition;
 			BattleGold goldEffect;
-			goldEffect = (BattleGold)goldObject.GetComponent<BattleGold>();
-			if ( goldEffect != (BattleGold)null ) 
+			goldEffect = goldObject.GetComponent<BattleGold>();
+			if ( goldEffect != null ) 
 			{
 				// The coin's value runs as a coroutine on this card, so it stops if this card is
 				// destroyed first.
@@ -164,7 +164,7 @@ public  class BattleCardControl : UnityEngine.MonoBehaviour
 		{
 			// With more than one arranged action, each call takes half of the base attack away
 			// from both the card and its side's total. A single action removes all of it at once.
-			if ( this.CardArrange != (UnityScript.Lang.Array)null && this.CardArrange.length > 1 ) 
+			if ( this.CardArrange != null && this.CardArrange.length > 1 ) 
 			{
 				this.NowPowerAttack -= (this.PowerAttack / 2);
 				// Positions below 7 count toward the first side's totals and the rest toward the
@@ -237,7 +237,7 @@ public  class BattleCardControl : UnityEngine.MonoBehaviour
 		{
 			yield break;
 		}
-		yield return (UnityEngine.WaitForSeconds)new UnityEngine.WaitForSeconds(delayTime);
+		yield return new UnityEngine.WaitForSeconds(delayTime);
 		// The card may have been destroyed during the wait, so this checks that it still exists
 		// before touching its controls.
 		if ( this && this.gameObject ) 
@@ -264,7 +264,7 @@ public  class BattleCardControl : UnityEngine.MonoBehaviour
 		{
 			yield break;
 		}
-		yield return (UnityEngine.WaitForSeconds)new UnityEngine.WaitForSeconds(delayTime);
+		yield return new UnityEngine.WaitForSeconds(delayTime);
 		if ( this && this.gameObject ) 
 		{
 			int nowSP = this.SpControl.SetHP (setNum);
@@ -305,16 +305,16 @@ public  class BattleCardControl : UnityEngine.MonoBehaviour
 		this.PowerAttack = 0;
 		this.PowerDefense = 0;
 		// When powerInfo is missing or too short, attack and defence stay at 0.
-		if ( powerInfo != (UnityScript.Lang.Array)null && powerInfo.length >= 2 ) 
+		if ( powerInfo != null && powerInfo.length >= 2 ) 
 		{
 			this.PowerAttack = ( (System.Int32)Boo.Lang.Runtime.RuntimeServices.Coerce( powerInfo[ 0 ], typeof(System.Int32)) ) ;
 			this.NowPowerAttack = ( (System.Int32)Boo.Lang.Runtime.RuntimeServices.Coerce( powerInfo[ 0 ], typeof(System.Int32)) ) ;
 			this.PowerDefense = ( (System.Int32)Boo.Lang.Runtime.RuntimeServices.Coerce( powerInfo[ 1 ], typeof(System.Int32)) ) ;
 			this.NowPowerDefense = ( (System.Int32)Boo.Lang.Runtime.RuntimeServices.Coerce( powerInfo[ 1 ], typeof(System.Int32)) ) ;
 		}
-		CardManager cardManager = (CardManager)UnityEngine.GameObject.Find ( Battle.GameCardManagerObjectName ).GetComponent ( (System.Type)typeof(CardManager) ) ;
+		CardManager cardManager = (CardManager)UnityEngine.GameObject.Find ( Battle.GameCardManagerObjectName ).GetComponent ( typeof(CardManager) ) ;
 		UnityEngine.GameObject cardObject = cardManager.GetCardObject ( CardID ) ;
-		CardData cardData = (CardData)cardObject.GetComponent ( (System.Type)typeof(CardData) ) ;
+		CardData cardData = (CardData)cardObject.GetComponent ( typeof(CardData) ) ;
 		// Pictures are picked by index: index 1 is the small board image and index 0 is the full
 		// image. Each size or offset is copied only when its array is long enough, otherwise the
 		// earlier value stays.
@@ -385,8 +385,8 @@ public  class BattleCardControl : UnityEngine.MonoBehaviour
 		}
 		else
 		{
-			this.CardEffectTexture = (UnityEngine.Texture2D)null;
-			this.CardFullEffectTexture = (UnityEngine.Texture2D)null;
+			this.CardEffectTexture = null;
+			this.CardFullEffectTexture = null;
 		}
 		if ( cardData.CardFrontPicNameArr.Length >= 2 ) 
 		{
@@ -419,10 +419,10 @@ public  class BattleCardControl : UnityEngine.MonoBehaviour
 		}
 		else
 		{
-			this.CardFrontTexture = (UnityEngine.Texture2D)null;
-			this.CardFullFrontTexture = (UnityEngine.Texture2D)null;
+			this.CardFrontTexture = null;
+			this.CardFullFrontTexture = null;
 		}
-		if ( cardInfo != (UnityScript.Lang.Array)null && cardInfo.length >= 3 ) 
+		if ( cardInfo != null && cardInfo.length >= 3 ) 
 		{
 			this.CardArea = ( (System.Int32)Boo.Lang.Runtime.RuntimeServices.Coerce( cardInfo[ 0 ], typeof(System.Int32)) ) ;
 			this.CardClass = ( (System.Int32)Boo.Lang.Runtime.RuntimeServices.Coerce( cardInfo[ 1 ], typeof(System.Int32)) ) ;
@@ -432,31 +432,31 @@ public  class BattleCardControl : UnityEngine.MonoBehaviour
 				this.CardArrange = (UnityScript.Lang.Array)Boo.Lang.Runtime.RuntimeServices.Coerce( cardInfo[ 3 ], typeof(UnityScript.Lang.Array));
 			}
 		}
-		this.CardBackTexture = (UnityEngine.Texture2D)null;
-		this.CardFrameTexture = (UnityEngine.Texture2D)null;
-		this.CardClassTexture = (UnityEngine.Texture2D)null;
-		if ( infoMgr != (CardDataInfo)null ) 
+		this.CardBackTexture = null;
+		this.CardFrameTexture = null;
+		this.CardClassTexture = null;
+		if ( infoMgr != null ) 
 		{
 			this.CardBackTexture = infoMgr.GetAreaPic (CardArea, 1) ;
 			this.CardClassTexture = infoMgr.GetClassPic (CardClass) ;
 			this.CardFrameTexture = infoMgr.GetFramePic (CardStar, 1, false) ;
 		}
 		this.ModelObject = cardData.ModelObject;
-		this.BattleModel = (UnityEngine.GameObject)null;
-		if ( ! (bool)this.CardAnimationObject ) 
+		this.BattleModel = null;
+		if ( ! this.CardAnimationObject ) 
 		{
 			// A preset animation object is kept. Otherwise the object is looked up by a name built
 			// from the position and the stat. HP and SP bars follow the same naming, so these
 			// scene objects must exist for every position and stat pair.
 			this.CardAnimationObject = UnityEngine.GameObject.Find ( this.Battle.AnimDefaultObjectName + this.CardPos + "_" + this.CardStat ) ;
 		}
-		this.CardAnimationControl = (BattleCardAnimationControl)CardAnimationObject.GetComponent ( (System.Type)typeof(BattleCardAnimationControl) ) ;
+		this.CardAnimationControl = (BattleCardAnimationControl)CardAnimationObject.GetComponent ( typeof(BattleCardAnimationControl) ) ;
 		this.HpObject = UnityEngine.GameObject.Find ( this.Battle.HPDefaultObjectName + this.CardPos + "_" + this.CardStat ) ;
-		this.HpControl = (BattleHpControl)this.HpObject.GetComponent ( (System.Type)typeof(BattleHpControl) ) ;
+		this.HpControl = (BattleHpControl)this.HpObject.GetComponent ( typeof(BattleHpControl) ) ;
 		this.SpObject = UnityEngine.GameObject.Find ( this.Battle.SPDefaultObjectName + this.CardPos + "_" + this.CardStat ) ;
-		this.SpControl = (BattleHpControl)this.SpObject.GetComponent ( (System.Type)typeof(BattleHpControl) ) ;
+		this.SpControl = (BattleHpControl)this.SpObject.GetComponent ( typeof(BattleHpControl) ) ;
 		this.CardAnimationControl.Battle = this.Battle;
-		if ( (UnityEngine.Object)this.Battle.BattleCamera != (UnityEngine.Object)null ) 
+		if ( this.Battle.BattleCamera != null ) 
 		{
 			UnityEngine.Transform hpTransformForCamera = UnityEngine.GameObject.Find ( this.Battle.HPRootDefaultObjectName + this.CardPos + "_" + this.CardStat ).transform;
 			// The HP bar root turns to match the camera so the bar faces the viewer.
@@ -487,9 +487,9 @@ public  class BattleCardControl : UnityEngine.MonoBehaviour
 		{
 			this.gameObject.transform.position = this.OrigPosition;
 			this.CardInvoked = true;
-			if ( this.ModelObject != (UnityEngine.GameObject)null ) 
+			if ( this.ModelObject != null ) 
 			{
-				this.BattleModel = (UnityEngine.GameObject)UnityEngine.Object.Instantiate((UnityEngine.Object)this.ModelObject);
+				this.BattleModel = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(this.ModelObject);
 				this.BattleModel.tag = this.Battle.DefaultBattleObjTagName;
 				this.BattleModel.transform.parent = this.CardAnimationControl.gameObject.transform;
 				this.BattleModel.transform.localPosition = new  UnityEngine.Vector3(0,0,0);
@@ -497,7 +497,7 @@ public  class BattleCardControl : UnityEngine.MonoBehaviour
 				this.BattleModel.transform.localRotation = this.gameObject.transform.localRotation;
 				// The prefab reference is cleared after it is spawned, so a second spawn cannot
 				// happen even if CardInvoked is reset.
-				this.ModelObject = (UnityEngine.GameObject)null;
+				this.ModelObject = null;
 			}
 			UnityEngine.Vector3 renderScale = new  UnityEngine.Vector3(1,1,1);
 			// Boss index 0 means a normal card. A boss is scaled on each axis only when the table
@@ -518,14 +518,14 @@ public  class BattleCardControl : UnityEngine.MonoBehaviour
 				tempScale.z = scaleTemp;
 				this.gameObject.transform.localScale = tempScale;
 			}
-			UnityEngine.Texture2D bossFrontShow = (UnityEngine.Texture2D)null;
+			UnityEngine.Texture2D bossFrontShow = null;
 			if ( Boss > 0 && Battle.BossFrontShow.Length > Boss ) 
 			{
 				bossFrontShow = Battle.BossFrontShow [ Boss ];
 			}
-			if ( (bool)CardAnimationControl.BossFrontShowObject ) 
+			if ( CardAnimationControl.BossFrontShowObject ) 
 			{
-				if ( bossFrontShow == (UnityEngine.Texture2D)null ) 
+				if ( bossFrontShow == null ) 
 				{
 					CardAnimationControl.BossFrontShowObject.SetActive ( false ) ;
 				}
@@ -535,14 +535,14 @@ public  class BattleCardControl : UnityEngine.MonoBehaviour
 					CardAnimationControl.BossFrontShowObject.SetActive ( true ) ;
 				}
 			}
-			UnityEngine.Texture2D bossBackShow = (UnityEngine.Texture2D)null;
+			UnityEngine.Texture2D bossBackShow = null;
 			if ( Boss > 0 && Battle.BossBackShow.Length > Boss ) 
 			{
 				bossBackShow = Battle.BossBackShow [ Boss ];
 			}
-			if ( (bool)CardAnimationControl.BossBackShowObject ) 
+			if ( CardAnimationControl.BossBackShowObject ) 
 			{
-				if ( bossBackShow == (UnityEngine.Texture2D)null ) 
+				if ( bossBackShow == null ) 
 				{
 					CardAnimationControl.BossBackShowObject.SetActive ( false ) ;
 				}
@@ -552,50 +552,50 @@ public  class BattleCardControl : UnityEngine.MonoBehaviour
 					CardAnimationControl.BossBackShowObject.SetActive ( true ) ;
 				}
 			}
-			UnityEngine.Vector2 cardScaleSizeTemp = new  UnityEngine.Vector2(1,1);
-			UnityEngine.Vector3 zeroPosSet = new  UnityEngine.Vector3(0,0,1);
-			UnityEngine.Vector2 cardZeroPosSet = new  UnityEngine.Vector2(0,0);
+			UnityEngine.Vector2 textureScale = new  UnityEngine.Vector2(1,1);
+			UnityEngine.Vector3 defaultSize = new  UnityEngine.Vector3(0,0,1);
+			UnityEngine.Vector2 textureOffset = new  UnityEngine.Vector2(0,0);
 			// The texture scale is default size over art size. With a default of 256 and art of
 			// 512, the scale is 0.5, so half the texture fills the quad. A size of zero leaves the
 			// scale at 1 and avoids dividing by zero.
-			zeroPosSet = (UnityEngine.Vector3)this.CardDefaultSize;
-			cardScaleSizeTemp = new  UnityEngine.Vector2(1,1);
-			if ( ( this.CardSize.x > 0 && zeroPosSet.x > 0 ) ) 
+			defaultSize = this.CardDefaultSize;
+			textureScale = new  UnityEngine.Vector2(1,1);
+			if ( ( this.CardSize.x > 0 && defaultSize.x > 0 ) ) 
 			{
-				cardScaleSizeTemp.x = zeroPosSet.x / this.CardSize.x;
+				textureScale.x = defaultSize.x / this.CardSize.x;
 			}
-			if ( ( this.CardSize.y > 0 && zeroPosSet.y > 0 ) ) 
+			if ( ( this.CardSize.y > 0 && defaultSize.y > 0 ) ) 
 			{
-				cardScaleSizeTemp.y = zeroPosSet.y / this.CardSize.y;
+				textureScale.y = defaultSize.y / this.CardSize.y;
 			}
-			if ( this.CardZeroPos.x != 0 && zeroPosSet.x > 0 ) 
+			if ( this.CardZeroPos.x != 0 && defaultSize.x > 0 ) 
 			{
 				// The offset is the negated zero position over the default size. A zero position
 				// of 64 with a default of 256 gives an offset of -0.25.
-				cardZeroPosSet.x = -this.CardZeroPos.x / zeroPosSet.x;
+				textureOffset.x = -this.CardZeroPos.x / defaultSize.x;
 			}
-			if ( this.CardZeroPos.y != 0 && zeroPosSet.y > 0 ) 
+			if ( this.CardZeroPos.y != 0 && defaultSize.y > 0 ) 
 			{
-				cardZeroPosSet.y = -this.CardZeroPos.y / zeroPosSet.y;
+				textureOffset.y = -this.CardZeroPos.y / defaultSize.y;
 			}
 			if ( this.CardAnimationControl.ShowObject ) 
 			{
 				this.CardAnimationControl.ShowObject.renderer.material.mainTexture = this.CardTexture;
-				this.CardAnimationControl.ShowObject.renderer.material.SetTextureScale ( "_MainTex", cardScaleSizeTemp ) ;
-				this.CardAnimationControl.ShowObject.renderer.material.SetTextureOffset ( "_MainTex", cardZeroPosSet ) ;
+				this.CardAnimationControl.ShowObject.renderer.material.SetTextureScale ( "_MainTex", textureScale ) ;
+				this.CardAnimationControl.ShowObject.renderer.material.SetTextureOffset ( "_MainTex", textureOffset ) ;
 			}
 			else
 			{
 				this.CardAnimationObject.renderer.material.mainTexture = this.CardTexture;
-				this.CardAnimationControl.gameObject.renderer.material.SetTextureScale ( "_MainTex", cardScaleSizeTemp ) ;
-				this.CardAnimationControl.gameObject.renderer.material.SetTextureOffset ( "_MainTex", cardZeroPosSet ) ;
+				this.CardAnimationControl.gameObject.renderer.material.SetTextureScale ( "_MainTex", textureScale ) ;
+				this.CardAnimationControl.gameObject.renderer.material.SetTextureOffset ( "_MainTex", textureOffset ) ;
 			}
 			// Texture fields are cleared once they are handed to a material, so this object keeps
 			// no reference to them afterwards.
-			this.CardTexture = (UnityEngine.Texture2D)null;
-			if ( (bool)CardAnimationControl.EffectShowObject ) 
+			this.CardTexture = null;
+			if ( CardAnimationControl.EffectShowObject ) 
 			{
-				if ( this.CardEffectTexture == (UnityEngine.Texture2D)null ) 
+				if ( this.CardEffectTexture == null ) 
 				{
 					CardAnimationControl.EffectShowObject.SetActive ( false ) ;
 				}
@@ -603,34 +603,34 @@ public  class BattleCardControl : UnityEngine.MonoBehaviour
 				{
 					CardAnimationControl.EffectShowObject.SetActive ( true ) ;
 					CardAnimationControl.EffectShowObject.renderer.material.mainTexture = this.CardEffectTexture;
-					this.CardEffectTexture = (UnityEngine.Texture2D)null;
-					zeroPosSet = (UnityEngine.Vector3)this.CardEffectDefaultSize;
-					cardScaleSizeTemp = new  UnityEngine.Vector2(1,1);
-					if ( ( this.CardEffectSize.x > 0 && zeroPosSet.x > 0 ) ) 
+					this.CardEffectTexture = null;
+					defaultSize = this.CardEffectDefaultSize;
+					textureScale = new  UnityEngine.Vector2(1,1);
+					if ( ( this.CardEffectSize.x > 0 && defaultSize.x > 0 ) ) 
 					{
-						cardScaleSizeTemp.x = zeroPosSet.x / this.CardEffectSize.x;
+						textureScale.x = defaultSize.x / this.CardEffectSize.x;
 					}
-					if ( ( this.CardEffectSize.y > 0 && zeroPosSet.y > 0 ) ) 
+					if ( ( this.CardEffectSize.y > 0 && defaultSize.y > 0 ) ) 
 					{
-						cardScaleSizeTemp.y = zeroPosSet.y / this.CardEffectSize.y;
+						textureScale.y = defaultSize.y / this.CardEffectSize.y;
 					}
-					CardAnimationControl.EffectShowObject.renderer.material.SetTextureScale ( "_MainTex", cardScaleSizeTemp ) ;
-					// cardZeroPosSet is carried over from the previous layer. An axis whose zero
+					CardAnimationControl.EffectShowObject.renderer.material.SetTextureScale ( "_MainTex", textureScale ) ;
+					// textureOffset is carried over from the previous layer. An axis whose zero
 					// position is 0 keeps that earlier offset instead of resetting to 0.
-					if ( this.CardEffectZeroPos.x != 0 && zeroPosSet.x > 0 ) 
+					if ( this.CardEffectZeroPos.x != 0 && defaultSize.x > 0 ) 
 					{
-						cardZeroPosSet.x = -this.CardEffectZeroPos.x / zeroPosSet.x;
+						textureOffset.x = -this.CardEffectZeroPos.x / defaultSize.x;
 					}
-					if ( this.CardEffectZeroPos.y != 0 && zeroPosSet.y > 0 ) 
+					if ( this.CardEffectZeroPos.y != 0 && defaultSize.y > 0 ) 
 					{
-						cardZeroPosSet.y = -this.CardEffectZeroPos.y / zeroPosSet.y;
+						textureOffset.y = -this.CardEffectZeroPos.y / defaultSize.y;
 					}
-					CardAnimationControl.EffectShowObject.renderer.material.SetTextureOffset ( "_MainTex", cardZeroPosSet ) ;
+					CardAnimationControl.EffectShowObject.renderer.material.SetTextureOffset ( "_MainTex", textureOffset ) ;
 				}
 			}
-			if ( (bool)CardAnimationControl.FrontShowObject ) 
+			if ( CardAnimationControl.FrontShowObject ) 
 			{
-				if ( this.CardFrontTexture == (UnityEngine.Texture2D)null ) 
+				if ( this.CardFrontTexture == null ) 
 				{
 					CardAnimationControl.FrontShowObject.SetActive ( false ) ;
 				}
@@ -638,57 +638,57 @@ public  class BattleCardControl : UnityEngine.MonoBehaviour
 				{
 					CardAnimationControl.FrontShowObject.SetActive ( true ) ;
 					CardAnimationControl.FrontShowObject.renderer.material.mainTexture = this.CardFrontTexture;
-					this.CardFrontTexture = (UnityEngine.Texture2D)null;
-					zeroPosSet = (UnityEngine.Vector3)this.CardFrontDefaultSize;
-					cardScaleSizeTemp = new  UnityEngine.Vector2(1,1);
-					if ( ( this.CardFrontSize.x > 0 && zeroPosSet.x > 0 ) ) 
+					this.CardFrontTexture = null;
+					defaultSize = this.CardFrontDefaultSize;
+					textureScale = new  UnityEngine.Vector2(1,1);
+					if ( ( this.CardFrontSize.x > 0 && defaultSize.x > 0 ) ) 
 					{
-						cardScaleSizeTemp.x = zeroPosSet.x / this.CardFrontSize.x;
+						textureScale.x = defaultSize.x / this.CardFrontSize.x;
 					}
-					if ( ( this.CardFrontSize.y > 0 && zeroPosSet.y > 0 ) ) 
+					if ( ( this.CardFrontSize.y > 0 && defaultSize.y > 0 ) ) 
 					{
-						cardScaleSizeTemp.y = zeroPosSet.y / this.CardFrontSize.y;
+						textureScale.y = defaultSize.y / this.CardFrontSize.y;
 					}
-					CardAnimationControl.FrontShowObject.renderer.material.SetTextureScale ( "_MainTex", cardScaleSizeTemp ) ;
-					if ( this.CardFrontZeroPos.x != 0 && zeroPosSet.x > 0 ) 
+					CardAnimationControl.FrontShowObject.renderer.material.SetTextureScale ( "_MainTex", textureScale ) ;
+					if ( this.CardFrontZeroPos.x != 0 && defaultSize.x > 0 ) 
 					{
-						cardZeroPosSet.x = -this.CardFrontZeroPos.x / zeroPosSet.x;
+						textureOffset.x = -this.CardFrontZeroPos.x / defaultSize.x;
 					}
-					if ( this.CardFrontZeroPos.y != 0 && zeroPosSet.y > 0 ) 
+					if ( this.CardFrontZeroPos.y != 0 && defaultSize.y > 0 ) 
 					{
-						cardZeroPosSet.y = -this.CardFrontZeroPos.y / zeroPosSet.y;
+						textureOffset.y = -this.CardFrontZeroPos.y / defaultSize.y;
 					}
-					CardAnimationControl.FrontShowObject.renderer.material.SetTextureOffset ( "_MainTex", cardZeroPosSet ) ;
+					CardAnimationControl.FrontShowObject.renderer.material.SetTextureOffset ( "_MainTex", textureOffset ) ;
 				}
 			}
-			if ( (bool)CardAnimationControl.FullShowObject ) 
+			if ( CardAnimationControl.FullShowObject ) 
 			{
 				CardAnimationControl.FullShowObject.renderer.material.mainTexture = this.CardFullTexture;
-				this.CardFullTexture = (UnityEngine.Texture2D)null;
-				zeroPosSet = (UnityEngine.Vector3)this.CardFullDefaultSize;
-				cardScaleSizeTemp = new  UnityEngine.Vector2(1,1);
-				if ( ( this.CardFullSize.x > 0 && zeroPosSet.x > 0 ) ) 
+				this.CardFullTexture = null;
+				defaultSize = this.CardFullDefaultSize;
+				textureScale = new  UnityEngine.Vector2(1,1);
+				if ( ( this.CardFullSize.x > 0 && defaultSize.x > 0 ) ) 
 				{
-					cardScaleSizeTemp.x = zeroPosSet.x / this.CardFullSize.x;
+					textureScale.x = defaultSize.x / this.CardFullSize.x;
 				}
-				if ( ( this.CardFullSize.y > 0 && zeroPosSet.y > 0 ) ) 
+				if ( ( this.CardFullSize.y > 0 && defaultSize.y > 0 ) ) 
 				{
-					cardScaleSizeTemp.y = zeroPosSet.y / this.CardFullSize.y;
+					textureScale.y = defaultSize.y / this.CardFullSize.y;
 				}
-				CardAnimationControl.FullShowObject.renderer.material.SetTextureScale ( "_MainTex", cardScaleSizeTemp ) ;
-				if ( this.CardFullZeroPos.x != 0 && zeroPosSet.x > 0 ) 
+				CardAnimationControl.FullShowObject.renderer.material.SetTextureScale ( "_MainTex", textureScale ) ;
+				if ( this.CardFullZeroPos.x != 0 && defaultSize.x > 0 ) 
 				{
-					cardZeroPosSet.x = -this.CardFullZeroPos.x / zeroPosSet.x;
+					textureOffset.x = -this.CardFullZeroPos.x / defaultSize.x;
 				}
-				if ( this.CardFullZeroPos.y != 0 && zeroPosSet.y > 0 ) 
+				if ( this.CardFullZeroPos.y != 0 && defaultSize.y > 0 ) 
 				{
-					cardZeroPosSet.y = -this.CardFullZeroPos.y / zeroPosSet.y;
+					textureOffset.y = -this.CardFullZeroPos.y / defaultSize.y;
 				}
-				CardAnimationControl.FullShowObject.renderer.material.SetTextureOffset ( "_MainTex", cardZeroPosSet ) ;
+				CardAnimationControl.FullShowObject.renderer.material.SetTextureOffset ( "_MainTex", textureOffset ) ;
 			}
-			if ( (bool)CardAnimationControl.FullEffectShowObject ) 
+			if ( CardAnimationControl.FullEffectShowObject ) 
 			{
-				if ( this.CardFullEffectTexture == (UnityEngine.Texture2D)null ) 
+				if ( this.CardFullEffectTexture == null ) 
 				{
 					CardAnimationControl.FullEffectShowObject.SetActive ( false ) ;
 				}
@@ -696,32 +696,32 @@ public  class BattleCardControl : UnityEngine.MonoBehaviour
 				{
 					CardAnimationControl.FullEffectShowObject.SetActive ( true ) ;
 					CardAnimationControl.FullEffectShowObject.renderer.material.mainTexture = this.CardFullEffectTexture;
-					this.CardFullEffectTexture = (UnityEngine.Texture2D)null;
-					zeroPosSet = (UnityEngine.Vector3)this.CardFullEffectDefaultSize;
-					cardScaleSizeTemp = new  UnityEngine.Vector2(1,1);
-					if ( ( this.CardFullEffectSize.x > 0 && zeroPosSet.x > 0 ) ) 
+					this.CardFullEffectTexture = null;
+					defaultSize = this.CardFullEffectDefaultSize;
+					textureScale = new  UnityEngine.Vector2(1,1);
+					if ( ( this.CardFullEffectSize.x > 0 && defaultSize.x > 0 ) ) 
 					{
-						cardScaleSizeTemp.x = zeroPosSet.x / this.CardFullEffectSize.x;
+						textureScale.x = defaultSize.x / this.CardFullEffectSize.x;
 					}
-					if ( ( this.CardFullEffectSize.y > 0 && zeroPosSet.y > 0 ) ) 
+					if ( ( this.CardFullEffectSize.y > 0 && defaultSize.y > 0 ) ) 
 					{
-						cardScaleSizeTemp.y = zeroPosSet.y / this.CardFullEffectSize.y;
+						textureScale.y = defaultSize.y / this.CardFullEffectSize.y;
 					}
-					CardAnimationControl.FullEffectShowObject.renderer.material.SetTextureScale ( "_MainTex", cardScaleSizeTemp ) ;
-					if ( this.CardFullEffectZeroPos.x != 0 && zeroPosSet.x > 0 ) 
+					CardAnimationControl.FullEffectShowObject.renderer.material.SetTextureScale ( "_MainTex", textureScale ) ;
+					if ( this.CardFullEffectZeroPos.x != 0 && defaultSize.x > 0 ) 
 					{
-						cardZeroPosSet.x = -this.CardFullEffectZeroPos.x / zeroPosSet.x;
+						textureOffset.x = -this.CardFullEffectZeroPos.x / defaultSize.x;
 					}
-					if ( this.CardFullEffectZeroPos.y != 0 && zeroPosSet.y > 0 ) 
+					if ( this.CardFullEffectZeroPos.y != 0 && defaultSize.y > 0 ) 
 					{
-						cardZeroPosSet.y = -this.CardFullEffectZeroPos.y / zeroPosSet.y;
+						textureOffset.y = -this.CardFullEffectZeroPos.y / defaultSize.y;
 					}
-					CardAnimationControl.FullEffectShowObject.renderer.material.SetTextureOffset ( "_MainTex", cardZeroPosSet ) ;
+					CardAnimationControl.FullEffectShowObject.renderer.material.SetTextureOffset ( "_MainTex", textureOffset ) ;
 				}
 			}
-			if ( (bool)CardAnimationControl.FullFrontShowObject ) 
+			if ( CardAnimationControl.FullFrontShowObject ) 
 			{
-				if ( this.CardFullFrontTexture == (UnityEngine.Texture2D)null ) 
+				if ( this.CardFullFrontTexture == null ) 
 				{
 					CardAnimationControl.FullFrontShowObject.SetActive ( false ) ;
 				}
@@ -729,46 +729,46 @@ public  class BattleCardControl : UnityEngine.MonoBehaviour
 				{
 					CardAnimationControl.FullFrontShowObject.SetActive ( true ) ;
 					CardAnimationControl.FullFrontShowObject.renderer.material.mainTexture = this.CardFullFrontTexture;
-					this.CardFullFrontTexture = (UnityEngine.Texture2D)null;
-					zeroPosSet = (UnityEngine.Vector3)this.CardFullFrontDefaultSize;
-					cardScaleSizeTemp = new  UnityEngine.Vector2(1,1);
-					if ( ( this.CardFullFrontSize.x > 0 && zeroPosSet.x > 0 ) ) 
+					this.CardFullFrontTexture = null;
+					defaultSize = this.CardFullFrontDefaultSize;
+					textureScale = new  UnityEngine.Vector2(1,1);
+					if ( ( this.CardFullFrontSize.x > 0 && defaultSize.x > 0 ) ) 
 					{
-						cardScaleSizeTemp.x = zeroPosSet.x / this.CardFullFrontSize.x;
+						textureScale.x = defaultSize.x / this.CardFullFrontSize.x;
 					}
-					if ( ( this.CardFullFrontSize.y > 0 && zeroPosSet.y > 0 ) ) 
+					if ( ( this.CardFullFrontSize.y > 0 && defaultSize.y > 0 ) ) 
 					{
-						cardScaleSizeTemp.y = zeroPosSet.y / this.CardFullFrontSize.y;
+						textureScale.y = defaultSize.y / this.CardFullFrontSize.y;
 					}
-					CardAnimationControl.FullFrontShowObject.renderer.material.SetTextureScale ( "_MainTex", cardScaleSizeTemp ) ;
-					if ( this.CardFullFrontZeroPos.x != 0 && zeroPosSet.x > 0 ) 
+					CardAnimationControl.FullFrontShowObject.renderer.material.SetTextureScale ( "_MainTex", textureScale ) ;
+					if ( this.CardFullFrontZeroPos.x != 0 && defaultSize.x > 0 ) 
 					{
-						cardZeroPosSet.x = -this.CardFullFrontZeroPos.x / zeroPosSet.x;
+						textureOffset.x = -this.CardFullFrontZeroPos.x / defaultSize.x;
 					}
-					if ( this.CardFullFrontZeroPos.y != 0 && zeroPosSet.y > 0 ) 
+					if ( this.CardFullFrontZeroPos.y != 0 && defaultSize.y > 0 ) 
 					{
-						cardZeroPosSet.y = -this.CardFullFrontZeroPos.y / zeroPosSet.y;
+						textureOffset.y = -this.CardFullFrontZeroPos.y / defaultSize.y;
 					}
-					CardAnimationControl.FullFrontShowObject.renderer.material.SetTextureOffset ( "_MainTex", cardZeroPosSet ) ;
+					CardAnimationControl.FullFrontShowObject.renderer.material.SetTextureOffset ( "_MainTex", textureOffset ) ;
 				}
 			}
-			if ( (bool)CardAnimationControl.BackObject ) 
+			if ( CardAnimationControl.BackObject ) 
 			{
 				CardAnimationControl.BackObject.renderer.material.mainTexture = this.CardBackTexture;
-				this.CardBackTexture = (UnityEngine.Texture2D)null;
+				this.CardBackTexture = null;
 			}
-			if ( (bool)CardAnimationControl.ClassObject ) 
+			if ( CardAnimationControl.ClassObject ) 
 			{
 				CardAnimationControl.ClassObject.renderer.material.mainTexture = this.CardClassTexture;
-				this.CardClassTexture = (UnityEngine.Texture2D)null;
+				this.CardClassTexture = null;
 			}
-			if ( (bool)CardAnimationControl.FrameObject ) 
+			if ( CardAnimationControl.FrameObject ) 
 			{
 				CardAnimationControl.FrameObject.renderer.material.mainTexture = this.CardFrameTexture;
-				this.CardFrameTexture = (UnityEngine.Texture2D)null;
+				this.CardFrameTexture = null;
 			}
 			int arrangeLen = 0;
-			if ( CardArrange != (UnityScript.Lang.Array)null ) 
+			if ( CardArrange != null ) 
 			{
 				arrangeLen = CardArrange.length;
 			}
@@ -784,7 +784,7 @@ public  class BattleCardControl : UnityEngine.MonoBehaviour
 			int firstAct = -1;
 			for (i = 0; i < n; i++)
 			{
-				if ( CardAnimationControl.ActObject[ i ] == (UnityEngine.GameObject)null ) 
+				if ( CardAnimationControl.ActObject[ i ] == null ) 
 				{
 					continue;
 				}
@@ -811,12 +811,12 @@ public  class BattleCardControl : UnityEngine.MonoBehaviour
 					CardAnimationControl.ActObject[ i ].SetActive ( false ) ;
 				}
 			}
-			if ( ( firstAct >= 0 && firstAct < CardAnimationControl.ShowActNumberTex.Length ) && CardAnimationControl.ActionNextObject != (UnityEngine.GameObject)null ) 
+			if ( ( firstAct >= 0 && firstAct < CardAnimationControl.ShowActNumberTex.Length ) && CardAnimationControl.ActionNextObject != null ) 
 			{
 				CardAnimationControl.ActionNextObject.SetActive ( true ) ;
 				CardAnimationControl.ActionNextObject.renderer.material.mainTexture = CardAnimationControl.ShowActNumberTex[ firstAct ];
 			}
-			else if ( CardAnimationControl.ActionNextObject != (UnityEngine.GameObject)null ) 
+			else if ( CardAnimationControl.ActionNextObject != null ) 
 			{
 				CardAnimationControl.ActionNextObject.SetActive ( false ) ;
 			}

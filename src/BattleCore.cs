@@ -466,10 +466,10 @@ public class BattleCore : MonoBehaviour {
         foreach(GameObject card in CardPosDict.Values)
             GameObject.Destroy(card);
         GameObject[] objArr = GameObject.FindGameObjectsWithTag(DefaultBattleObjTagName);       
-        foreach(GameObject groupID in objArr) 
+        foreach(GameObject obj in objArr) 
         {             
-            if(groupID.name == MapDefaultObjectName || groupID.name == HPDefaultObjectName || groupID.name == AnimDefaultObjectName || groupID.name == SPDefaultObjectName) continue;        
-            GameObject.Destroy(groupID);
+            if(obj.name == MapDefaultObjectName || obj.name == HPDefaultObjectName || obj.name == AnimDefaultObjectName || obj.name == SPDefaultObjectName) continue;        
+            GameObject.Destroy(obj);
         }
     }
 
@@ -567,7 +567,7 @@ public class BattleCore : MonoBehaviour {
         if((FrontShowObject==null)&&(FrontShowAnim==null)) {
 	        FrontShowObject = GameObject.Find(FrontShowObjectName);
 	        if(FrontShowObject != null)
-		        FrontShowAnim = FrontShowObject.GetComponent <Animator>() as Animator;
+		        FrontShowAnim = FrontShowObject.GetComponent <Animator>();
         }
         BattleDataInited = true;
     }
@@ -643,21 +643,21 @@ public class BattleCore : MonoBehaviour {
 		// present.
 		if(fullData.length > 2)
 		{
-			Array MSetData = fullData[2] as Array;
-			if(MSetData != null && MSetData.length >= 6)
+			Array summaryData = fullData[2] as Array;
+			if(summaryData != null && summaryData.length >= 6)
 			{
-				ResultWin = (bool)(MSetData[0]);
-				_TurnNum = (int)(MSetData[1]);
+				ResultWin = (bool)(summaryData[0]);
+				_TurnNum = (int)(summaryData[1]);
                 // Each turn taken from the queue adds one to _TurnNum, so the stored count is
                 // reduced by one here.
                 _TurnNum--;
-				MaxTurnNumShow = (int)(MSetData[2]);
-				FirstBattleNumMaxShow = (int)(MSetData[3]);
-				SecondBattleNumMaxShow = (int)(MSetData[4]);
-				ResultScore = (int)(MSetData[5]);
+				MaxTurnNumShow = (int)(summaryData[2]);
+				FirstBattleNumMaxShow = (int)(summaryData[3]);
+				SecondBattleNumMaxShow = (int)(summaryData[4]);
+				ResultScore = (int)(summaryData[5]);
 
-				if(MSetData.length >= 7) 
-					_MapPicID = (int)(MSetData[6]);
+				if(summaryData.length >= 7) 
+					_MapPicID = (int)(summaryData[6]);
 			}
 		}
 
@@ -750,7 +750,7 @@ public class BattleCore : MonoBehaviour {
 			_ActionDataQueue = _TurnDataQueue.shift() as Array;
 			_OnAction = true;
 			
-			float stayEndTime = this.ActionStayTime*1;
+			float stayEndTime = this.ActionStayTime;
 			if(stayEndTime<0.1f) stayEndTime = 0.1f;
             yield return new WaitForSeconds(stayEndTime*DelayFactor);//stay for seconds;
 
@@ -837,7 +837,7 @@ public class BattleCore : MonoBehaviour {
     /// </summary>
     public virtual int ShowObjectAction(GameObject srcObj,string actionName,float delayTime,float lastTime,bool srcAction,float ft)
     {
-        BattleCardControl control = (BattleCardControl)srcObj.GetComponent(typeof(BattleCardControl)) as BattleCardControl;
+        BattleCardControl control = srcObj.GetComponent(typeof(BattleCardControl)) as BattleCardControl;
         BattleCardAnimationControl anim = control.CardAnimationControl;
         bool fungus = false;
         if(ft > 0 && ft < 0.9f)
@@ -883,8 +883,8 @@ public class BattleCore : MonoBehaviour {
 			
             if(specialArr.length >= 2)//turnbegin
             {
-                int srcType = (int)specialArr[0];
-                int destType = (int)specialArr[1];
+                int side = (int)specialArr[0];
+                int newWave = (int)specialArr[1];
                 int addType = 0;
 				
 				if(specialArr.length >= 3) 
@@ -893,11 +893,11 @@ public class BattleCore : MonoBehaviour {
                 // to find the outgoing cards once the wave counter has moved on.
                 int oNum = -1;
 
-                if(srcType == 0)
+                if(side == 0)
                 {
                 	if(_FirstBattleNum >= 0)
                 		oNum = _FirstBattleNum;
-					if(act) _FirstBattleNum = destType;
+					if(act) _FirstBattleNum = newWave;
 					
                     StartCoroutine(_EffectManager.AddTypeEffect(FirstBattleNumEffectShowName,"MapEffect",_MapObject.transform.position,0,BattleNumEffectLastTime*DelayFactor,1,true,act));
 					
@@ -907,7 +907,7 @@ public class BattleCore : MonoBehaviour {
                     if(BattleNumShowDelayTime > 0)
                         yield return new WaitForSeconds(BattleNumShowDelayTime*DelayFactor);
 					
-					InvokeCard(srcType,oNum,addType);
+					InvokeCard(side,oNum,addType);
 
 					if(BattleNumShowPauseTime > 0)
 						yield return new WaitForSeconds(BattleNumShowPauseTime*DelayFactor);
@@ -918,11 +918,11 @@ public class BattleCore : MonoBehaviour {
                     yield break;
                 }
 
-                if(srcType == 1)
+                if(side == 1)
                 {
 					if(_SecondBattleNum >= 0)
 						oNum = _SecondBattleNum;
-					if(act) _SecondBattleNum = destType;
+					if(act) _SecondBattleNum = newWave;
 					
                     StartCoroutine(_EffectManager.AddTypeEffect(SecondBattleNumEffectShowName,"MapEffect",_MapObject.transform.position,0,BattleNumEffectLastTime*DelayFactor,1,true,act));
 
@@ -930,7 +930,7 @@ public class BattleCore : MonoBehaviour {
                     if(BattleNumShowDelayTime > 0)
                         yield return new WaitForSeconds(BattleNumShowDelayTime*DelayFactor);
 					
-                    InvokeCard(srcType,oNum,addType);
+                    InvokeCard(side,oNum,addType);
 
                     if(BattleNumShowPauseTime > 0)
 						yield return new WaitForSeconds(BattleNumShowPauseTime*DelayFactor);
@@ -1084,7 +1084,7 @@ public class BattleCore : MonoBehaviour {
 		        
             srcCardShowID = ShowObjectAction(srcObj,actName,srcActionDelayTime*DelayFactor,srcActionLastTime*DelayFactor,true,-1);
 	        
-	        BattleCardControl control = (BattleCardControl)srcObj.GetComponent(typeof(BattleCardControl)) as BattleCardControl;
+	        BattleCardControl control = srcObj.GetComponent(typeof(BattleCardControl)) as BattleCardControl;
 	        if(AudioMgr && WaitEffectNum == -1)
 	        	StartFrontShow(control,srcCardShowID);
 
@@ -1233,7 +1233,7 @@ public class BattleCore : MonoBehaviour {
         	{
 		        StartCoroutine(_EffectManager.CreateNumberEffect(destEffectParam1,destEffectParam2,destObj.transform.position,destNumDelayTime*DelayFactor,DestNumEffectLastTime*DelayFactor,infiniteFactor));
 		        
-				BattleCardControl destControl = (BattleCardControl)destObj.GetComponent(typeof(BattleCardControl)) as BattleCardControl;
+				BattleCardControl destControl = destObj.GetComponent(typeof(BattleCardControl)) as BattleCardControl;
 				// destEffectParam1 is the signed HP change, for example -51 for damage and 20 for
 				// healing.
 				StartCoroutine(destControl.AddHP(destEffectParam1,hpDelayTime*DelayFactor));
@@ -1447,59 +1447,59 @@ public class BattleCore : MonoBehaviour {
             Texture2D starTexMain = _CardInfoManager.GetFramePic(control.CardStar,0,false);
             Texture2D starTexFront = _CardInfoManager.GetFramePic(control.CardStar,0,true);
              
-	        Transform fsd = this.FrontShowObject.transform.Find("Sub");
-	        if(fsd != null) {
-	            fsd.gameObject.renderer.material.mainTexture = cardImg;
+	        Transform tranSub = this.FrontShowObject.transform.Find("Sub");
+	        if(tranSub != null) {
+	            tranSub.gameObject.renderer.material.mainTexture = cardImg;
 	            
-		        Transform cef = fsd.Find("Effect");
-		        if(cef != null)
+		        Transform tranSubEffect = tranSub.Find("Effect");
+		        if(tranSubEffect != null)
 			        if(cardTitle) {
-	                    cef.gameObject.SetActive(true);
-			            cef.gameObject.renderer.material.mainTexture = cardTitle;
+	                    tranSubEffect.gameObject.SetActive(true);
+			            tranSubEffect.gameObject.renderer.material.mainTexture = cardTitle;
 			        }
 	                else {
-	                    cef.gameObject.SetActive(false);
-			            cef.gameObject.renderer.material.mainTexture = null;
+	                    tranSubEffect.gameObject.SetActive(false);
+			            tranSubEffect.gameObject.renderer.material.mainTexture = null;
 	                }
 	        }
 	        
-	        Transform fsh = this.FrontShowObject.transform.Find("Head");
-	        if(fsh != null)
-	            fsh.gameObject.renderer.material.mainTexture = cardFrame;
+	        Transform tranHead = this.FrontShowObject.transform.Find("Head");
+	        if(tranHead != null)
+	            tranHead.gameObject.renderer.material.mainTexture = cardFrame;
 	            
-            Transform fsb = this.FrontShowObject.transform.Find("Back");
-            if(fsb != null)
-                fsb.gameObject.renderer.material.mainTexture = areaTex;
+            Transform tranBack = this.FrontShowObject.transform.Find("Back");
+            if(tranBack != null)
+                tranBack.gameObject.renderer.material.mainTexture = areaTex;
 	            
-            Transform fsh2 = this.FrontShowObject.transform.Find("Frame");
-            if(fsh2 != null)
-                fsh2.gameObject.renderer.material.mainTexture = starTexMain;
+            Transform tranFrame = this.FrontShowObject.transform.Find("Frame");
+            if(tranFrame != null)
+                tranFrame.gameObject.renderer.material.mainTexture = starTexMain;
 	            
-            Transform fsh3 = this.FrontShowObject.transform.Find("Front Frame");
-            if(fsh3 != null)
-                fsh3.gameObject.renderer.material.mainTexture = starTexFront;
+            Transform tranFrontFrame = this.FrontShowObject.transform.Find("Front Frame");
+            if(tranFrontFrame != null)
+                tranFrontFrame.gameObject.renderer.material.mainTexture = starTexFront;
 
-            Transform fsh4 = this.FrontShowObject.transform.Find("Class");
-            if(fsh4 != null)
-                fsh4.gameObject.renderer.material.mainTexture = classTex;
+            Transform tranClass = this.FrontShowObject.transform.Find("Class");
+            if(tranClass != null)
+                tranClass.gameObject.renderer.material.mainTexture = classTex;
 
-            Transform fsh5 = this.FrontShowObject.transform.Find("Effect");
-            if(fsh5 != null)
+            Transform tranEffect = this.FrontShowObject.transform.Find("Effect");
+            if(tranEffect != null)
                 if(cardEffect) {
-                    fsh5.gameObject.SetActive(true);
-                    fsh5.gameObject.renderer.material.mainTexture = cardEffect;
+                    tranEffect.gameObject.SetActive(true);
+                    tranEffect.gameObject.renderer.material.mainTexture = cardEffect;
                 }
-                else fsh5.gameObject.SetActive(false);
+                else tranEffect.gameObject.SetActive(false);
                 
-            Transform fsh6 = this.FrontShowObject.transform.Find("Front");
+            Transform tranFront = this.FrontShowObject.transform.Find("Front");
             // The Front layer is shown only when the card has an effect texture, even though it
             // displays cardFrontF.
-            if(fsh6 != null)
+            if(tranFront != null)
                 if(cardEffect) {
-                    fsh6.gameObject.SetActive(true);
-                    fsh6.gameObject.renderer.material.mainTexture = cardFrontF;
+                    tranFront.gameObject.SetActive(true);
+                    tranFront.gameObject.renderer.material.mainTexture = cardFrontF;
                 }
-                else fsh6.gameObject.SetActive(false);
+                else tranFront.gameObject.SetActive(false);
                 
 	        this.FrontShowObject.renderer.enabled = true;
 			if(FrontShowAnim) FrontShowAnim.SetBool("Play",true);
