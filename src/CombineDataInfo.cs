@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityScript.Lang;
 
@@ -24,9 +23,9 @@ public class CombineDataInfo : MonoBehaviour
 	
 		virtual public CombineDataInfoInner GetInner(bool fresh)
 	{
-		if ((RuntimeServices.EqualityOperator(CInner, null) || !CInner.Inited))
+		if ((CInner == null || !CInner.Inited))
 		{
-			if (RuntimeServices.EqualityOperator(CInner, null))
+			if (CInner == null)
 			{
 				CInner = new CombineDataInfoInner();
 			}

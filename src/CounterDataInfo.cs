@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityScript.Lang;
 
@@ -25,9 +24,9 @@ public class CounterDataInfo : MonoBehaviour
 	
 		virtual public CounterDataInfoInner GetInner(bool fresh)
 	{
-		if ((RuntimeServices.EqualityOperator(CInner, null) || !CInner.Inited))
+		if ((CInner == null || !CInner.Inited))
 		{
-			if (RuntimeServices.EqualityOperator(CInner, null))
+			if (CInner == null)
 			{
 				CInner = new CounterDataInfoInner();
 			}

@@ -54,18 +54,18 @@ public class CounterDataInfoInner
 
 			// CounterTypeDict maps TypeName to the slot indices in ascending order. Here SHOP maps
 			// to 1 to 5 and BATTLE to 51.
-			Array temparr = null;
+			Array slotList = null;
 			string key = CounterInfoArr[i].TypeName;
 			if(!cinfo.CounterTypeDict.ContainsKey(key))
 			{
-				temparr = new Array();
-				temparr.push(i);
-				cinfo.CounterTypeDict.Add(key,temparr);
+				slotList = new Array();
+				slotList.push(i);
+				cinfo.CounterTypeDict.Add(key,slotList);
 			}
 			else
 			{
-				temparr = cinfo.CounterTypeDict[key];
-				temparr.push(i);
+				slotList = cinfo.CounterTypeDict[key];
+				slotList.push(i);
 			}
 		}
 	}

@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityScript.Lang;
 
@@ -27,9 +26,9 @@ public class GambleDataInfo : MonoBehaviour
 	
 		virtual public GambleDataInfoInner GetInner(bool fresh)
 	{
-		if ((RuntimeServices.EqualityOperator(CInner, null) || !CInner.Inited))
+		if ((CInner == null || !CInner.Inited))
 		{
-			if (RuntimeServices.EqualityOperator(CInner, null))
+			if (CInner == null)
 			{
 				CInner = new GambleDataInfoInner();
 			}

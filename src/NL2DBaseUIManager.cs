@@ -126,7 +126,7 @@ public class NL2DBaseUIManager : MonoBehaviour
 
         // In preset asset-loading logic mode, the UI camera and listener stay off until logon.
         // ProcLogonData turns them back on.
-        if(core.Preset && typeof(ResManager) != null
+        if(core.Preset
                 && ResManager.GetRes().UseAsset && ResManager.GetRes().LoadLogicMode)
         {
             UICamera.enabled = false;
@@ -1191,7 +1191,7 @@ public class NL2DBaseUIManager : MonoBehaviour
             if(canNull || tex)
             {
                 (targetComp as UITexture).mainTexture = tex;
-                (targetComp as UITexture).enabled = (tex == null ? false : true);
+                (targetComp as UITexture).enabled = tex != null;
             }
         }
         if(compType == "ButtonTexture")
@@ -1208,7 +1208,7 @@ public class NL2DBaseUIManager : MonoBehaviour
             (targetComp as NL2DButtonUI).SetButtonNormal(tex);
         }
         if(compType == "CardInfoTexture")
-            SetUICardTex((targetComp as UITexture), Convert.ToInt32(newData), Convert.ToInt32(param));
+            SetUICardTex(targetComp as UITexture, Convert.ToInt32(newData), Convert.ToInt32(param));
         if(compType == "CardInfoButtonTexture")
         {
             UITexture buttonNormalTex = (targetComp as NL2DButtonUI).GetButtonNormal();
@@ -1288,7 +1288,7 @@ public class NL2DBaseUIManager : MonoBehaviour
         if(newPicTex != null)
         {
             ui.mainTexture = newPicTex;
-            ui.enabled = (newPicTex == null ? false : true);
+            ui.enabled = newPicTex != null;
         }
         else
         {
@@ -1383,14 +1383,14 @@ public class NL2DBaseUIManager : MonoBehaviour
         {
             if(cardtex == null)
             {
-                (uitex).gameObject.SetActive(false);
+                uitex.gameObject.SetActive(false);
                 return;
             }
-            (uitex).gameObject.SetActive(true);
+            uitex.gameObject.SetActive(true);
         }
 
         uitex.mainTexture = cardtex;
-        uitex.enabled = (cardtex == null ? false : true);
+        uitex.enabled = cardtex != null;
 
         // The rect is reset before any cropping, so a texture reused for another card never keeps
         // the previous card's UV window.
@@ -1518,7 +1518,7 @@ public class NL2DBaseUIManager : MonoBehaviour
             if(backUITexture)
             {
                 backUITexture.mainTexture = texCardArea;
-                backUITexture.enabled = (texCardArea == null ? false : true);
+                backUITexture.enabled = texCardArea != null;
             }
         }
 
@@ -1529,7 +1529,7 @@ public class NL2DBaseUIManager : MonoBehaviour
             if(frameUITexture)
             {
                 frameUITexture.mainTexture = texCardFrame;
-                frameUITexture.enabled = (texCardFrame == null ? false : true);
+                frameUITexture.enabled = texCardFrame != null;
             }
 
             // Star markers are named "Frame 00" up to "Frame 0" plus MaxStarNum, so the name
@@ -1551,7 +1551,7 @@ public class NL2DBaseUIManager : MonoBehaviour
             if(frontFrameUITexture)
             {
                 frontFrameUITexture.mainTexture = texCardFrontFrame;
-                frontFrameUITexture.enabled = (texCardFrontFrame == null ? false : true);
+                frontFrameUITexture.enabled = texCardFrontFrame != null;
             }
         }
 
@@ -1562,7 +1562,7 @@ public class NL2DBaseUIManager : MonoBehaviour
             if(classUITexture)
             {
                 classUITexture.mainTexture = texCardClass;
-                classUITexture.enabled = (texCardClass == null ? false : true);
+                classUITexture.enabled = texCardClass != null;
             }
         }
 
@@ -1573,7 +1573,7 @@ public class NL2DBaseUIManager : MonoBehaviour
             if(actUITexture)
             {
                 actUITexture.mainTexture = texCardActFront;
-                actUITexture.enabled = (texCardActFront == null ? false : true);
+                actUITexture.enabled = texCardActFront != null;
             }
         }
 
@@ -1592,7 +1592,7 @@ public class NL2DBaseUIManager : MonoBehaviour
                     if(actTex)
                     {
                         actTex.mainTexture = texCardAct;
-                        actTex.enabled = (texCardAct == null ? false : true);
+                        actTex.enabled = texCardAct != null;
                     }
                 }
                 else

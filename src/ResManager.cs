@@ -63,7 +63,7 @@ public class ResManager : MonoBehaviour
 		[Boo.Lang.DuckTyped]
 		virtual public object GetAsset(string aname, string tname)
 	{
-		if ((!RuntimeServices.EqualityOperator(AssetDict, null) && AssetDict.ContainsKey(aname)))
+		if ((AssetDict != null && AssetDict.ContainsKey(aname)))
 		{
 			return AssetDict[aname].Load(tname);
 		}
@@ -74,7 +74,7 @@ public class ResManager : MonoBehaviour
 		virtual public IEnumerator GetVersion()
 	{
 		VersionStat = 0;
-		WWW www = new WWW(RuntimeServices.op_Addition(WWWURL, "version.txt"));
+		WWW www = new WWW(WWWURL + "version.txt");
 		yield return www;
 		
 		VersionStat = 1;
@@ -109,7 +109,7 @@ public class ResManager : MonoBehaviour
 			yield break;
 		}
 		//end if
-		if (RuntimeServices.EqualityOperator(vData, null))
+		if (vData == null)
 		{
 			VersionStat = -5;
 			yield break;
@@ -121,10 +121,10 @@ public class ResManager : MonoBehaviour
 		AssetVersionDict.Clear();
 		for (i = 0; i < imax; i++)
 		{
-			Array darr = (Array) vData[i];
-			string vname = (string) darr[0];
-			int vnum = RuntimeServices.UnboxInt32(darr[1]);
-			AssetVersionDict.Add(vname, vnum);
+			Array entry = (Array) vData[i];
+			string assetName = (string) entry[0];
+			int version = RuntimeServices.UnboxInt32(entry[1]);
+			AssetVersionDict.Add(assetName, version);
 		}
 		//end for
 		VersionStat = 3;
@@ -166,7 +166,7 @@ public class ResManager : MonoBehaviour
 		
 		
 		stat = "准备加载base 1";
-		yield return StartCoroutine(RequestAsset(RuntimeServices.op_Addition(RuntimeServices.op_Addition(WWWURL, VersionType), "b_1.assetbundle"), "b_1", 1));
+		yield return StartCoroutine(RequestAsset(WWWURL + VersionType + "b_1.assetbundle", "b_1", 1));
 		if (AssetStat < 0)
 		{
 			yield break;
@@ -174,7 +174,7 @@ public class ResManager : MonoBehaviour
 		//end if
 		
 		stat = "准备加载info 1";
-		yield return StartCoroutine(RequestAsset(RuntimeServices.op_Addition(RuntimeServices.op_Addition(WWWURL, VersionType), "i_1.assetbundle"), "i_1", 1));
+		yield return StartCoroutine(RequestAsset(WWWURL + VersionType + "i_1.assetbundle", "i_1", 1));
 		if (AssetStat < 0)
 		{
 			yield break;
@@ -193,27 +193,27 @@ public class ResManager : MonoBehaviour
 	
 		virtual public void PrepareObject()
 	{
-		GameObject tmp = null;
+		GameObject obj = null;
 		ShowObjArr = new UnityScript.Lang.Array();
 		stat = "初始化info";
-		tmp = (GameObject) UnityEngine.Object.Instantiate(AssetDict["i_1"].Load("Info"));
-		tmp.name = "Info";
-		ShowObjArr.push(tmp);
+		obj = (GameObject) UnityEngine.Object.Instantiate(AssetDict["i_1"].Load("Info"));
+		obj.name = "Info";
+		ShowObjArr.push(obj);
 		stat = "初始化base";
-		tmp = (GameObject) UnityEngine.Object.Instantiate((GameObject) AssetDict["b_1"].Load("base", typeof(GameObject)));
-		tmp.name = "base";
-		ShowObjArr.push(tmp);
+		obj = (GameObject) UnityEngine.Object.Instantiate((GameObject) AssetDict["b_1"].Load("base", typeof(GameObject)));
+		obj.name = "base";
+		ShowObjArr.push(obj);
 		stat = "初始化结束";
 	}
 	
-		virtual public void ShowObj(bool type)
+		virtual public void ShowObj(bool show)
 	{
 		int i = 0;
 		int imax = ShowObjArr.length;
 		for (i = 0; i < imax; i++)
 		{
-			GameObject tmp = (GameObject) ShowObjArr[i];
-			tmp.SetActive(type);
+			GameObject obj = (GameObject) ShowObjArr[i];
+			obj.SetActive(show);
 		}
 		//end for
 	}
@@ -235,7 +235,7 @@ public class ResManager : MonoBehaviour
 			return "not inited";
 		}
 		//end if
-		if (!RuntimeServices.EqualityOperator(NowReqWWW, null))
+		if (NowReqWWW != null)
 		{
 			if (!showProc)
 			{
@@ -243,7 +243,7 @@ public class ResManager : MonoBehaviour
 			}
 			else
 			{
-				return RuntimeServices.op_Addition(RuntimeServices.op_Addition(stat, " "), NowReqWWW.progress);
+				return stat + " " + NowReqWWW.progress;
 			}
 		}
 		else
@@ -265,7 +265,7 @@ public class ResManager : MonoBehaviour
 			return 0;
 		}
 		//end if
-		if (!RuntimeServices.EqualityOperator(NowReqWWW, null))
+		if (NowReqWWW != null)
 		{
 			return NowReqWWW.progress;
 		}
@@ -326,30 +326,30 @@ public class ResManager : MonoBehaviour
 		int vlen = jsonData.Count;
 		for (int i = 0; i < vlen; i++)
 		{
-			JsonData targ = jsonData[i] as JsonData;
-			if (RuntimeServices.EqualityOperator(targ, null))
+			JsonData item = jsonData[i];
+			if (item == null)
 			{
 				retArr[i] = null;
 			}
-			else if (targ.IsArray)
+			else if (item.IsArray)
 			{
-				retArr[i] = ProcessJsonToArray(targ);
+				retArr[i] = ProcessJsonToArray(item);
 			}
-			else if (targ.IsInt)
+			else if (item.IsInt)
 			{
-				retArr[i] = UnityBuiltins.parseInt(targ.ToString());
+				retArr[i] = UnityBuiltins.parseInt(item.ToString());
 			}
-			else if (targ.IsLong)
+			else if (item.IsLong)
 			{
-				retArr[i] = UnityBuiltins.parseInt(targ.ToString());
+				retArr[i] = UnityBuiltins.parseInt(item.ToString());
 			}
-			else if (targ.IsDouble)
+			else if (item.IsDouble)
 			{
-				retArr[i] = UnityBuiltins.parseFloat(targ.ToString());
+				retArr[i] = UnityBuiltins.parseFloat(item.ToString());
 			}
-			else if (targ.IsString)
+			else if (item.IsString)
 			{
-				retArr[i] = targ.ToString();
+				retArr[i] = item.ToString();
 			}
 			//end if
 		}

@@ -25,9 +25,9 @@ public class RightDataInfo : MonoBehaviour
 	
 		virtual public RightDataInfoInner GetInner(bool fresh)
 	{
-		if ((RuntimeServices.EqualityOperator(CInner, null) || !CInner.Inited))
+		if ((CInner == null || !CInner.Inited))
 		{
-			if (RuntimeServices.EqualityOperator(CInner, null))
+			if (CInner == null)
 			{
 				CInner = new RightDataInfoInner();
 			}

@@ -6,12 +6,12 @@ using System.Xml.Serialization;
 /// 23-29, 51-54 and 71 hold entries and the rest stay default.
 /// </summary>
 [Serializable]
-public class RightDataInfoInner : System.Object
+public class RightDataInfoInner
 {
 	public int MaxRightInfoNum;
 	public RightInfo[] RightInfoArr;
 	public bool Inited;
-	public RightDataInfoInner() : base()
+	public RightDataInfoInner()
 	{
 		MaxRightInfoNum = 100;
 	}
@@ -53,18 +53,18 @@ public class RightDataInfoInner : System.Object
 			{
 				continue;
 			}
-			UnityScript.Lang.Array arrType = null;
+			UnityScript.Lang.Array slotList = null;
 			string key = this.RightInfoArr[j].TypeName;
 			if (!cinfo.RightTypeDict.ContainsKey(key))
 			{
-				arrType = new UnityScript.Lang.Array();
-				arrType.push(j);
-				cinfo.RightTypeDict.Add(key, arrType);
+				slotList = new UnityScript.Lang.Array();
+				slotList.push(j);
+				cinfo.RightTypeDict.Add(key, slotList);
 			}
 			else
 			{
-				arrType = cinfo.RightTypeDict[key];
-				arrType.push(j);
+				slotList = cinfo.RightTypeDict[key];
+				slotList.push(j);
 			}
 		}
 	}

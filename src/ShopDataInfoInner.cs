@@ -6,14 +6,14 @@ using System.Xml.Serialization;
 /// 0..MaxShopItemNum-1.
 /// </summary>
 [Serializable]
-public class ShopDataInfoInner : System.Object
+public class ShopDataInfoInner
 {
 	public ShopItemContent[] ShopItemContentArr;
 	public int MaxShopItemNum;
 	public int[] ShopItemNumArr;
 	public int[] ShopItemIDDict;
 	public bool Inited;
-	public ShopDataInfoInner() : base()
+	public ShopDataInfoInner()
 	{
 		MaxShopItemNum = 100;
 	}
@@ -56,8 +56,8 @@ public class ShopDataInfoInner : System.Object
 			ShopItemContentArr[i].BuyID = -1;
 		}
 		SetShopItem();
-		int num2 = 0;
-		UnityScript.Lang.Array arr2 = new UnityScript.Lang.Array();
+		int liveCount = 0;
+		UnityScript.Lang.Array liveSlots = new UnityScript.Lang.Array();
 		for (i = 0; i < MaxShopItemNum; i++)
 		{
 			if (ShopItemContentArr[i].CostType <= -1)
@@ -67,16 +67,15 @@ public class ShopDataInfoInner : System.Object
 			// This maps BuyID to slot. Two offers with the same BuyID would leave only the later
 			// one reachable, and any BuyID that stays -1 would throw.
 			ShopItemIDDict[ShopItemContentArr[i].BuyID] = i;
-			num2++;
-			arr2.push(i);
+			liveCount++;
+			liveSlots.push(i);
 		}
 		// This lists the live slot indices in order. With the defaults it is [0, 1, 2, 3, 4].
-		ShopItemNumArr = new int[num2];
-		for (i = 0; i < num2; i++)
+		ShopItemNumArr = new int[liveCount];
+		for (i = 0; i < liveCount; i++)
 		{
 			// The script array stores boxed values, so each one is unboxed back to int.
-			int tmpInt = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(arr2[i]);
-			ShopItemNumArr[i] = tmpInt;
+			ShopItemNumArr[i] = (int)liveSlots[i];
 		}
 	}
 	

@@ -173,18 +173,11 @@ public partial class StoryDataInfoInner
 		{
 			for ( int i = 0 ; i < MaxAreaNum; i++ )
 			{
-				object __temp0 =  cinfo.AreaMapNumArr[i] ;
-				if(!( __temp0 is UnityScript.Lang.Array ))
-				{
-					__temp0 =  Boo.Lang.Runtime.RuntimeServices.Coerce( __temp0, typeof( UnityScript.Lang.Array ) ) ;
-				}
-				UnityScript.Lang.Array tempArr = ( UnityScript.Lang.Array )__temp0;
+				UnityScript.Lang.Array areaMaps = ( UnityScript.Lang.Array )cinfo.AreaMapNumArr[i];
 				// Each area's map IDs are sorted with the level comparison from the map set.
-				tempArr.sort( new UnityScript.Lang.Array.Comparison( cinfo.CompMapLevel ));
-				cinfo.AreaMapNumArr[i] = tempArr;
+				areaMaps.sort( new UnityScript.Lang.Array.Comparison( cinfo.CompMapLevel ));
 			}
 		}
-		MapContentArr = null;
 		{
 			// Keeps the used maps so a later SetData call can rebuild the lookup without the
 			// defaults.

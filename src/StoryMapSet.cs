@@ -38,9 +38,9 @@ public class StoryMapSet : MonoBehaviour
 	
 		virtual public StoryDataInfoInner GetInner(bool fresh)
 	{
-		if ((RuntimeServices.EqualityOperator(CInner, null) || !CInner.Inited))
+		if ((CInner == null || !CInner.Inited))
 		{
-			if (RuntimeServices.EqualityOperator(CInner, null))
+			if (CInner == null)
 			{
 				CInner = new StoryDataInfoInner();
 			}
