@@ -171,16 +171,12 @@ public class NL2DGuideUI : NL2DBaseUI
 		// each needs an entry at it.
 		Vector3 pos = this.FocusTex.transform.localPosition;
 		pos.x = fset.PosArr[ id ].x;
-		this.FocusTex.transform.localPosition = pos;
-		pos = this.FocusTex.transform.localPosition;
 		pos.y = fset.PosArr[ id ].y;
 		this.FocusTex.transform.localPosition = pos;
 		if ( fset.UseHeadArr[ id ] ){
 			this.HeadObject.SetActive( true );
 			pos = this.HeadObject.transform.localPosition;
 			pos.x = fset.HeadPosArr[ id ].x;
-			this.HeadObject.transform.localPosition = pos;
-			pos = this.HeadObject.transform.localPosition;
 			pos.y = fset.HeadPosArr[ id ].y;
 			this.HeadObject.transform.localPosition = pos;
 		}
@@ -192,8 +188,6 @@ public class NL2DGuideUI : NL2DBaseUI
 			this.InfoObject.SetActive( true );
 			pos = this.InfoObject.transform.localPosition;
 			pos.x = fset.InfoPosArr[ id ].x;
-			this.InfoObject.transform.localPosition = pos;
-			pos = this.InfoObject.transform.localPosition;
 			pos.y = fset.InfoPosArr[ id ].y;
 			this.InfoObject.transform.localPosition = pos;
 			this.InfoLabel.text = fset.InfoArr[ id ];

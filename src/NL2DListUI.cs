@@ -302,8 +302,6 @@ public class NL2DListUI : NL2DBaseUI{
 		if (PanelObject) {
 			Vector3 panelPos = PanelObject.transform.localPosition;
 			panelPos.x = pos.x;
-			PanelObject.transform.localPosition = panelPos;
-			panelPos = PanelObject.transform.localPosition;
 			panelPos.y = pos.y;
 			PanelObject.transform.localPosition = panelPos;
 		}
